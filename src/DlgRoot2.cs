@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Common scene
+public class DlgRoot2 : DlgBase {
+
+}

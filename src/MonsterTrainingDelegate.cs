@@ -1,0 +1,8 @@
+using UnityEngine;
+using Nettention.Proud;
+using System.Collections.Generic;
+
+/// <summary>
+/// bMonster and aMonster hold the monster before and after training.
+/// </summary>
+public delegate bool MonsterTrainingDelegate(HostID remote, RmiContext rmiContext, short error,Monster bMonster,Monster aMonster,Dictionary<int,Consume> consumes );

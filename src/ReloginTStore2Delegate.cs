@@ -1,0 +1,9 @@
+using UnityEngine;
+using Nettention.Proud;
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Same shape as LoginTStore2Delegate so login and relogin can share handling.
+/// </summary>
+public delegate bool ReloginTStore2Delegate(HostID remote, RmiContext rmiContext, short error,string notice,User user,Dictionary<Guid,Monster> monsters,Dictionary<byte,List<int>> consumeList, Dictionary<int,short> collectionList,Dictionary<int,Consume> consumes, Dictionary<int, Property> props,bool bQuest,short fp,Dictionary<byte,Dictionary<byte,Guid>> deckBundle);

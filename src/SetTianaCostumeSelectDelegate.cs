@@ -1,0 +1,7 @@
+using UnityEngine;
+using Nettention.Proud;
+
+/// <summary>
+/// Reply with the costumeID now selected.
+/// </summary>
+public delegate bool SetTianaCostumeSelectDelegate(HostID remote, RmiContext rmiContext, short error,int costumeID);
