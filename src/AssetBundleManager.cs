@@ -248,7 +248,7 @@ public class AssetBundleManager : MonoBehaviour {
     }
 
     // 텍스쳐를 리소스에서 로드해 온다
-    public MTAssetLoading ResourcesLocaleLoadTextureWithSchedule(UITexture tempUITexture, string textureName, string texturePath, MTAssetLoading.DelOnDestroy del_)
+    public MTAssetLoading ResourcesLocaleLoadTextureWithSchedule(UITexture tempUITexture, string textureName, string texturePath, MTAssetLoading.DelOnDestroy del_ = null)
     {
         bool patchFoundFlag = false;
         if (textureName == null)

@@ -1626,6 +1626,7 @@ public class CustomMarshaler : Marshaler
 	{
         // write members individually.
         msg.Write(value.SeedID);
+		msg.Write((byte)0); // the index byte that Read(Seed) reads and drops
 		msg.Write(value.SeedCount);
 		
 	}

@@ -100,7 +100,7 @@ public class DlgRoot : DlgBase {
 		ShowTokenPurchaseDlg2(textID);
 	}
 	
-	public void ShowTokenPurchaseDlg2 (int textID)
+	public void ShowTokenPurchaseDlg2 (int textID = 0)
 	{
 		string txtMessage;
 		// A textID of 0 means no specific message, so the generic prompt text is shown.

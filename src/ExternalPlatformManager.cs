@@ -33,9 +33,9 @@ public class ExternalPlatformManager : MonoBehaviour
     public getFriendSuccessDelegate getFriendSuccessDel;
     public getFriendErrorDelegate getFriendErrorDel;
     public logoutSuccessDelegate logoutSuccessDel;
-    public logoutErrorDelegate logoutErrorDel;
+    public TryLoginDelegate logoutErrorDel;
     public unregisterSuccessDelegate unregisterSuccessDel;
-    public unregisterErrorDelegate unregisterErrorDel;
+    public TryLoginDelegate unregisterErrorDel;
 
     public bool isExternalPlatformLogined;
     public byte isGuestMode;

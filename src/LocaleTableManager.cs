@@ -162,7 +162,7 @@ public class LocaleTableManager : MonoBehaviour
 		Texture _texture = null;
 
 		// 1. UIAtlas
-		if(targetLocale == UserManager.LOCALE.KR && ignoreSameFlag == true )
+		if(targetLocale == UserManager.LOCALE.Korean && ignoreSameFlag == true )
 		{
 			UILocaleSize[] titems = tempGameObject.GetComponentsInChildren<UILocaleSize>(true);
 			foreach(UILocaleSize o in titems)

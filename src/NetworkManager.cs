@@ -70,8 +70,8 @@ public class NetworkManager : MonoBehaviour
 	private monsterSummonDelegate _monsterSummonDel;
 	public monsterSummonDelegate monsterSummonDel { get { return _monsterSummonDel; } set { _monsterSummonDel = value; } }
 
-	private setNickNameDelegate _setNickNameDel;
-	public setNickNameDelegate setNickNameDel { get { return _setNickNameDel; } set { _setNickNameDel = value; } }
+	private SetUserNickNameDelegate _setNickNameDel;
+	public SetUserNickNameDelegate setNickNameDel { get { return _setNickNameDel; } set { _setNickNameDel = value; } }
 
 	private getCollectCoinDelegate _getCollectCoinDel;
 	public getCollectCoinDelegate getCollectCoinDel { get { return _getCollectCoinDel; } set { _getCollectCoinDel = value; } }
@@ -85,8 +85,8 @@ public class NetworkManager : MonoBehaviour
 	private GetUserAchievementDelegate _getUserAchievementDel;
 	public GetUserAchievementDelegate GetUserAchievementDel { get { return _getUserAchievementDel; } set { _getUserAchievementDel = value; } }
 
-	private setMonsterTeamDelegate _setMonsterTeamDel;
-	public setMonsterTeamDelegate setMonsterTeamDel { get { return _setMonsterTeamDel; } set { _setMonsterTeamDel = value; } }
+	private BattleFailDelegate _setMonsterTeamDel;
+	public BattleFailDelegate setMonsterTeamDel { get { return _setMonsterTeamDel; } set { _setMonsterTeamDel = value; } }
 
 	private setMonsterTeamDeckDelegate _setMonsterTeamDeckDel;
 	public setMonsterTeamDeckDelegate setMonsterTeamDeckDel { get { return _setMonsterTeamDeckDel; } set { _setMonsterTeamDeckDel = value; } }

@@ -1754,7 +1754,7 @@ public class PopupMonsterSelect : popupGameObject
 			}
 			b += 1;
 		}
-		NetworkManager.Instance.setMonsterTeamDel = new setMonsterTeamDelegate(this.setMonsterTeamDelegate);
+		NetworkManager.Instance.setMonsterTeamDel = new BattleFailDelegate(this.setMonsterTeamDelegate);
 		NetworkManager.Instance.GetProxy().SetMonsterTeam(Nettention.Proud.HostID.HostID_Server, Nettention.Proud.RmiContext.ReliableSend, UserManager.Instance.accountID, this.selectedMonsterDict);
 	}
 

@@ -422,7 +422,7 @@ public class PopupOption : popupGameObject {
                 if (MT2.Instance.specs.SDK_KAKAO_001 && ExternalPlatformManager.Instance.isGuestMode == 0)
                 {
                     ExternalPlatformManager.Instance.unregisterSuccessDel = new unregisterSuccessDelegate(unregisterSuccessDel);
-                    ExternalPlatformManager.Instance.unregisterErrorDel = new unregisterErrorDelegate(unregisterErrorDel);
+                    ExternalPlatformManager.Instance.unregisterErrorDel = new TryLoginDelegate(unregisterErrorDel);
                     if (ExternalPlatformManager.Instance.curPlatform != null)
                     {
                         ExternalPlatformManager.Instance.curPlatform.unregister();

@@ -109,7 +109,7 @@ public class PopupWindowManager : MonoBehaviour {
 	/// </summary>
 	/// <param name="popupText">텍스트</param>
 	/// <param name="yesDele">yes콜백함수</param>
-	public void AddPopupCommon(bool isOneBtnPopup, string popupText, YesBtnClicked yesDele, NoBtnClicked noDele)
+	public void AddPopupCommon(bool isOneBtnPopup, string popupText, YesBtnClicked yesDele, NoBtnClicked noDele = null)
 	{
 		GameObject go = Instantiate(Resources.Load("Prefab/popupCommon")) as GameObject;
 		go.GetComponent<popupCommon>().Init(isOneBtnPopup, popupText, yesDele, noDele, -1);

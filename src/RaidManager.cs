@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using MT2;
+using static MT2;
 
 /// <summary>
 /// Holds the raid definitions and attaches the per-phase parts to them. SetCSVInfo must run before

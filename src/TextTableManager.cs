@@ -114,6 +114,7 @@ public class TextTableManager : MonoBehaviour
 		}
 	}
 
+	public string getText( TextType textType ) { return getText( (int)textType ); }
 	public string getText( int textID )
 	{
 		// A missing ID shows as the ID between dashes. For example, 42 gives "-42-", which makes

@@ -87,10 +87,10 @@ public class commonFuction {
 	                                 UITexture mbTexture_, 
 	                                 UISprite mbBG,
 	                                 UISprite mbFrame,
-	                                 UISprite mbAlignment, 
-	                                 UISprite mbRarity, 
-	                                 UISprite mbSpecies, 
-	                                 MTAssetLoading.DelOnDestroy del)
+	                                 UISprite mbAlignment = null, 
+	                                 UISprite mbRarity = null, 
+	                                 UISprite mbSpecies = null, 
+	                                 MTAssetLoading.DelOnDestroy del = null)
 	{
 		// Each sprite first gets its atlas scheduled with a default sprite name. Every spriteName
 		// set later must exist in that same atlas.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Nettention.Proud;
-using errorType = GameClientToMasterMessage.ErrorType;
 
 public class popupMessageSend : popupGameObject {
 	public const int POPUP_MESSAGE_SEND_FULL_SIZE = 9;

@@ -7,6 +7,8 @@ namespace C2S
     // Remote(C2S) binding stub of proxy and stub classes
     public partial class Stub : RmiStub
     {
+        public override RmiID[] GetRmiIDList { get { return Common.RmiIDList; } }
+
         // C2S => GetServerInfo
         public delegate
         bool GetServerInfoDelegate(
@@ -1481,5 +1483,836 @@ namespace C2S
         /// </summary>
         public BuyHSPItemDelegate BuyHSPItem = (remote, rmiContext, accountIDX, storeID, productID) =>
         { return false; };
+
+        // Reads the RmiID, then each argument in order, and runs the handler of that call.
+        public override bool ProcessReceivedMessage(HostID remote, Message __msg)
+        {
+            RmiID __rmiID;
+            if (!__msg.Read(out __rmiID)) return false;
+            RmiContext rmiContext = RmiContext.ReliableSend;
+            switch (__rmiID)
+            {
+                case Common.GetServerInfo:
+                {
+                    Int64 uuid; CustomMarshaler.Read(__msg, out uuid);
+                    return GetServerInfo(remote, rmiContext, uuid);
+                }
+                case Common.GetTokenCheck:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    string accessToken; CustomMarshaler.Read(__msg, out accessToken);
+                    string sdkVersion; CustomMarshaler.Read(__msg, out sdkVersion);
+                    return GetTokenCheck(remote, rmiContext, accountIDX, accessToken, sdkVersion);
+                }
+                case Common.GetTokenCheckFbGp:
+                {
+                    byte loginType; CustomMarshaler.Read(__msg, out loginType);
+                    string accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    string accessToken; CustomMarshaler.Read(__msg, out accessToken);
+                    return GetTokenCheckFbGp(remote, rmiContext, loginType, accountIDX, accessToken);
+                }
+                case Common.NewAlert:
+                {
+                    Byte key; CustomMarshaler.Read(__msg, out key);
+                    Int64 dataIDX; CustomMarshaler.Read(__msg, out dataIDX);
+                    System.Collections.Generic.List<Int64> idxs; CustomMarshaler.Read(__msg, out idxs);
+                    return NewAlert(remote, rmiContext, key, dataIDX, idxs);
+                }
+                case Common.LoginTStore:
+                {
+                    string publisherToken; CustomMarshaler.Read(__msg, out publisherToken);
+                    System.Guid internalToken; CustomMarshaler.Read(__msg, out internalToken);
+                    string id; CustomMarshaler.Read(__msg, out id);
+                    string pw; CustomMarshaler.Read(__msg, out pw);
+                    byte device; CustomMarshaler.Read(__msg, out device);
+                    string deviceID; CustomMarshaler.Read(__msg, out deviceID);
+                    byte firstLogin; CustomMarshaler.Read(__msg, out firstLogin);
+                    return LoginTStore(remote, rmiContext, publisherToken, internalToken, id, pw, device, deviceID, firstLogin);
+                }
+                case Common.LoginTStore2:
+                {
+                    string publisherToken; CustomMarshaler.Read(__msg, out publisherToken);
+                    System.Guid internalToken; CustomMarshaler.Read(__msg, out internalToken);
+                    string id; CustomMarshaler.Read(__msg, out id);
+                    string pw; CustomMarshaler.Read(__msg, out pw);
+                    byte device; CustomMarshaler.Read(__msg, out device);
+                    string deviceID; CustomMarshaler.Read(__msg, out deviceID);
+                    byte firstLogin; CustomMarshaler.Read(__msg, out firstLogin);
+                    return LoginTStore2(remote, rmiContext, publisherToken, internalToken, id, pw, device, deviceID, firstLogin);
+                }
+                case Common.ReloginTStore:
+                {
+                    string publisherToken; CustomMarshaler.Read(__msg, out publisherToken);
+                    System.Guid internalToken; CustomMarshaler.Read(__msg, out internalToken);
+                    string id; CustomMarshaler.Read(__msg, out id);
+                    string pw; CustomMarshaler.Read(__msg, out pw);
+                    byte device; CustomMarshaler.Read(__msg, out device);
+                    string deviceID; CustomMarshaler.Read(__msg, out deviceID);
+                    return ReloginTStore(remote, rmiContext, publisherToken, internalToken, id, pw, device, deviceID);
+                }
+                case Common.ReloginTStore2:
+                {
+                    string publisherToken; CustomMarshaler.Read(__msg, out publisherToken);
+                    System.Guid internalToken; CustomMarshaler.Read(__msg, out internalToken);
+                    string id; CustomMarshaler.Read(__msg, out id);
+                    string pw; CustomMarshaler.Read(__msg, out pw);
+                    byte device; CustomMarshaler.Read(__msg, out device);
+                    string deviceID; CustomMarshaler.Read(__msg, out deviceID);
+                    return ReloginTStore2(remote, rmiContext, publisherToken, internalToken, id, pw, device, deviceID);
+                }
+                case Common.SetTStorePW:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    string id; CustomMarshaler.Read(__msg, out id);
+                    string oldPW; CustomMarshaler.Read(__msg, out oldPW);
+                    string newPW; CustomMarshaler.Read(__msg, out newPW);
+                    return SetTStorePW(remote, rmiContext, accountIDX, id, oldPW, newPW);
+                }
+                case Common.SetTStoreLogout:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    string id; CustomMarshaler.Read(__msg, out id);
+                    string pw; CustomMarshaler.Read(__msg, out pw);
+                    return SetTStoreLogout(remote, rmiContext, accountIDX, id, pw);
+                }
+                case Common.SetTStoreUnregister:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    string id; CustomMarshaler.Read(__msg, out id);
+                    string pw; CustomMarshaler.Read(__msg, out pw);
+                    return SetTStoreUnregister(remote, rmiContext, accountIDX, id, pw);
+                }
+                case Common.LoginFbGp:
+                {
+                    string publisherToken; CustomMarshaler.Read(__msg, out publisherToken);
+                    System.Guid internalToken; CustomMarshaler.Read(__msg, out internalToken);
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte device; CustomMarshaler.Read(__msg, out device);
+                    string deviceID; CustomMarshaler.Read(__msg, out deviceID);
+                    return LoginFbGp(remote, rmiContext, publisherToken, internalToken, accountIDX, device, deviceID);
+                }
+                case Common.ReloginFbGp:
+                {
+                    string publisherToken; CustomMarshaler.Read(__msg, out publisherToken);
+                    System.Guid internalToken; CustomMarshaler.Read(__msg, out internalToken);
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte device; CustomMarshaler.Read(__msg, out device);
+                    string deviceID; CustomMarshaler.Read(__msg, out deviceID);
+                    return ReloginFbGp(remote, rmiContext, publisherToken, internalToken, accountIDX, device, deviceID);
+                }
+                case Common.RequestVersionInfo:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte device; CustomMarshaler.Read(__msg, out device);
+                    string version; CustomMarshaler.Read(__msg, out version);
+                    return RequestVersionInfo(remote, rmiContext, accountIDX, device, version);
+                }
+                case Common.RequestBannerInfo:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return RequestBannerInfo(remote, rmiContext, accountIDX);
+                }
+                case Common.RequestFriendKakao:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return RequestFriendKakao(remote, rmiContext, accountIDX);
+                }
+                case Common.DelFriendKakao:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Collections.Generic.List<KatokFriend> delKatokFriends; CustomMarshaler.Read(__msg, out delKatokFriends);
+                    return DelFriendKakao(remote, rmiContext, accountIDX, delKatokFriends);
+                }
+                case Common.AddFriendKakao:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Collections.Generic.List<KatokFriend> addKatokFriends; CustomMarshaler.Read(__msg, out addKatokFriends);
+                    return AddFriendKakao(remote, rmiContext, accountIDX, addKatokFriends);
+                }
+                case Common.EventFriendKakao:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return EventFriendKakao(remote, rmiContext, accountIDX);
+                }
+                case Common.InviteFriendKakao:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    KatokFriend inviteFriend; CustomMarshaler.Read(__msg, out inviteFriend);
+                    return InviteFriendKakao(remote, rmiContext, accountIDX, inviteFriend);
+                }
+                case Common.SignupFriendKakao:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Collections.Generic.List<KatokFriend> signupKatokFriends; CustomMarshaler.Read(__msg, out signupKatokFriends);
+                    return SignupFriendKakao(remote, rmiContext, accountIDX, signupKatokFriends);
+                }
+                case Common.AddFriendFromFriendKakao:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int64 friendKakaoIDX; CustomMarshaler.Read(__msg, out friendKakaoIDX);
+                    return AddFriendFromFriendKakao(remote, rmiContext, accountIDX, friendKakaoIDX);
+                }
+                case Common.DelFriendFromFriendKakao:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int64 friendKakaoIDX; CustomMarshaler.Read(__msg, out friendKakaoIDX);
+                    return DelFriendFromFriendKakao(remote, rmiContext, accountIDX, friendKakaoIDX);
+                }
+                case Common.SendGiftFriendKakao:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int64 friendKakaoIDX; CustomMarshaler.Read(__msg, out friendKakaoIDX);
+                    byte checkBlock; CustomMarshaler.Read(__msg, out checkBlock);
+                    return SendGiftFriendKakao(remote, rmiContext, accountIDX, friendKakaoIDX, checkBlock);
+                }
+                case Common.SetKatokGiftBlocked:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte katokGiftBlocked; CustomMarshaler.Read(__msg, out katokGiftBlocked);
+                    return SetKatokGiftBlocked(remote, rmiContext, accountIDX, katokGiftBlocked);
+                }
+                case Common.SetKatokUnregister:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    string HashedIDX; CustomMarshaler.Read(__msg, out HashedIDX);
+                    return SetKatokUnregister(remote, rmiContext, accountIDX, HashedIDX);
+                }
+                case Common.GetPushBlocked:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetPushBlocked(remote, rmiContext, accountIDX);
+                }
+                case Common.SetPushBlocked:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte pushBlocked; CustomMarshaler.Read(__msg, out pushBlocked);
+                    return SetPushBlocked(remote, rmiContext, accountIDX, pushBlocked);
+                }
+                case Common.SetDeckNumber:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte deck; CustomMarshaler.Read(__msg, out deck);
+                    return SetDeckNumber(remote, rmiContext, accountIDX, deck);
+                }
+                case Common.Login2:
+                {
+                    string publisherToken; CustomMarshaler.Read(__msg, out publisherToken);
+                    System.Guid internalToken; CustomMarshaler.Read(__msg, out internalToken);
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte device; CustomMarshaler.Read(__msg, out device);
+                    return Login2(remote, rmiContext, publisherToken, internalToken, accountIDX, device);
+                }
+                case Common.SetCampSelect:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte camp; CustomMarshaler.Read(__msg, out camp);
+                    return SetCampSelect(remote, rmiContext, accountIDX, camp);
+                }
+                case Common.SetTianaCostumeSelect:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    int costumeID; CustomMarshaler.Read(__msg, out costumeID);
+                    return SetTianaCostumeSelect(remote, rmiContext, accountIDX, costumeID);
+                }
+                case Common.SetTutorialState:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int16 value; CustomMarshaler.Read(__msg, out value);
+                    return SetTutorialState(remote, rmiContext, accountIDX, value);
+                }
+                case Common.GetUserInfo:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetUserInfo(remote, rmiContext, accountIDX);
+                }
+                case Common.SetUserNickName:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    string nickName; CustomMarshaler.Read(__msg, out nickName);
+                    return SetUserNickName(remote, rmiContext, accountIDX, nickName);
+                }
+                case Common.UpdateBp:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return UpdateBp(remote, rmiContext, accountIDX);
+                }
+                case Common.RequestFp:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return RequestFp(remote, rmiContext, accountIDX);
+                }
+                case Common.RequestOnActivateUpdate:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Collections.Generic.List<System.Guid> monsters; CustomMarshaler.Read(__msg, out monsters);
+                    return RequestOnActivateUpdate(remote, rmiContext, accountIDX, monsters);
+                }
+                case Common.Relogin:
+                {
+                    string publisherToken; CustomMarshaler.Read(__msg, out publisherToken);
+                    System.Guid internalToken; CustomMarshaler.Read(__msg, out internalToken);
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte device; CustomMarshaler.Read(__msg, out device);
+                    return Relogin(remote, rmiContext, publisherToken, internalToken, accountIDX, device);
+                }
+                case Common.GetMonsterList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetMonsterList(remote, rmiContext, accountIDX);
+                }
+                case Common.GetMonsterInfo:
+                {
+                    System.Guid itemIDX; CustomMarshaler.Read(__msg, out itemIDX);
+                    return GetMonsterInfo(remote, rmiContext, itemIDX);
+                }
+                case Common.MonsterSummon:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Guid itemIDX; CustomMarshaler.Read(__msg, out itemIDX);
+                    Int32 classID; CustomMarshaler.Read(__msg, out classID);
+                    Int16 slot; CustomMarshaler.Read(__msg, out slot);
+                    return MonsterSummon(remote, rmiContext, accountIDX, itemIDX, classID, slot);
+                }
+                case Common.GetCollectCoin:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetCollectCoin(remote, rmiContext, accountIDX);
+                }
+                case Common.SetMonsterTeam:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Collections.Generic.Dictionary<System.Guid,byte> dicMonsters; CustomMarshaler.Read(__msg, out dicMonsters);
+                    return SetMonsterTeam(remote, rmiContext, accountIDX, dicMonsters);
+                }
+                case Common.SetMonsterTeamDeck:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Collections.Generic.Dictionary<byte,System.Collections.Generic.Dictionary<byte,System.Guid>> deckBundle; CustomMarshaler.Read(__msg, out deckBundle);
+                    byte deck; CustomMarshaler.Read(__msg, out deck);
+                    return SetMonsterTeamDeck(remote, rmiContext, accountIDX, deckBundle, deck);
+                }
+                case Common.MonsterTeamReGeneration:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return MonsterTeamReGeneration(remote, rmiContext, accountIDX);
+                }
+                case Common.UnLockNewSlot:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return UnLockNewSlot(remote, rmiContext, accountIDX);
+                }
+                case Common.RemoveMonster:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Guid monseterIDX; CustomMarshaler.Read(__msg, out monseterIDX);
+                    return RemoveMonster(remote, rmiContext, accountIDX, monseterIDX);
+                }
+                case Common.MonsterTraining:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Guid monsterIDX; CustomMarshaler.Read(__msg, out monsterIDX);
+                    System.Collections.Generic.Dictionary<Int32,Int16> coins; CustomMarshaler.Read(__msg, out coins);
+                    return MonsterTraining(remote, rmiContext, accountIDX, monsterIDX, coins);
+                }
+                case Common.MonsterReGeneration:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Guid MonsterIDX; CustomMarshaler.Read(__msg, out MonsterIDX);
+                    return MonsterReGeneration(remote, rmiContext, accountIDX, MonsterIDX);
+                }
+                case Common.MonsterEvolution:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Guid monsterIDX; CustomMarshaler.Read(__msg, out monsterIDX);
+                    System.Collections.Generic.Dictionary<Int32,Int16> items; CustomMarshaler.Read(__msg, out items);
+                    return MonsterEvolution(remote, rmiContext, accountIDX, monsterIDX, items);
+                }
+                case Common.GetMaterialList:
+                {
+                    Int32 materialID; CustomMarshaler.Read(__msg, out materialID);
+                    return GetMaterialList(remote, rmiContext, materialID);
+                }
+                case Common.SetMixMonster:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 classid; CustomMarshaler.Read(__msg, out classid);
+                    return SetMixMonster(remote, rmiContext, accountIDX, classid);
+                }
+                case Common.MonsterRebornX:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Guid MonsterIDX; CustomMarshaler.Read(__msg, out MonsterIDX);
+                    return MonsterRebornX(remote, rmiContext, accountIDX, MonsterIDX);
+                }
+                case Common.MonsterReborn:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    System.Guid MonsterIDX; CustomMarshaler.Read(__msg, out MonsterIDX);
+                    return MonsterReborn(remote, rmiContext, accountIDX, MonsterIDX);
+                }
+                case Common.AddMonsterCoin:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    int classID; CustomMarshaler.Read(__msg, out classID);
+                    int count; CustomMarshaler.Read(__msg, out count);
+                    return AddMonsterCoin(remote, rmiContext, accountIDX, classID, count);
+                }
+                case Common.AddToken:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    int count; CustomMarshaler.Read(__msg, out count);
+                    return AddToken(remote, rmiContext, accountIDX, count);
+                }
+                case Common.AddItem:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    int classID; CustomMarshaler.Read(__msg, out classID);
+                    int count; CustomMarshaler.Read(__msg, out count);
+                    return AddItem(remote, rmiContext, accountIDX, classID, count);
+                }
+                case Common.AddPotion:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    int count; CustomMarshaler.Read(__msg, out count);
+                    return AddPotion(remote, rmiContext, accountIDX, count);
+                }
+                case Common.AddRecipe:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    int classID; CustomMarshaler.Read(__msg, out classID);
+                    int count; CustomMarshaler.Read(__msg, out count);
+                    return AddRecipe(remote, rmiContext, accountIDX, classID, count);
+                }
+                case Common.UseBpPotion:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    int classID; CustomMarshaler.Read(__msg, out classID);
+                    return UseBpPotion(remote, rmiContext, accountIDX, classID);
+                }
+                case Common.RefreshBp:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return RefreshBp(remote, rmiContext, accountIDX);
+                }
+                case Common.RefreshEnergy:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return RefreshEnergy(remote, rmiContext, accountIDX);
+                }
+                case Common.GetGachaInfo:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetGachaInfo(remote, rmiContext, accountIDX);
+                }
+                case Common.PlayGacha:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 gachaID; CustomMarshaler.Read(__msg, out gachaID);
+                    return PlayGacha(remote, rmiContext, accountIDX, gachaID);
+                }
+                case Common.PlayGacha2:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 gachaID; CustomMarshaler.Read(__msg, out gachaID);
+                    Int32 playCount; CustomMarshaler.Read(__msg, out playCount);
+                    return PlayGacha2(remote, rmiContext, accountIDX, gachaID, playCount);
+                }
+                case Common.PlayGacha3:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 gachaID; CustomMarshaler.Read(__msg, out gachaID);
+                    Int32 playCount; CustomMarshaler.Read(__msg, out playCount);
+                    return PlayGacha3(remote, rmiContext, accountIDX, gachaID, playCount);
+                }
+                case Common.GetFieldInfo:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetFieldInfo(remote, rmiContext, accountIDX);
+                }
+                case Common.SetAirGem:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int16 count; CustomMarshaler.Read(__msg, out count);
+                    return SetAirGem(remote, rmiContext, accountIDX, count);
+                }
+                case Common.SetEarthGem:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int16 count; CustomMarshaler.Read(__msg, out count);
+                    return SetEarthGem(remote, rmiContext, accountIDX, count);
+                }
+                case Common.SetFireGem:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int16 count; CustomMarshaler.Read(__msg, out count);
+                    return SetFireGem(remote, rmiContext, accountIDX, count);
+                }
+                case Common.SetSoulGem:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int16 count; CustomMarshaler.Read(__msg, out count);
+                    return SetSoulGem(remote, rmiContext, accountIDX, count);
+                }
+                case Common.SetWaterGem:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int16 count; CustomMarshaler.Read(__msg, out count);
+                    return SetWaterGem(remote, rmiContext, accountIDX, count);
+                }
+                case Common.UpdateEnergy:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return UpdateEnergy(remote, rmiContext, accountIDX);
+                }
+                case Common.GetUserProperty:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetUserProperty(remote, rmiContext, accountIDX);
+                }
+                case Common.SetUserProperty:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 propertyID; CustomMarshaler.Read(__msg, out propertyID);
+                    Int32 value; CustomMarshaler.Read(__msg, out value);
+                    return SetUserProperty(remote, rmiContext, accountIDX, propertyID, value);
+                }
+                case Common.GetUserAchievement:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetUserAchievement(remote, rmiContext, accountIDX);
+                }
+                case Common.JoinBattle:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int64 friendIDX; CustomMarshaler.Read(__msg, out friendIDX);
+                    Int32 towerID; CustomMarshaler.Read(__msg, out towerID);
+                    Int16 floor; CustomMarshaler.Read(__msg, out floor);
+                    return JoinBattle(remote, rmiContext, accountIDX, friendIDX, towerID, floor);
+                }
+                case Common.BattleResult:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 potionCount; CustomMarshaler.Read(__msg, out potionCount);
+                    System.Collections.Generic.Dictionary<System.Guid,Monster> monsters; CustomMarshaler.Read(__msg, out monsters);
+                    return BattleResult(remote, rmiContext, accountIDX, potionCount, monsters);
+                }
+                case Common.TowerClear:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 towerID; CustomMarshaler.Read(__msg, out towerID);
+                    Int16 floor; CustomMarshaler.Read(__msg, out floor);
+                    return TowerClear(remote, rmiContext, accountIDX, towerID, floor);
+                }
+                case Common.BattleFail:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 monsterID; CustomMarshaler.Read(__msg, out monsterID);
+                    Int32 Hp; CustomMarshaler.Read(__msg, out Hp);
+                    Int32 potionCount; CustomMarshaler.Read(__msg, out potionCount);
+                    System.Collections.Generic.Dictionary<System.Guid,Monster> monsters; CustomMarshaler.Read(__msg, out monsters);
+                    return BattleFail(remote, rmiContext, accountIDX, monsterID, Hp, potionCount, monsters);
+                }
+                case Common.RaidNotification:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return RaidNotification(remote, rmiContext, accountIDX);
+                }
+                case Common.CreatePrivateRaid:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 raidID; CustomMarshaler.Read(__msg, out raidID);
+                    return CreatePrivateRaid(remote, rmiContext, accountIDX, raidID);
+                }
+                case Common.GetRaidList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetRaidList(remote, rmiContext, accountIDX);
+                }
+                case Common.GetRaidInfo:
+                {
+                    int raidIDX; CustomMarshaler.Read(__msg, out raidIDX);
+                    byte raidType; CustomMarshaler.Read(__msg, out raidType);
+                    return GetRaidInfo(remote, rmiContext, raidIDX, raidType);
+                }
+                case Common.GetPartInfo:
+                {
+                    int raidIDX; CustomMarshaler.Read(__msg, out raidIDX);
+                    int raidID; CustomMarshaler.Read(__msg, out raidID);
+                    byte phase; CustomMarshaler.Read(__msg, out phase);
+                    byte partNo; CustomMarshaler.Read(__msg, out partNo);
+                    return GetPartInfo(remote, rmiContext, raidIDX, raidID, phase, partNo);
+                }
+                case Common.AttackRaidPart:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    int raidIDX; CustomMarshaler.Read(__msg, out raidIDX);
+                    int raidID; CustomMarshaler.Read(__msg, out raidID);
+                    byte phase; CustomMarshaler.Read(__msg, out phase);
+                    byte partNo; CustomMarshaler.Read(__msg, out partNo);
+                    return AttackRaidPart(remote, rmiContext, accountIDX, raidIDX, raidID, phase, partNo);
+                }
+                case Common.GetRaidLog:
+                {
+                    int raidIDX; CustomMarshaler.Read(__msg, out raidIDX);
+                    return GetRaidLog(remote, rmiContext, raidIDX);
+                }
+                case Common.GetRaidRanking:
+                {
+                    Int32 raidIDX; CustomMarshaler.Read(__msg, out raidIDX);
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetRaidRanking(remote, rmiContext, raidIDX, accountIDX);
+                }
+                case Common.GetWorldRaidRanking:
+                {
+                    Int32 raidIDX; CustomMarshaler.Read(__msg, out raidIDX);
+                    Int32 page; CustomMarshaler.Read(__msg, out page);
+                    return GetWorldRaidRanking(remote, rmiContext, raidIDX, page);
+                }
+                case Common.GetWorldRaidRanking2:
+                {
+                    Int32 raidIDX; CustomMarshaler.Read(__msg, out raidIDX);
+                    Int32 page; CustomMarshaler.Read(__msg, out page);
+                    return GetWorldRaidRanking2(remote, rmiContext, raidIDX, page);
+                }
+                case Common.GetOldRaidList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetOldRaidList(remote, rmiContext, accountIDX);
+                }
+                case Common.GetEventList:
+                {
+                    return GetEventList(remote, rmiContext);
+                }
+                case Common.GetEventTowerInfo:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 towerID; CustomMarshaler.Read(__msg, out towerID);
+                    Int16 floor; CustomMarshaler.Read(__msg, out floor);
+                    return GetEventTowerInfo(remote, rmiContext, accountIDX, towerID, floor);
+                }
+                case Common.GetOntimeEventInfo:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetOntimeEventInfo(remote, rmiContext, accountIDX);
+                }
+                case Common.GetEventTowerRankingList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 towerID; CustomMarshaler.Read(__msg, out towerID);
+                    Int32 page; CustomMarshaler.Read(__msg, out page);
+                    return GetEventTowerRankingList(remote, rmiContext, accountIDX, towerID, page);
+                }
+                case Common.GetOldEventTowerList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetOldEventTowerList(remote, rmiContext, accountIDX);
+                }
+                case Common.GetServerEventDataList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetServerEventDataList(remote, rmiContext, accountIDX);
+                }
+                case Common.SetQuestStart:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 questID; CustomMarshaler.Read(__msg, out questID);
+                    return SetQuestStart(remote, rmiContext, accountIDX, questID);
+                }
+                case Common.SetQuestState:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 questID; CustomMarshaler.Read(__msg, out questID);
+                    return SetQuestState(remote, rmiContext, accountIDX, questID);
+                }
+                case Common.SetQuestEnd:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 questID; CustomMarshaler.Read(__msg, out questID);
+                    return SetQuestEnd(remote, rmiContext, accountIDX, questID);
+                }
+                case Common.QuestAbandon:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 questID; CustomMarshaler.Read(__msg, out questID);
+                    return QuestAbandon(remote, rmiContext, accountIDX, questID);
+                }
+                case Common.GetQuestList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetQuestList(remote, rmiContext, accountIDX);
+                }
+                case Common.GetDailyQuestList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetDailyQuestList(remote, rmiContext, accountIDX);
+                }
+                case Common.SetDailyQuestRefresh:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return SetDailyQuestRefresh(remote, rmiContext, accountIDX);
+                }
+                case Common.SetAchievement:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int32 propertyID; CustomMarshaler.Read(__msg, out propertyID);
+                    return SetAchievement(remote, rmiContext, accountIDX, propertyID);
+                }
+                case Common.UseCoupon:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    String coupon; CustomMarshaler.Read(__msg, out coupon);
+                    return UseCoupon(remote, rmiContext, accountIDX, coupon);
+                }
+                case Common.GetUserNewMessageList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetUserNewMessageList(remote, rmiContext, accountIDX);
+                }
+                case Common.GetFriendList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetFriendList(remote, rmiContext, accountIDX);
+                }
+                case Common.SetAddFriendRequest:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int64 friendIDX; CustomMarshaler.Read(__msg, out friendIDX);
+                    return SetAddFriendRequest(remote, rmiContext, accountIDX, friendIDX);
+                }
+                case Common.GetFriendResponseList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetFriendResponseList(remote, rmiContext, accountIDX);
+                }
+                case Common.SetFriendResponse:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int64 friendIDX; CustomMarshaler.Read(__msg, out friendIDX);
+                    return SetFriendResponse(remote, rmiContext, accountIDX, friendIDX);
+                }
+                case Common.SetDelFriend:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int64 friendIDX; CustomMarshaler.Read(__msg, out friendIDX);
+                    return SetDelFriend(remote, rmiContext, accountIDX, friendIDX);
+                }
+                case Common.GetFriendSearch:
+                {
+                    String name; CustomMarshaler.Read(__msg, out name);
+                    return GetFriendSearch(remote, rmiContext, name);
+                }
+                case Common.DclineFriend:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int64 friendIDX; CustomMarshaler.Read(__msg, out friendIDX);
+                    return DclineFriend(remote, rmiContext, accountIDX, friendIDX);
+                }
+                case Common.GetRecommendFriend:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetRecommendFriend(remote, rmiContext, accountIDX);
+                }
+                case Common.GetBattleFriendList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return GetBattleFriendList(remote, rmiContext, accountIDX);
+                }
+                case Common.GetMessageList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int64 messageIDX; CustomMarshaler.Read(__msg, out messageIDX);
+                    Int16 count; CustomMarshaler.Read(__msg, out count);
+                    return GetMessageList(remote, rmiContext, accountIDX, messageIDX, count);
+                }
+                case Common.SendMessage:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int64 targetIDX; CustomMarshaler.Read(__msg, out targetIDX);
+                    String targetName; CustomMarshaler.Read(__msg, out targetName);
+                    String message; CustomMarshaler.Read(__msg, out message);
+                    return SendMessage(remote, rmiContext, accountIDX, targetIDX, targetName, message);
+                }
+                case Common.ReadMessage:
+                {
+                    Int64 messageIDX; CustomMarshaler.Read(__msg, out messageIDX);
+                    return ReadMessage(remote, rmiContext, messageIDX);
+                }
+                case Common.DeleteMessage:
+                {
+                    Int64 messageIDX; CustomMarshaler.Read(__msg, out messageIDX);
+                    return DeleteMessage(remote, rmiContext, messageIDX);
+                }
+                case Common.GetGiftList2:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Int64 giftIDX; CustomMarshaler.Read(__msg, out giftIDX);
+                    Int16 count; CustomMarshaler.Read(__msg, out count);
+                    return GetGiftList2(remote, rmiContext, accountIDX, giftIDX, count);
+                }
+                case Common.RequestGift2:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    Gift giftItem; CustomMarshaler.Read(__msg, out giftItem);
+                    return RequestGift2(remote, rmiContext, accountIDX, giftItem);
+                }
+                case Common.RequestAllGift2:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    return RequestAllGift2(remote, rmiContext, accountIDX);
+                }
+                case Common.DeleteGift:
+                {
+                    Gift giftItem; CustomMarshaler.Read(__msg, out giftItem);
+                    return DeleteGift(remote, rmiContext, giftItem);
+                }
+                case Common.GetItemShop:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte shopType; CustomMarshaler.Read(__msg, out shopType);
+                    byte type; CustomMarshaler.Read(__msg, out type);
+                    return GetItemShop(remote, rmiContext, accountIDX, shopType, type);
+                }
+                case Common.GetAvailableItemList:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte marketType; CustomMarshaler.Read(__msg, out marketType);
+                    return GetAvailableItemList(remote, rmiContext, accountIDX, marketType);
+                }
+                case Common.GetOneTimeItem:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte marketType; CustomMarshaler.Read(__msg, out marketType);
+                    return GetOneTimeItem(remote, rmiContext, accountIDX, marketType);
+                }
+                case Common.BuyItem:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte shopType; CustomMarshaler.Read(__msg, out shopType);
+                    string productID; CustomMarshaler.Read(__msg, out productID);
+                    string billingData; CustomMarshaler.Read(__msg, out billingData);
+                    return BuyItem(remote, rmiContext, accountIDX, shopType, productID, billingData);
+                }
+                case Common.BuyPotion:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    string productID; CustomMarshaler.Read(__msg, out productID);
+                    return BuyPotion(remote, rmiContext, accountIDX, productID);
+                }
+                case Common.GetHSPItemList:
+                {
+                    byte storeID; CustomMarshaler.Read(__msg, out storeID);
+                    return GetHSPItemList(remote, rmiContext, storeID);
+                }
+                case Common.BuyHSPItem:
+                {
+                    Int64 accountIDX; CustomMarshaler.Read(__msg, out accountIDX);
+                    byte storeID; CustomMarshaler.Read(__msg, out storeID);
+                    string productID; CustomMarshaler.Read(__msg, out productID);
+                    return BuyHSPItem(remote, rmiContext, accountIDX, storeID, productID);
+                }
+                default:
+                    return false;
+            }
+        }
     }
 }

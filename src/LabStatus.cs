@@ -1,0 +1,7 @@
+/// <summary>
+/// State of the lab screen.
+/// </summary>
+public enum LabStatus
+{
+	Normal,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Recovery countdown shown for a monster that is regenerating.
+/// </summary>
+public class MonsterRegenTime
+{
+	public string strRecoveryTime;
+}

@@ -1,0 +1,42 @@
+/// <summary>
+/// Text_Table IDs of the profile and invite screens. INFORMATION_WINDOW_SMALL_OK is the table's
+/// "confirm" text 810002; the others are numbered from 812001.
+/// </summary>
+public static class TEXT_UI
+{
+	public const int INFORMATION_WINDOW_SMALL_OK = 810002;
+	public const int POPUP_CUSTOMER_PROFILE_PLAYER_EXP = 812001;
+	public const int POPUP_CUSTOMER_PROFILE_ENERGY = 812002;
+	public const int POPUP_CUSTOMER_PROFILE_BATTLEPOINT = 812003;
+	public const int POPUP_CUSTOMER_PROFILE_TOKEN = 812004;
+	public const int POPUP_CUSTOMER_PROFILE_POTION = 812005;
+	public const int POPUP_CUSTOMER_PROFILE_LOGINCOUNT = 812006;
+	public const int POPUP_CUSTOMER_PROFILE_TOWERMONSTER = 812007;
+	public const int POPUP_CUSTOMER_PROFILE_MIXMONSTER = 812008;
+	public const int POPUP_CUSTOMER_PROFILE_EVENTMONSTER = 812009;
+	public const int POPUP_CUSTOMER_PROFILE_ACHIEVEMENT = 812010;
+	public const int POPUP_USER_PROFILE_ENERGY = 812011;
+	public const int POPUP_USER_PROFILE_BATTLEPOINT = 812012;
+	public const int POPUP_USER_PROFILE_TOKEN = 812013;
+	public const int POPUP_USER_PROFILE_POTION = 812014;
+	public const int POPUP_USER_PROFILE_LOGINCOUNT = 812015;
+	public const int POPUP_USER_PROFILE_TOWERMONSTER = 812016;
+	public const int POPUP_USER_PROFILE_MIXMONSTER = 812017;
+	public const int POPUP_USER_PROFILE_EVENTMONSTER = 812018;
+	public const int POPUP_USER_PROFILE_EVENT = 812019;
+	public const int POPUP_USER_PROFILE_EVENTBEST = 812020;
+	public const int POPUP_USER_PROFILE_ACHIEVEMENT = 812021;
+	public const int POPUP_USER_PROFILE_ACHIEVEMENT2JUM = 812022;
+	public const int POPUP_INVITE_ACCEPT_OK = 812023;
+	public const int POPUP_INVITE_ACCEPT_NO = 812024;
+	public const int POPUP_INVITE_ACCEPT_REFUSE = 812025;
+	public const int POPUP_INVITE_ACCEPT_REFUSECONFIRM = 812026;
+	public const int POPUP_INVITE_ACCEPT_CANCEL = 812027;
+	public const int POPUP_INVITE_ACCEPT_MAX = 812028;
+	public const int POPUP_INVITE_ACCEPT_NOSLOT = 812029;
+	public const int POPUP_INVITE_TARGETMAX = 812030;
+	public const int BP_MAX_FORMAT = 812031;
+	public const int GROUP_AND = 812032;
+	public const int GROUP_CENTER = 812033;
+	public const int PLUS_ENHANCE = 812034;
+}

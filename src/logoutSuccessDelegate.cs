@@ -1,0 +1,4 @@
+/// <summary>
+/// Called when the platform logout succeeded.
+/// </summary>
+public delegate void logoutSuccessDelegate();

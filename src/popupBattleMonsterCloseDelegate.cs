@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback run when the battle screen closes.
+/// </summary>
+public delegate void popupBattleMonsterCloseDelegate();

@@ -1,0 +1,4 @@
+/// <summary>
+/// Called when the platform unregister succeeded.
+/// </summary>
+public delegate void unregisterSuccessDelegate();

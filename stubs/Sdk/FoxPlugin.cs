@@ -1,0 +1,17 @@
+// Stand-in for the F.O.X SDK's FoxPlugin: records the calls.
+using System.Collections.Generic;
+
+public static class FoxPlugin
+{
+	public static readonly List<string> Calls = new List<string>();
+
+	public static void addParameter(string name, string value)
+	{
+		Calls.Add("addParameter," + name + "," + value);
+	}
+
+	public static void sendEventPurchase(string eventName, string action, string label, string orderId, string sku, string itemName, double price, int quantity, string currency)
+	{
+		Calls.Add(string.Join(",", "sendEventPurchase", eventName, action, label, orderId, sku, itemName, price, quantity, currency));
+	}
+}

@@ -1,0 +1,33 @@
+// Stand-in for the TStore billing SDK's TStoreBinding: a purchase answers unpaid (the failed callback) on the next frame.
+using System;
+using UnityEngine;
+
+public class TStoreBinding : MonoBehaviour
+{
+	/// <summary>
+	/// Billing answers unpaid: a purchase fails as not paid. Only a test's own call sets this to true
+	/// (a purchase then completes with a test receipt); nothing in the game or the Player sets it.
+	/// </summary>
+	public static bool PayForTests;
+	static int purchaseCount;
+
+	Action<string> onComplete;
+	Action<string> onFailed;
+
+	public void Init(Action<string> onComplete, Action<string> onFailed)
+	{
+		this.onComplete = onComplete;
+		this.onFailed = onFailed;
+	}
+
+	public void RequestPurchase(string productId)
+	{
+		if (PayForTests)
+		{
+			string receipt = "test-receipt-" + (++purchaseCount) + "," + productId;
+			SdkFrame.Later(() => onComplete(receipt));
+		}
+		else
+			SdkFrame.Later(() => onFailed("not paid"));
+	}
+}

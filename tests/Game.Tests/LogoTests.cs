@@ -1,0 +1,17 @@
+using UnityEngine;
+using Xunit;
+
+public class LogoTests
+{
+    [Fact]
+    public void LogoShowsThenTitleLoadsAfterThreeSeconds()
+    {
+        Player.Load("Logo");
+        Player.Wait(1);
+        Assert.Equal("scene Logo\nCompanyLogoMain\nlaunch\n", Player.Run("show"));
+        Assert.Contains(Partytrack.Calls, c => c.Contains("sample"));
+        Player.Run("wait 2.5");
+        Assert.Equal("scene Title\n", Player.Run("show"));
+        Assert.Empty(EngineHost.Errors);
+    }
+}
