@@ -40,7 +40,7 @@ public class UIImageButton : MonoBehaviour
 	public string disabledSprite = "";
 
 	UISprite mTarget;
-	bool mEnabled = true;
+	[SerializeField] bool mEnabled = true;
 
 	/// <summary>The sprite set in the scene, else the first sprite at or below this object.</summary>
 	public UISprite target
@@ -76,7 +76,7 @@ public class UIInput : MonoBehaviour
 	public string defaultText = "";
 
 	UILabel mLabel;
-	string mText = "";
+	[SerializeField] string mText = "";
 
 	public UILabel label
 	{
@@ -105,7 +105,7 @@ public class UIInput : MonoBehaviour
 
 public class UISlider : MonoBehaviour
 {
-	float mValue = 1f;
+	[SerializeField] float mValue = 1f;
 
 	/// <summary>Kept within 0..1.</summary>
 	public float sliderValue { get { return mValue; } set { mValue = System.Math.Clamp(value, 0f, 1f); } }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public abstract class UIWidget : MonoBehaviour
 {
-	Color mColor = Color.white;
+	[SerializeField] Color mColor = Color.white;
 
 	public Color color { get { return mColor; } set { mColor = value; } }
 	public float alpha { get { return mColor.a; } set { mColor = new Color(mColor.r, mColor.g, mColor.b, value); } }
@@ -17,7 +17,7 @@ public abstract class UIWidget : MonoBehaviour
 
 public class UILabel : UIWidget
 {
-	string mText = "";
+	[SerializeField] string mText = "";
 
 	/// <summary>Null is kept as an empty string, as NGUI does.</summary>
 	public string text { get { return mText; } set { mText = value ?? ""; } }
@@ -26,7 +26,7 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget
 {
-	string mSpriteName = "";
+	[SerializeField] string mSpriteName = "";
 
 	public UIAtlas atlas { get; set; }
 	public string spriteName { get { return mSpriteName; } set { mSpriteName = value ?? ""; } }

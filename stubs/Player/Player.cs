@@ -79,7 +79,9 @@ public static partial class Player
         var go = GameObject.Find(name);
         if (go == null) return "no active object " + name + "\n";
         // A touch as NGUI's camera delivers it: press, release, click. NGUI's UIEventListener takes these
-        // messages itself (onPress, onClick); NGUI: anything a tap needs beyond the messages goes here.
+        // messages itself (onPress, onClick). A disabled button's collider is off, so the touch misses it.
+        var col = go.GetComponent<Collider>();
+        if (col != null && !col.enabled) return "disabled " + name + "\n";
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -90,7 +92,9 @@ public static partial class Player
     {
         var go = GameObject.Find(name);
         if (go == null) return "no active object " + name + "\n";
-        // NGUI: set the UIInput's text on go here (and send it what a typed line sends).
+        var input = go.GetComponent<UIInput>();
+        if (input == null) return "no input on " + name + "\n";
+        input.text = text;
         return "";
     }
 
@@ -112,7 +116,8 @@ public static partial class Player
     {
         if (!go.activeSelf) return;
         sb.Append(' ', depth * 2).Append(go.name);
-        // NGUI: append the text of go's UILabel here, e.g. sb.Append(" \"" + label.text + "\"").
+        var label = go.GetComponent<UILabel>();
+        if (label != null && label.enabled) sb.Append(" \"" + label.text + "\"");
         sb.Append('\n');
         for (int i = 0; i < go.transform.childCount; i++) ShowTree(go.transform.GetChild(i).gameObject, depth + 1, sb);
     }
