@@ -40,6 +40,7 @@ public class AdTableManager : MonoBehaviour
 		NOT_VALID = 0,
 		VALID_RANGE,	// 시작 ~ 종료 시간으로 체크
 		VALID_DAYOFWEEK,	// 월~일
+		INVALID = NOT_VALID,
 	}
 	
 	public class AdTableInfo 

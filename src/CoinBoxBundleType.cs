@@ -13,4 +13,6 @@ public enum CoinBoxBundleType: int{
 	/// Listed last but valued 10; enum order does not follow the numbers.
 	/// </summary>
 	TRAININGITEM = 10,
+	TotalBundle = 3,
+	GOLD = 4,
 }

@@ -45,7 +45,7 @@ public class EnemyMonsterInfo : MonoBehaviour
 	
 	public void Init(TowerInfo tInfo)
 	{
-		commonFuction.SetMonsterBox(spriteMonsterBox, tInfo, spriteMonsterBox, null, sprite_MonsterBG, sprite_MonsterFrame, sprite_Alignment, sprite_Rarity, sprite_Species);
+		commonFuction.SetMonsterBox(true, tInfo, spriteMonsterBox, null, sprite_MonsterBG, sprite_MonsterFrame, sprite_Alignment, sprite_Rarity, sprite_Species);
 		
 		for(int i = 0; i < MaxJakoMonster; i++)
 		{

@@ -18,6 +18,17 @@ public class ExternalPlatformManager : MonoBehaviour
         MAX
     };
     public PlatformKind curPlatformKind { get; set; }
+    /// <summary>The platform kinds as externalPlatform names them.</summary>
+    public static class eExternalPlatformKind
+    {
+        public const PlatformKind Kakao = PlatformKind.KAKAOTALK;
+    }
+    /// <summary>isGuestMode: NotGuest plays with the Kakao account, Guest without one.</summary>
+    public enum GuestMode
+    {
+        NotGuest = 0,
+        Guest = 1
+    };
     public static ExternalPlatformManager Instance
     {
         get

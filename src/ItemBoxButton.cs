@@ -43,7 +43,7 @@ public class ItemBoxButton : MonoBehaviour
 
     public void RayCastPopupMonsterDetail()
     {
-        Material umat = MaterialManager.Instance[itemID];
+        MaterialInfo umat = MaterialManager.Instance[itemID];
 
         // IDs with no material open no popup.
         if (umat != null)

@@ -1624,7 +1624,7 @@ public class NetworkManager : MonoBehaviour
         // Here the callback runs before the popup is hidden, so the popup is still showing while
         // the callback executes.
         RequestVersionInfoDel(remote, rmiContext, error, device, version, newVersion);
-        PWManager.Instance.pwm.HidePopupNetwork();
+        if (PWManager.Instance.pwm != null) PWManager.Instance.pwm.HidePopupNetwork();
         return true;
     }
 
@@ -1687,7 +1687,7 @@ public class NetworkManager : MonoBehaviour
 	bool LoginTStoreDelegate(Nettention.Proud.HostID remote, Nettention.Proud.RmiContext rmiContext, short error, string notice, User user, System.Collections.Generic.Dictionary<System.Guid,Monster> monsters, System.Collections.Generic.Dictionary<byte,System.Collections.Generic.List<int>> consumeList, System.Collections.Generic.Dictionary<int,short> collectionList, System.Collections.Generic.Dictionary<int,Consume> consumes, System.Collections.Generic.Dictionary<int,Property> props, bool bQuest, short fp)
 	{
 		LoginTStoreDel (remote, rmiContext, error, notice, user, monsters, consumeList, collectionList, consumes, props, bQuest, fp);
-		PWManager.Instance.pwm.HidePopupNetwork();
+		if (PWManager.Instance.pwm != null) PWManager.Instance.pwm.HidePopupNetwork();
 		return true;
 	}
 
@@ -1701,7 +1701,7 @@ public class NetworkManager : MonoBehaviour
 	bool LoginTStore2Delegate(Nettention.Proud.HostID remote, Nettention.Proud.RmiContext rmiContext, short error, string notice, User user, System.Collections.Generic.Dictionary<System.Guid,Monster> monsters, System.Collections.Generic.Dictionary<byte,System.Collections.Generic.List<int>> consumeList, System.Collections.Generic.Dictionary<int,short> collectionList, System.Collections.Generic.Dictionary<int,Consume> consumes, System.Collections.Generic.Dictionary<int,Property> props, bool bQuest, short fp, System.Collections.Generic.Dictionary<byte,System.Collections.Generic.Dictionary<byte,System.Guid>> deckBundle)
 	{
 		LoginTStore2Del (remote, rmiContext, error, notice, user, monsters, consumeList, collectionList, consumes, props, bQuest, fp, deckBundle);
-		PWManager.Instance.pwm.HidePopupNetwork();
+		if (PWManager.Instance.pwm != null) PWManager.Instance.pwm.HidePopupNetwork();
 		return true;
 	}
 

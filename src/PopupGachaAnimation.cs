@@ -204,7 +204,7 @@ public class PopupGachaAnimation : popupGameObject
 			// MonsterInfo TABLE
 			if ( MonsterInfoManager.Instance.monsterInfoDict.ContainsKey( monsterClass ) == true )
 			{
-				Int16 monsterRarity = MonsterInfoManager.Instance.monsterInfoDict[ monsterClass ].Rarity;
+				Int16 monsterRarity = (Int16)MonsterInfoManager.Instance.monsterInfoDict[ monsterClass ].Rarity;
 
 				MTAssetLoading mTAssetLoading = AssetBundleManager.Instance.ResourcesLocaleLoadTextureWithSchedule( textureRarity, "img_gacha_rarity_0" + monsterRarity, "GachaAnimation/Textures/img_gacha_rarity_0" + monsterRarity );
 

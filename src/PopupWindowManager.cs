@@ -186,7 +186,7 @@ public class PopupWindowManager : MonoBehaviour {
 	/// <summary>
 	/// 팝업공통 - 레벨업시 이펙트 + 보상내용을 출력합니다.
 	/// </summary>
-	public void AddPopupLevelUP(bool isPopupAfterBattle, int prevLevel, short prevMaxEnergy, short prevMaxBp, short prevMaxFriend, Dictionary<int, Consume> lvlupReward)
+	public void AddPopupLevelUP(bool isPopupAfterBattle, int prevLevel, short prevMaxEnergy, short prevMaxBp, short prevMaxFriend, Dictionary<int, Consume> lvlupReward = null)
 	{
 		// The JNI thread is attached before the Android activity is fetched; the activity is used
 		// below for the Adbrix calls.
@@ -349,7 +349,7 @@ public class PopupWindowManager : MonoBehaviour {
 	/// <param name="MonsterID">코인으로 적립한 몬스터 id</param>
 	/// <param name="count">갯수</param>
 	/// <param name="isChainPopup">연쇄팝업인가.</param>
-	public void AddPopupObtainMonsterCoin(int MonsterID, int count, bool isChainPopup)
+	public void AddPopupObtainMonsterCoin(int MonsterID, int count = 1, bool isChainPopup = false)
 	{
 		GameObject go = Instantiate(Resources.Load("Prefab/BattleEnd/PopupObtainMonsterCoin")) as GameObject;
 		go.GetComponent<popupObtainMonsterCoin>().Init(MonsterID, count, isChainPopup);
@@ -499,7 +499,7 @@ public class PopupWindowManager : MonoBehaviour {
 	/// </summary>
 	/// <param name="type">Type.</param>
 	/// <param name="del">Delegate.</param>
-	public void AddpopupBattlePoint(PopupBattlePoint.Type type, PopupDelegate del)
+	public void AddpopupBattlePoint(PopupBattlePoint.Type type, PopupDelegate del = null)
 	{
 		GameObject go = Instantiate(Resources.Load("Prefab/BattlePoint/popupBattlepoint")) as GameObject;
 		go.GetComponent<PopupBattlePoint>().Init(type, del);
@@ -722,7 +722,7 @@ public class PopupWindowManager : MonoBehaviour {
 	/// <param name="consume">Consume.</param>
 	/// <param name="count">아이템 갯수</param>
 	/// <param name="isStrictPopup">Flag 로 팝업창이 풀-스크린 팝업인지 아니면 보상창처럼 작은 팝업인지 결정한다</param>
-	public void AddPopupObtainItem(Consume consume, int count, bool isStrictPopup)
+	public void AddPopupObtainItem(Consume consume, int count = 1, bool isStrictPopup = false)
 	{
 		GameObject go = Instantiate(Resources.Load("Prefab/popupObtainItem")) as GameObject;
 		go.GetComponent<popupObtainItem>().Init(consume, count, isStrictPopup);
@@ -819,7 +819,7 @@ public class PopupWindowManager : MonoBehaviour {
 	/// Adds the popup raid 2.
 	/// </summary>
 	/// <param name="raidList">Raid list.</param>
-	public void AddpopupRaid(RaidList raidList, byte phase, List<Parts> raidParts, PopupDelegate del, short totalRankPercent_, int pos, int totalUser)
+	public void AddpopupRaid(RaidList raidList, byte phase, List<Parts> raidParts, PopupDelegate del, short totalRankPercent_ = -1, int pos = 0, int totalUser = 0)
 	{
 		GameObject go = Instantiate(Resources.Load("Prefab/Raid/PopupRaid")) as GameObject;
 		go.GetComponent<PopupRaid>().Init(raidList, phase, raidParts, del, totalRankPercent_, pos, totalUser);
@@ -1053,7 +1053,7 @@ public class PopupWindowManager : MonoBehaviour {
 	/// <summary>
 	/// 상점 - 엔탑 토큰.
 	/// </summary>
-	public GameObject AddpopupShopToken(popupDelegate delClose)
+	public GameObject AddpopupShopToken(popupDelegate delClose = null)
 	{
 		GameObject go = Instantiate(Resources.Load("Prefab/Inventory/PopupShopToken")) as GameObject;
 		go.GetComponent<PopupShopToken>().Init(delClose);

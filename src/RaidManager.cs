@@ -96,6 +96,7 @@ public class RaidManager : MonoBehaviour
 		public enum Type
 		{
 			Guerrilla			= 0,
+			NORMAL				= 0,
 			Personal			= 1,
 			Friend				= 2,
 			Max					= 3

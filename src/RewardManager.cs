@@ -14,6 +14,8 @@ public class RewardManager : MonoBehaviour
 	{
 		public int rewardID;
 		public int rewardGrade;
+		public int rankFrom;
+		public int rankTo;
 		public int monsterID;
 		public int itemID;
 		public string name = string.Empty;
@@ -75,8 +77,10 @@ public class RewardManager : MonoBehaviour
 			RewardInfo rInfo = new RewardInfo();
 			rInfo.rewardID = int.Parse(grid[j, i]); j++;
 			rInfo.rewardGrade = int.Parse(grid[j, i]); j++;
+			rInfo.rankFrom = int.Parse(grid[j, i]); j++;
+			rInfo.rankTo = int.Parse(grid[j, i]); j++;
 			
-			// Columns 2 to 13 are skipped. Reading resumes at column 14 with monsterID, so the CSV
+			// Columns 4 to 13 are skipped. Reading resumes at column 14 with monsterID, so the CSV
 			// layout must keep that gap.
 			j = 14;	
 			rInfo.monsterID = int.Parse(grid[j, i]); j++;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public enum SkillDetail : int
 {
+	DEFAULT = 0,
 	/// <summary>
 	/// Skill codes start at 3000 and must match the server's ids.
 	/// </summary>

@@ -67,6 +67,7 @@ public class TowerInfoManager : MonoBehaviour
 		Tower6 = 1005,
 		Tower7 = 1006,
 		Tower8 = 1007,
+		TutorialTier = Tower1,
 	}
 	
 	void Start()

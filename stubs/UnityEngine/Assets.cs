@@ -13,6 +13,9 @@ namespace UnityEngine
         byte[] data = new byte[0];
         public byte[] bytes => data;
         public string text { get; private set; } = "";
+        public TextAsset() { }
+        /// <summary>A text asset made from text, as Unity's constructor does.</summary>
+        public TextAsset(string text) { this.text = text ?? ""; data = Encoding.UTF8.GetBytes(this.text); }
         internal static TextAsset From(string name, byte[] data)
         {
             int bom = data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF ? 3 : 0;

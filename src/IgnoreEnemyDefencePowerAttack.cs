@@ -1,0 +1,5 @@
+/// <summary>
+/// An attack that ignores defence (the factory sets ignoreDefence).
+/// </summary>
+public class IgnoreEnemyDefencePowerAttack : MonsterSkill {
+}

@@ -1,0 +1,108 @@
+// Part of the game-server stand-in: the gateway and the game server over the ProudNet replacement, and the pushes they send.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Nettention.Proud;
+
+namespace GameServer
+{
+    // The game's C2S.Stub with every call run under the state's lock, so the in-process API can read the state safely.
+    class LockedStub : C2S.Stub
+    {
+        readonly object gate;
+        public LockedStub(object gate) { this.gate = gate; }
+        public override bool ProcessReceivedMessage(HostID remote, Message msg) { lock (gate) return base.ProcessReceivedMessage(remote, msg); }
+    }
+
+    public partial class Game
+    {
+        // NetworkManager.Connect's protocol version.
+        public static readonly Guid Protocol = new Guid("{0x2632cba5,0xa1d2,0x4ac4,{0xa9,0xce,0xa7,0x24,0xa1,0xcb,0xa7,0xc0}}");
+        static readonly RmiContext R = RmiContext.ReliableSend;
+        const short OK = (short)errorType.NoError;
+
+        readonly State S;
+        readonly Tables T;
+        readonly Options O;
+        readonly NetServer gateway = new NetServer(Protocol), server = new NetServer(Protocol);
+        readonly C2S.Stub stub, gatewayStub;
+        readonly S2C.Proxy p = new S2C.Proxy(), gatewayProxy = new S2C.Proxy();
+
+        public Game(State state, Options options)
+        {
+            S = state;
+            T = state.T;
+            O = options;
+            stub = new LockedStub(state);
+            gatewayStub = new C2S.Stub();
+            gateway.AttachStub(gatewayStub);
+            gateway.AttachProxy(gatewayProxy);
+            server.AttachStub(stub);
+            server.AttachProxy(p);
+            // The gateway answers with the game server's own address and port.
+            gatewayStub.GetServerInfo = (r, c, uuid) => gatewayProxy.r_GetServerInfo(r, R, OK, "127.0.0.1", server.Port);
+            server.ClientLeaveHandler = host => { lock (S) foreach (Account a in S.Accounts.Values.Where(a => a.Host == host)) a.Host = HostID.HostID_None; };
+            BindLogin();
+            BindUser();
+            BindMonsters();
+            BindBattle();
+            BindSocial();
+            BindRaid();
+            BindShop();
+            BindQuests();
+        }
+
+        public int GatewayPort { get { return gateway.Port; } }
+        public int GamePort { get { return server.Port; } }
+
+        public void Start(int gatewayPort, int gamePort)
+        {
+            server.Start(gamePort);
+            gateway.Start(gatewayPort);
+        }
+
+        public void Stop()
+        {
+            gateway.Stop();
+            server.Stop();
+        }
+
+        // The caller's account: the one logged in on this connection, else the one the call names.
+        Account A(HostID remote, long accountIDX) { return S.ByHost(remote) ?? S.Find(accountIDX); }
+
+        static Dictionary<TK, TV> Empty<TK, TV>() { return new Dictionary<TK, TV>(); }
+
+        // ---- pushes: sent when the change they announce happens, to the account if it is connected ----
+
+        public void Alert(Account to, Alert flag, long idx)
+        {
+            if (to.Host != HostID.HostID_None) p.r_NewAlert(to.Host, R, (byte)flag, idx);
+        }
+
+        public void GiftTo(Account to, long fromIDX, string fromName, int classID, int count, short msgType, string msg)
+        {
+            if (count <= 0 || classID <= 0) return;
+            Alert(to, GameServer.Alert.Present, S.AddGift(to, fromIDX, fromName, classID, count, msgType, msg).IDX);
+        }
+
+        public void ShortMessage(Account to, short msgType, params string[] values)
+        {
+            if (to.Host != HostID.HostID_None) p.r_ShortMessage2(to.Host, R, 5, 0, msgType, values.ToList());
+        }
+
+        // An item the server credits on its own (API grant): the new total goes to the client at once.
+        public Consume GrantItem(Account to, int classID, int count)
+        {
+            Consume c = S.Give(to, classID, count);
+            if (to.Host != HostID.HostID_None) p.r_Item(to.Host, R, OK, c);
+            return c;
+        }
+
+        public void AddServerEvent(ServerEventData data)
+        {
+            S.ServerEvents.Add(data);
+            foreach (Account a in S.Accounts.Values.Where(a => a.Host != HostID.HostID_None))
+                p.r_GetServerEventDataList(a.Host, R, OK, S.ServerEvents.ToList());
+        }
+    }
+}
