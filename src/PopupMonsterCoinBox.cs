@@ -78,7 +78,6 @@ public class PopupMonsterCoinBox : popupGameObject
 		prefabCoinBoxBundle.gameObject.SetActive(false);
 		prefabItemBoxBundle.gameObject.SetActive(false);
 		UIEventListener.Get(btnClosePopup).onClick = OnClickBtnClosePopup;
-		lblTitle.text = TextTableManager.Instance.getText(810153);
 	}
 
 	protected virtual void Update()
@@ -97,6 +96,7 @@ public class PopupMonsterCoinBox : popupGameObject
 	public void Init(CoinBoxType _type)
 	{
 		type = _type;
+		lblTitle.text = TextTableManager.Instance.getText(810153);
 		setSpriteSlideShow(TutorialManager.Instance.isAfterTutorialMode && TutorialManager.Instance.isCoinBoxFirstSlideEnable);
 		SetMonsterCoinBoxInfo(true);
 		setBundleRadioBtnSelected(CoinBoxBundleType.TOWERMON);

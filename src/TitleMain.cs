@@ -109,7 +109,7 @@ public class TitleMain : MonoBehaviour
 		{
 			// Kakao init and authorize end in the terms, the Kakao start button or a login.
 			waitKakaoLogin = true;
-			if (ExternalPlatformManager.Instance.curPlatform == null)
+			if (!ExternalPlatformManager.Instance.isInited)
 				ExternalPlatformManager.Instance.Init();
 			else
 				ExternalPlatformManager.Instance.Authorized();
@@ -368,7 +368,8 @@ public class TitleMain : MonoBehaviour
 		loginKind = LoginKind.None;
 	}
 
-	public string ComputeMD5Hash(string text)
+	/// <summary>The password as the server keeps it: lower-case hex MD5, as PopupPassword makes it.</summary>
+	static string ComputeMD5Hash(string text)
 	{
 		byte[] bytes = MD5.Create().ComputeHash(Encoding.Default.GetBytes(text));
 		StringBuilder builder = new StringBuilder();

@@ -98,6 +98,7 @@ public class fieldLabTower : MonoBehaviour
 		NetworkManager.Instance.RaidNotificationDel = RaidNotificationDelegate;
 		NetworkManager.Instance.RequestBannerInfoDel = RequestBannerInfoDelegate;
 		NetworkManager.Instance.GetServerEventDataListDel = GetServerEventDataListDelegate;
+		NetworkManager.Instance.setTutorialStateDel = SetTutorialStateDelegate;
 
 		expTextGroup.SetActive(false);
 		objectShortMessage.SetActive(false);
@@ -688,6 +689,19 @@ public class fieldLabTower : MonoBehaviour
 		{
 			AdTableManager.Instance.setBannerListData(bannerList);
 			adView.Init();
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// The answer to the tutorial's saved position (TutorialManager sends it).
+	/// </summary>
+	private bool SetTutorialStateDelegate(HostID remote, RmiContext rmiContext, short error, User user, Dictionary<byte, List<int>> consumeList, Dictionary<int, Consume> consumes, Dictionary<int, Property> props)
+	{
+		if(error == (short)errorType.NoError)
+		{
+			UserManager.Instance.userInfo = user;
+			DlgRoot.Instance.UpdatePlayerStatus();
 		}
 		return true;
 	}

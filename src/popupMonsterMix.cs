@@ -10,7 +10,6 @@ public class popupMonsterMix : popupGameObject
 {
 	[SerializeField] GameObject btnClosePopup;
 	[SerializeField] GameObject btnMix;
-	[SerializeField] UILabel txtBtnMix;
 	[SerializeField] UISprite spriteMaterialCoin1;
 	[SerializeField] UISprite spriteMaterialCoin2;
 	[SerializeField] UISprite spriteResultCoin;
@@ -29,7 +28,6 @@ public class popupMonsterMix : popupGameObject
 	{
 		UIEventListener.Get(btnClosePopup).onClick = OnClickBtnClosePopup;
 		UIEventListener.Get(btnMix).onClick = OnClickBtnMix;
-		txtBtnMix.text = TextTableManager.Instance.getText(810417);
 	}
 
 	void OnClickBtnClosePopup(GameObject go)

@@ -32,6 +32,8 @@ namespace GameServer
 
         bool Quests { get { return T.Quest.Rows.Count > 0; } }
 
+        readonly Dictionary<HostID, string> fbgpUser = new Dictionary<HostID, string>();
+
         void BindLogin()
         {
             stub.RequestVersionInfo = (r, c, acc, device, version) =>
@@ -52,14 +54,16 @@ namespace GameServer
                 if (a == null) return p.r_Relogin(r, R, (short)errorType.NoEnrollUser, string.Empty, new User(), Empty<Guid, Monster>(), Empty<byte, List<int>>(), Empty<int, short>(), Empty<int, Consume>(), Empty<int, Property>(), false, 0);
                 return p.r_Relogin(r, R, OK, string.Empty, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, a.User.FP);
             };
+            // Facebook / Google+: the platform user id checked first is the login key of the LoginFbGp that follows on this connection.
             stub.GetTokenCheckFbGp = (r, c, loginType, userId, accessToken) =>
             {
+                fbgpUser[r] = userId;
                 Account a = S.Accounts.Values.FirstOrDefault(x => x.LoginKey == userId && !string.IsNullOrEmpty(userId));
                 return p.r_GetTokenCheckFbGp(r, R, OK, Guid.NewGuid(), a == null ? 0 : a.User.AccountIDX);
             };
             stub.LoginFbGp = (r, c, token, internalToken, acc, device, deviceID) =>
             {
-                Account a = Login(r, acc, token, true);
+                Account a = Login(r, acc, fbgpUser.TryGetValue(r, out string userId) ? userId : token, true);
                 return p.r_LoginFbGp(r, R, OK, string.Empty, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, a.User.FP, a.Decks);
             };
             stub.ReloginFbGp = (r, c, token, internalToken, acc, device, deviceID) =>

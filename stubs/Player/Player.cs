@@ -8,8 +8,8 @@ using UnityEngine;
 
 public static partial class Player
 {
-    /// <summary>The scene loaded when none is named: the logo scene until the patch scene's entry lands.</summary>
-    public const string FirstScene = "Logo";
+    /// <summary>The scene loaded when none is named: the patch scene.</summary>
+    public const string FirstScene = "Patch";
     public const int FrameMilliseconds = 16;
     public static string DataDir { get; private set; }
     static bool quitCommand;
@@ -26,6 +26,7 @@ public static partial class Player
         EngineHost.PersistentDataPath = DataDir;
         EngineHost.FindScene = name => Scenes.TryGetValue(name, out var build) ? build : null;
         EngineHost.FindPrefab = path => Prefabs.TryGetValue(path, out var type) ? type : null;
+        EngineHost.Setup = c => { if (Setups.TryGetValue(c.GetType(), out var setup)) setup(c); };
         EngineHost.ArtFolders.Clear();
         EngineHost.ArtFolders.AddRange(ArtFolders);
         if (!Scenes.ContainsKey(scene)) throw new ArgumentException("No scene named " + scene);

@@ -13,6 +13,9 @@ public static partial class Player
             new GameObject("CompanyLogoMain").AddComponent<CompanyLogoMain>();
             new GameObject("launch").AddComponent<launch>();
         },
-        ["Title"] = () => { },
+        ["Patch"] = StartScenes.Patch,
+        ["Title"] = StartScenes.Title,
+        ["LoadingFieldlabTowerFromTitle"] = StartScenes.Loading,
+        ["FieldLabTower"] = LabScene.Build,
     };
 }

@@ -121,6 +121,7 @@ namespace UnityEngine
                 f.SetValue(c, isGo ? child : (object)AddComponent(child, ft, chain));
             }
             chain.Remove(type);
+            EngineHost.Setup?.Invoke(c);
             if (c is MonoBehaviour mb && go.inScene) pendingAwake.Add(mb);
             return c;
         }

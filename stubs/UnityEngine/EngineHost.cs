@@ -12,6 +12,9 @@ namespace UnityEngine
         public static Func<string, Action> FindScene;
         /// <summary>Prefab table: the component type a Resources path's prefab carries, or null when the path is no prefab.</summary>
         public static Func<string, Type> FindPrefab;
+        /// <summary>Sets what a component's scene object or prefab holds beyond blank children (arrays, components on
+        /// its children, row templates); called when the component is added, before Awake.</summary>
+        public static Action<Component> Setup;
         /// <summary>Resources folders (prefix, e.g. "Effects/") whose untyped loads are art: a blank GameObject named after the asset.</summary>
         public static readonly List<string> ArtFolders = new List<string>();
         /// <summary>Folder of the shipped text assets (src/Resources, copied next to the program).</summary>

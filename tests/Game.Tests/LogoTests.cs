@@ -11,7 +11,7 @@ public class LogoTests
         Assert.Equal("scene Logo\nCompanyLogoMain\nlaunch\n", Player.Run("show"));
         Assert.Contains(Partytrack.Calls, c => c.Contains("sample"));
         Player.Run("wait 2.5");
-        Assert.Equal("scene Title\n", Player.Run("show"));
+        Assert.StartsWith("scene Title\n", Player.Run("show"));
         Assert.Empty(EngineHost.Errors);
     }
 }
