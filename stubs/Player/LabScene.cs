@@ -104,6 +104,7 @@ public static class LabScene
         {
             var f = (fieldMain)c;
             foreach (string b in new[] { "btnFireGem", "btnAirGem", "btnSoulGem", "btnEarthGem", "btnWaterGem" }) f.transform.Find(b).gameObject.AddComponent<BoxCollider>();
+            f.txtExpString.transform.parent = f.expTextGroup.transform;
             var progresses = new GameObject[5];
             for (int i = 0; i < 5; i++)
             {
@@ -133,6 +134,9 @@ public static class LabScene
             Set(t, "txtPartyMonstersHP", Player.Children<UILabel>(t, "txtPartyMonstersHP", 3));
             Set(t, "lblRecoveryTime", Player.Children<UILabel>(t, "lblRecoveryTime", 3));
             Set(t, "txtRecoveryTime", Player.Children<UILabel>(t, "txtRecoveryTime", 3));
+            t.btnMaterialTower.AddComponent<UIImageButton>();
+            t.btnEventTower.AddComponent<UIImageButton>();
+            t.txtExpString.transform.parent = t.expTextGroup.transform;
             t.towerFloorGrid.AddComponent<towerFloorGrid>();
             UIGrid floors = t.towerFloorGrid.AddComponent<UIGrid>();
             floors.arrangement = UIGrid.Arrangement.Vertical;

@@ -5,10 +5,8 @@ using Xunit;
 
 // Battle rules: skills made by the factory from the shipped skill table act through BattleBuffManager;
 // the formation bonus of a shipped team sums its rows.
-public class BattleRulesTests
+public class BattleRulesTests : ShippedTables
 {
-    static TextAsset Csv(string name, [CallerFilePath] string here = "") =>
-        new TextAsset(File.ReadAllText(Path.Combine(Path.GetDirectoryName(here), "..", "..", "src", "AssetBundles", name + ".csv")));
 
     static BattleBuffManager Fresh()
     {

@@ -5,10 +5,8 @@ using UnityEngine;
 using Xunit;
 
 // Rules of the monster screens: coin box layout, what a summon, an evolution and a mix need.
-public class MonsterRulesTests
+public class MonsterRulesTests : ShippedTables
 {
-    static TextAsset Csv(string name, [CallerFilePath] string here = "") =>
-        new TextAsset(File.ReadAllText(Path.Combine(Path.GetDirectoryName(here), "..", "..", "src", "AssetBundles", name + ".csv")));
 
     static UserManager FreshUser()
     {

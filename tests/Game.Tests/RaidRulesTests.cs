@@ -7,10 +7,8 @@ using Xunit;
 
 // Rules of the raid and achievement screens: the reward row a rank earns, and how far an
 // achievement's progress count has come through its steps.
-public class RaidRulesTests
+public class RaidRulesTests : ShippedTables
 {
-    static TextAsset Csv(string name, [CallerFilePath] string here = "") =>
-        new TextAsset(File.ReadAllText(Path.Combine(Path.GetDirectoryName(here), "..", "..", "src", "AssetBundles", name + ".csv")));
 
     [Fact]
     public void RaidRewardRowFollowsTheRank()

@@ -5,10 +5,8 @@ using UnityEngine;
 using Xunit;
 
 // Each shipped table of src/AssetBundles goes through CSVReader into its manager; one lookup per group.
-public class TableTests
+public class TableTests : ShippedTables
 {
-    static TextAsset Csv(string name, [CallerFilePath] string here = "") =>
-        new TextAsset(File.ReadAllText(Path.Combine(Path.GetDirectoryName(here), "..", "..", "src", "AssetBundles", name + ".csv")));
 
     static void LoadMonsters()
     {
