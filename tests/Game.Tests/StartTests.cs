@@ -143,7 +143,7 @@ public class StartTests : IDisposable
         Assert.True(InScene("LoadingFieldlabTowerFromTitle"));
         Assert.True(Until(() => EventManager.Instance.eventTableDict.Count > 0, 20));
         Assert.Equal(6, QuestManager.Instance.questInfoDict.Count);
-        Assert.Equal(QuestManager.QuestStep.Available, UserManager.Instance.quests[1001].step);
+        Assert.Equal(QuestManager.QuestStep.Available, UserManager.Instance.quests[31001].step);
         Assert.True(MonsterInfoManager.Instance.monsterInfoDict.Count > 0);
         Assert.NotEqual("-810002-", TextTableManager.Instance.getText(810002));
     }
