@@ -46,6 +46,31 @@ public class ProudNetTests
     }
 
     [Fact]
+    public void NetworkManagerAsksTheGatewayAndTheBoundHandlerGetsTheReply()
+    {
+        NetServer server = new NetServer(Version);
+        C2S.Stub serverStub = new C2S.Stub();
+        S2C.Proxy serverProxy = new S2C.Proxy();
+        server.AttachStub(serverStub);
+        server.AttachProxy(serverProxy);
+        serverStub.GetServerInfo = (remote, rmiContext, uuid) => serverProxy.r_GetServerInfo(remote, rmiContext, 0, "127.0.0.1", (int)uuid);
+        server.Start(0);
+        Player.Load("Logo");
+        NetworkManager network = NetworkManager.Instance;
+        string reply = null;
+        network.getServerDel = (remote, rmiContext, error, ip, port) => { reply = error + " " + ip + ":" + port; return true; };
+        network.serverIP = "127.0.0.1";
+        network.serverPort = (ushort)server.Port;
+        network.SetNetClient();
+        Assert.True(network.Connect());
+        for (int i = 0; i < 300 && reply == null; i++) Player.Wait(0.01);
+        Assert.Equal("0 127.0.0.1:1234", reply);  // the join sent GetServerInfo(1234) through GetProxy()
+        Assert.True(network.isGateWayServerConnected);
+        network.Disconnect();
+        server.Stop();
+    }
+
+    [Fact]
     public void OtherProtocolVersionIsRefused()
     {
         NetServer server = new NetServer(Version);
