@@ -135,6 +135,7 @@ public class fieldLabTower : MonoBehaviour
 		}
 		DlgRoot.Instance.UpdatePlayerStatus();
 		SoundManager.Instance.PlayBGM(SoundManager.BGM.Lab);
+		OnPanelMoved(null);
 
 		NetworkManager.Instance.GetProxy().RequestBannerInfo(HostID.HostID_Server, RmiContext.ReliableSend, UserManager.Instance.accountID);
 		NetworkManager.Instance.GetProxy().GetServerEventDataList(HostID.HostID_Server, RmiContext.ReliableSend, UserManager.Instance.accountID);

@@ -168,6 +168,13 @@ public static class LabScene
             Set(c, "partyPanelSlots", Player.Children<PartyPanelSlot>(c, "partyPanelSlots", 3));
         };
 
+        Player.Setups[typeof(PopupBattlePoint)] = c =>
+        {
+            ListItemListBPButtons row = Template<ListItemListBPButtons>();
+            row.gameObject.AddComponent<UIImageButton>();
+            Ref(c, "prefListItemBPButtons", row.gameObject);
+        };
+
         Player.Setups[typeof(AdView)] = c =>
         {
             var grid = (UIGrid)Field(c, "bannerGrid").GetValue(c);
