@@ -146,6 +146,7 @@ public class StartTests : IDisposable
         Assert.Equal(QuestManager.QuestStep.Available, UserManager.Instance.quests[31001].step);
         Assert.True(MonsterInfoManager.Instance.monsterInfoDict.Count > 0);
         Assert.NotEqual("-810002-", TextTableManager.Instance.getText(810002));
+        Assert.True(InScene("FieldLabTower"));
     }
 
     [Fact]
@@ -161,7 +162,8 @@ public class StartTests : IDisposable
         NetworkManager.Instance.Connect();
         Assert.True(Until(() => UserManager.Instance.userInfo.Token == 77 && !NetworkManager.Instance.isReconnect));
 
-        MT2.LoadTitleSceneFromFieldLabTowerScene();
+        Assert.True(InScene("FieldLabTower"));
+        server.Stop();  // the link drops in the field: the code fades out and goes back to Title
         Assert.True(InScene("Title"));
     }
 
