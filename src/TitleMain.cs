@@ -395,7 +395,7 @@ public class TitleMain : MonoBehaviour
 		DateTime now = DateTime.Now;
 		um.userInfo.LastTime = now + TimeSpan.FromSeconds(user.EnergySecond);
 		um.userInfo.LastBpTime = now + TimeSpan.FromSeconds(user.BpSecond);
-		um.userInfo.FP = fp;
+		um.friendAddPoint = fp;
 		um.accountID = user.AccountIDX;
 
 		um.monInfo = monsters;

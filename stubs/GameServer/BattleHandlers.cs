@@ -138,6 +138,7 @@ namespace GameServer
                 {
                     a.User.FP += Rules.HelperFp;
                     helper.User.FP += Rules.HelperFp;
+                    helper.FpWhileAway += Rules.HelperFp;
                     if (!a.Friends.ContainsKey(helper.User.AccountIDX)) offer = S.FriendView(a, helper);
                 }
                 a.BattleTower = 0;

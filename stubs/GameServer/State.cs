@@ -13,6 +13,7 @@ namespace GameServer
         public string Password;                 // TStore password hash as the client sends it
         public string KakaoUserId;              // the Kakao id other players' Kakao friend lists name
         public bool IsOtherPlayer;              // held by the server; answers friend requests at once
+        public short FpWhileAway;               // friend points from helping others since the last login
         public DateTime LoginDate = DateTime.Now;
         public HostID Host = HostID.HostID_None;
         public Dictionary<Guid, Monster> Monsters = new Dictionary<Guid, Monster>();

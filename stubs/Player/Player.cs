@@ -75,9 +75,19 @@ public static partial class Player
         catch (Exception e) { return "error: " + e.Message + "\n"; }
     }
 
+    /// <summary>The active object of that name that a touch can reach: one under a zero scale (a queued popup) is not seen.</summary>
+    static GameObject Touchable(string name)
+    {
+        if (name.Contains("/")) return GameObject.Find(name);
+        foreach (var root in EngineHost.Roots)
+            foreach (var t in root.GetComponentsInChildren<Transform>())
+                if (t.name == name && t.gameObject.activeInHierarchy && t.lossyScale.x != 0 && t.lossyScale.y != 0) return t.gameObject;
+        return null;
+    }
+
     static string Tap(string name)
     {
-        var go = GameObject.Find(name);
+        var go = Touchable(name);
         if (go == null) return "no active object " + name + "\n";
         // A touch as NGUI's camera delivers it: press, release, click. NGUI's UIEventListener takes these
         // messages itself (onPress, onClick). A disabled button's collider is off, so the touch misses it.

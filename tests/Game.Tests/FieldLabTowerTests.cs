@@ -19,8 +19,11 @@ public class FieldLabTowerTests
     // local player logs in with), plays to the lab, runs the test and stops the servers.
     static void InLab(Action<ServerHost> test, Action<Account, State> prepare = null)
     {
-        var host = new ServerHost(Options.FromSettings());
+        var host = new ServerHost(new Options());
         host.Start();
+        MT2.ServerInfo saved = MT2.Instance.serverInfo;
+        MT2.Instance.serverInfo = new MT2.ServerInfo { ServerBaseAddress = "127.0.0.1", ServerBasePort = (ushort)host.GatewayPort,
+            PatchLoadingBaseURL = host.PatchUrl, AssetBundleBaseDirectory = host.Options.AssetDir };
         try
         {
             if (prepare != null) host.Change(s => prepare(s.NewAccount(KakaoUserId), s));
@@ -39,7 +42,7 @@ public class FieldLabTowerTests
             test(host);
             Assert.Empty(EngineHost.Errors);
         }
-        finally { host.Stop(); }
+        finally { host.Stop(); MT2.Instance.serverInfo = saved; }
     }
 
     static string Label(string name) => GameObject.Find(name)?.GetComponent<UILabel>().text ?? "";
@@ -165,8 +168,11 @@ public class FieldLabTowerTests
     {
         InLab(host =>
         {
-            Assert.Equal(2, PWManager.Instance.pwm.popupSequenceList.Count);
+            Assert.Equal(3, PWManager.Instance.pwm.popupSequenceList.Count);
             Assert.NotNull(Top<popupLoginBonus>());
+            Tap("btnConfirm");
+            Assert.NotNull(Top<popupHistoryFriend>());
+            Assert.Equal("+20", Label("lblFriendPoint"));
             Tap("btnConfirm");
             Assert.NotNull(Top<PopupOneTimeItem>());
             Tap("buttonRemindLater");
@@ -174,6 +180,7 @@ public class FieldLabTowerTests
             Assert.Empty(PWManager.Instance.pwm.popupSequenceList);
         }, (a, s) =>
         {
+            a.FpWhileAway = 20;
             s.OnTimeEvent = new Consume { ClassID = 150000, Count = 1, Type = 50 };
             s.OneTimeItem = s.Shop[3];
             s.OneTimeItemEnds = DateTime.Now.AddHours(1);
