@@ -54,13 +54,13 @@ namespace GameServer
             {
                 Account a = Login(r, acc, token, true);
                 a.KakaoUserId = a.KakaoUserId ?? token;
-                return p.r_Login2(r, R, OK, string.Empty, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a));
+                return p.r_Login2(r, R, OK, S.Notice, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a));
             };
             stub.Relogin = (r, c, token, internalToken, acc, device) =>
             {
                 Account a = Login(r, acc, null, false);
                 if (a == null) return p.r_Relogin(r, R, (short)errorType.NoEnrollUser, string.Empty, new User(), Empty<Guid, Monster>(), Empty<byte, List<int>>(), Empty<int, short>(), Empty<int, Consume>(), Empty<int, Property>(), false, 0);
-                return p.r_Relogin(r, R, OK, string.Empty, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a));
+                return p.r_Relogin(r, R, OK, S.Notice, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a));
             };
             // Facebook / Google+: the platform user id checked first is the login key of the LoginFbGp that follows on this connection.
             stub.GetTokenCheckFbGp = (r, c, loginType, userId, accessToken) =>
@@ -72,13 +72,13 @@ namespace GameServer
             stub.LoginFbGp = (r, c, token, internalToken, acc, device, deviceID) =>
             {
                 Account a = Login(r, acc, fbgpUser.TryGetValue(r, out string userId) ? userId : token, true);
-                return p.r_LoginFbGp(r, R, OK, string.Empty, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a), a.Decks);
+                return p.r_LoginFbGp(r, R, OK, S.Notice, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a), a.Decks);
             };
             stub.ReloginFbGp = (r, c, token, internalToken, acc, device, deviceID) =>
             {
                 Account a = Login(r, acc, null, false);
                 if (a == null) return p.r_ReloginFbGp(r, R, (short)errorType.NoEnrollUser, string.Empty, new User(), Empty<Guid, Monster>(), Empty<byte, List<int>>(), Empty<int, short>(), Empty<int, Consume>(), Empty<int, Property>(), false, 0, Empty<byte, Dictionary<byte, Guid>>());
-                return p.r_ReloginFbGp(r, R, OK, string.Empty, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a), a.Decks);
+                return p.r_ReloginFbGp(r, R, OK, S.Notice, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a), a.Decks);
             };
 
             // TStore (Japan): id and password hash; the first login with an unknown id makes the account.
@@ -86,13 +86,13 @@ namespace GameServer
             {
                 Account a = TStore(r, id, pw);
                 if (a == null) return p.r_LoginTStore(r, R, (short)errorType.NoEnrollUser, string.Empty, new User(), Empty<Guid, Monster>(), Empty<byte, List<int>>(), Empty<int, short>(), Empty<int, Consume>(), Empty<int, Property>(), false, 0);
-                return p.r_LoginTStore(r, R, OK, string.Empty, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a));
+                return p.r_LoginTStore(r, R, OK, S.Notice, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a));
             };
             stub.ReloginTStore = (r, c, token, internalToken, id, pw, device, deviceID) =>
             {
                 Account a = TStore(r, id, pw);
                 if (a == null) return p.r_ReloginTStore(r, R, (short)errorType.NoEnrollUser, string.Empty, new User(), Empty<Guid, Monster>(), Empty<byte, List<int>>(), Empty<int, short>(), Empty<int, Consume>(), Empty<int, Property>(), false, 0);
-                return p.r_ReloginTStore(r, R, OK, string.Empty, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a));
+                return p.r_ReloginTStore(r, R, OK, S.Notice, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a));
             };
             stub.LoginTStore2 = (r, c, token, internalToken, id, pw, device, deviceID, first) => TStore2(r, id, pw, false);
             stub.ReloginTStore2 = (r, c, token, internalToken, id, pw, device, deviceID) => TStore2(r, id, pw, true);
@@ -139,8 +139,8 @@ namespace GameServer
             Account a = TStore(r, id, pw);
             short error = a == null ? (short)errorType.NoEnrollUser : OK;
             if (a == null) a = new Account();
-            if (relogin) return p.r_ReloginTStore2(r, R, error, string.Empty, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a), a.Decks);
-            return p.r_LoginTStore2(r, R, error, string.Empty, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a), a.Decks);
+            if (relogin) return p.r_ReloginTStore2(r, R, error, S.Notice, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a), a.Decks);
+            return p.r_LoginTStore2(r, R, error, S.Notice, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a), a.Decks);
         }
 
         void Unregister(Account a)

@@ -98,6 +98,7 @@ namespace GameServer
         public readonly List<ServerEventData> ServerEvents = new List<ServerEventData>();
         public readonly List<BannerInfo> Banners = new List<BannerInfo>();
         public Consume OnTimeEvent;
+        public string Notice = string.Empty;    // the notice every login carries
         public ShopItem OneTimeItem;
         public DateTime OneTimeItemEnds;
         public readonly List<ShopItem> Shop = new List<ShopItem>();

@@ -168,11 +168,15 @@ public class FieldLabTowerTests
     {
         InLab(host =>
         {
-            Assert.Equal(3, PWManager.Instance.pwm.popupSequenceList.Count);
+            Assert.Equal(5, PWManager.Instance.pwm.popupSequenceList.Count);
+            Assert.NotNull(Top<popupNoticeNew>());
+            Tap("btnOK");
             Assert.NotNull(Top<popupLoginBonus>());
             Tap("btnConfirm");
             Assert.NotNull(Top<popupHistoryFriend>());
             Assert.Equal("+20", Label("lblFriendPoint"));
+            Tap("btnConfirm");
+            Assert.NotNull(Top<popupFeverTime>());
             Tap("btnConfirm");
             Assert.NotNull(Top<PopupOneTimeItem>());
             Tap("buttonRemindLater");
@@ -181,6 +185,8 @@ public class FieldLabTowerTests
         }, (a, s) =>
         {
             a.FpWhileAway = 20;
+            a.User.Lv = 5;  // fever time from level 5
+            s.Notice = "Server notice";
             s.OnTimeEvent = new Consume { ClassID = 150000, Count = 1, Type = 50 };
             s.OneTimeItem = s.Shop[3];
             s.OneTimeItemEnds = DateTime.Now.AddHours(1);
