@@ -95,9 +95,11 @@ namespace GameServer
 
         public Account Account(long accountIDX) { return Read(s => s.Find(accountIDX)); }
 
-        // Server-side changes that a connected client hears of at once (r_Item, r_GetServerEventDataList).
+        // Server-side changes that a connected client hears of at once (r_Item, r_GetServerEventDataList, r_NewAlert, r_ShortMessage2).
         public Consume GrantItem(long accountIDX, int classID, int count) { lock (State) return game.GrantItem(State.Find(accountIDX), classID, count); }
         public void AddServerEvent(ServerEventData data) { lock (State) game.AddServerEvent(data); }
+        public void Alert(long accountIDX, Alert flag, long idx) { lock (State) game.Alert(State.Find(accountIDX), flag, idx); }
+        public void ShortMessage(long accountIDX, short msgType, params string[] values) { lock (State) game.ShortMessage(State.Find(accountIDX), msgType, values); }
     }
 
     public static class Program

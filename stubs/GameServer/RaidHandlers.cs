@@ -151,7 +151,7 @@ namespace GameServer
                         foreach (Account x in rank.Select(S.Find).Where(x => x != null))
                         {
                             Reward(x, Table.N(T.Raid[raid.RaidID], 4), rank.IndexOf(x.User.AccountIDX) + 1, boss);
-                            ShortMessage(x, 1, u.NickName, boss);
+                            ShortMessage(x, 920, u.NickName, boss);  // Text_Table 920: "{0} defeated the raid boss {1}!"
                         }
                     }
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -236,12 +235,11 @@ public class FieldLabTowerTests
         InLab(host =>
         {
             Assert.False(GameObject.Find("spriteNewGift").GetComponent<UISprite>().enabled);
-            Game game = (Game)typeof(ServerHost).GetField("game", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host);
-            host.Change(s => game.Alert(s.Find(UserManager.Instance.accountID), Alert.Present, 7));
-            host.Change(s => game.ShortMessage(s.Find(UserManager.Instance.accountID), 909, "Raid boss down"));
+            host.Alert(UserManager.Instance.accountID, Alert.Present, 7);
+            host.ShortMessage(UserManager.Instance.accountID, 920, "Mina", "Bone Dragon");
             Player.Wait(0.5);
             Assert.True(GameObject.Find("spriteNewGift").GetComponent<UISprite>().enabled);
-            Assert.Equal("Raid boss down", Label("lblShortMessage"));
+            Assert.Equal("Mina defeated the raid boss Bone Dragon!", Label("lblShortMessage"));
         });
     }
 
