@@ -4,12 +4,14 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using static Player;
 
 public static class LabScene
 {
     public static void Build()
     {
         AddSetups();
+        AddScreenSetups();
 
         var pwm = new GameObject("PopupWindowManager").AddComponent<PopupWindowManager>();
         var lab = new GameObject("fieldLabTower").AddComponent<fieldLabTower>();
@@ -184,30 +186,5 @@ public static class LabScene
             Ref(c, "bannerBlackPoint", Template<UISprite>().gameObject);
             Ref(c, "bannerWhitePoint", Template<UISprite>().gameObject);
         };
-    }
-
-    /// <summary>A prefab asset carrying T (not in the scene; NGUITools.AddChild copies it in).</summary>
-    static T Template<T>() where T : Component => (T)Resources.Load(typeof(T).Name, typeof(T));
-
-    static FieldInfo Field(object target, string name)
-    {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-            if (f != null) return f;
-        }
-        throw new MissingFieldException(target.GetType().Name, name);
-    }
-
-    static void Set(object target, string field, object value) => Field(target, field).SetValue(target, value);
-
-    // A reference to another object: the blank child the engine made for the field goes.
-    static void Ref(Component target, string field, object value)
-    {
-        FieldInfo f = Field(target, field);
-        object old = f.GetValue(target);
-        f.SetValue(target, value);
-        GameObject blank = old is Component c ? c.gameObject : old as GameObject;
-        if (blank != null && blank.name == field && blank.transform.parent == target.transform) UnityEngine.Object.DestroyImmediate(blank);
     }
 }

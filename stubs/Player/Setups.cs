@@ -2,6 +2,7 @@
 // components on children, row templates. Each entry runs when its component is added, before Awake.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Player
@@ -10,6 +11,12 @@ public static partial class Player
     public static readonly Dictionary<Type, Action<Component>> Setups = new Dictionary<Type, Action<Component>>();
 
     static void Setup<T>(Action<T> setup) where T : Component => Setups[typeof(T)] = c => setup((T)c);
+
+    /// <summary>The setups of the popups that the game scene's screens open, one method per area (Setups.Area.cs).</summary>
+    public static void AddScreenSetups()
+    {
+        // one line per area
+    }
 
     /// <summary>A new child of the component's object, named name, carrying T.</summary>
     public static T Child<T>(Component parent, string name) where T : Component
@@ -25,5 +32,30 @@ public static partial class Player
         var parts = new T[count];
         for (int i = 0; i < count; i++) parts[i] = Child<T>(parent, name + i);
         return parts;
+    }
+
+    /// <summary>A prefab asset carrying T (not in the scene; NGUITools.AddChild copies it in).</summary>
+    public static T Template<T>() where T : Component => (T)Resources.Load(typeof(T).Name, typeof(T));
+
+    public static FieldInfo Field(object target, string name)
+    {
+        for (Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            if (f != null) return f;
+        }
+        throw new MissingFieldException(target.GetType().Name, name);
+    }
+
+    public static void Set(object target, string field, object value) => Field(target, field).SetValue(target, value);
+
+    // A reference to another object: the blank child the engine made for the field goes.
+    public static void Ref(Component target, string field, object value)
+    {
+        FieldInfo f = Field(target, field);
+        object old = f.GetValue(target);
+        f.SetValue(target, value);
+        GameObject blank = old is Component c ? c.gameObject : old as GameObject;
+        if (blank != null && blank.name == field && blank.transform.parent == target.transform) UnityEngine.Object.DestroyImmediate(blank);
     }
 }

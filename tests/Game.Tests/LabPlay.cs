@@ -1,0 +1,58 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+// Plays a player into the FieldLabTower scene as a player reaches it (patch, title, Kakao login, loading) against
+// the server stand-in on free ports, and the taps and looks the screen jobs' tests use there.
+public static class LabPlay
+{
+    static readonly string Data = Path.Combine(Path.GetTempPath(), "lab-tests-data");
+    // The local player's Kakao id (stubs/Sdk/LocalPlayer.txt), the key its login is found by.
+    const string KakaoUserId = "100001";
+
+    // Starts the servers, lets prepare set up the player's account (made before the login, under the Kakao id the
+    // local player logs in with), plays to the lab, runs the test and stops the servers.
+    public static void InLab(Action<ServerHost> test, Action<Account, State> prepare = null)
+    {
+        var host = new ServerHost(new Options());
+        host.Start();
+        MT2.ServerInfo saved = MT2.Instance.serverInfo;
+        MT2.Instance.serverInfo = new MT2.ServerInfo { ServerBaseAddress = "127.0.0.1", ServerBasePort = (ushort)host.GatewayPort,
+            PatchLoadingBaseURL = host.PatchUrl, AssetBundleBaseDirectory = host.Options.AssetDir };
+        try
+        {
+            if (prepare != null) host.Change(s => prepare(s.NewAccount(KakaoUserId), s));
+            Directory.CreateDirectory(Data);
+            foreach (string file in new[] { "UserEnv.txt", "NewMark.txt" }) File.Delete(Path.Combine(Data, file));
+            Player.Load("Patch", Data);
+            var clock = Stopwatch.StartNew();
+            while (Application.loadedLevelName != "FieldLabTower" || Label("lblMonsterCount") == "")
+            {
+                Assert.True(clock.Elapsed.TotalSeconds < 60, "the lab did not open");
+                foreach (string button in new[] { "ButtonServerKakao", "btnAgreementOK", "btnInformationOK", "buttonKakaoStart" })
+                    if (GameObject.Find(button) != null) Player.Run("tap " + button);
+                Player.Wait(0.1);
+            }
+            Player.Wait(0.5);
+            test(host);
+            Assert.Empty(EngineHost.Errors);
+        }
+        finally { host.Stop(); MT2.Instance.serverInfo = saved; }
+    }
+
+    public static string Label(string name) => GameObject.Find(name)?.GetComponent<UILabel>().text ?? "";
+    public static string Text(int id) => TextTableManager.Instance.getText(id);
+    public static T Top<T>() where T : Component => PWManager.Instance.pwm.popupSequenceList.Last().GetComponent<T>();
+    public static User Server(ServerHost host) => host.Account(UserManager.Instance.accountID).User;
+    public static fieldLabTower Lab => PWManager.Instance.pwm.LabMainScript();
+
+    public static void Tap(string name, double wait = 0.5)
+    {
+        Assert.Equal("", Player.Run("tap " + name));
+        Player.Wait(wait);
+    }
+}
