@@ -337,6 +337,16 @@ public class TitleMain : MonoBehaviour
 		}
 
 		SetUserData(user, monsters, consumeList, collectionList, consumes, props, fp, deckBundle);
+		// The tutorial's saved step is property 9991, -1 once done: a player who has not finished
+		// it resumes it in the lab.
+		Property tutorial;
+		if (props.TryGetValue(9991, out tutorial) && tutorial.Value >= 0)
+		{
+			TutorialManager.Instance.SetCurrentTutorialPosition(tutorial.Value);
+			TutorialManager.Instance.setTutorialMode();
+		}
+		else
+			TutorialManager.Instance.setNormalMode();
 		MT2.Instance.noticeText = notice;
 		MT2.Instance.SaveUserEnv();
 		Application.LoadLevelAsync("LoadingFieldlabTowerFromTitle");

@@ -95,6 +95,7 @@ public class fieldLabTower : MonoBehaviour
 		NetworkManager.Instance.NewAlertDel = NewAlertDelegate;
 		NetworkManager.Instance.ShortMessageDel = ShortMessageDelegate;
 		NetworkManager.Instance.ItemDel = ItemDelegate;
+		NetworkManager.Instance.ReadMessageDel = ReadMessageDelegate;
 		NetworkManager.Instance.RaidNotificationDel = RaidNotificationDelegate;
 		NetworkManager.Instance.RequestBannerInfoDel = RequestBannerInfoDelegate;
 		NetworkManager.Instance.GetServerEventDataListDel = GetServerEventDataListDelegate;
@@ -654,6 +655,14 @@ public class fieldLabTower : MonoBehaviour
 	/// <summary>
 	/// An item the server gives outside a request (an operator's gift, an event).
 	/// </summary>
+	/// <summary>
+	/// The reply to ListFriendMessage's read request: the message is already marked read there.
+	/// </summary>
+	private bool ReadMessageDelegate(HostID remote, RmiContext rmiContext)
+	{
+		return true;
+	}
+
 	private bool ItemDelegate(HostID remote, RmiContext rmiContext, short error, Consume consume)
 	{
 		if(error == (short)errorType.NoError)

@@ -79,6 +79,13 @@ namespace GameServer
                 short rank = (short)(pos == 0 ? 0 : (pos * 100 + all.Count - 1) / all.Count);
                 return p.r_GetRaidList(r, R, OK, rank, S.Raids.Values.Where(x => Sees(a, x)).Select(x => RaidView(a, x)).ToList(), pos == 0 ? -1 : pos, all.Count);
             };
+            // The running raids the player sees and has not attacked yet, by raid type.
+            stub.RaidNotification = (r, c, acc) =>
+            {
+                Account a = A(r, acc);
+                return p.r_RaidNotification(r, R, OK, S.Raids.Values.Where(x => !x.Over && Sees(a, x) && !x.Damage.ContainsKey(a.User.AccountIDX))
+                    .GroupBy(x => RaidView(a, x).RaidType).ToDictionary(g => g.Key, g => g.Select(x => x.IDX).ToList()));
+            };
             // Only the raid the last battle met can be opened; the owner's friends hear of it.
             stub.CreatePrivateRaid = (r, c, acc, raidID) =>
             {

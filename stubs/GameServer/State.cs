@@ -369,6 +369,8 @@ namespace GameServer
             Account a = NewAccount("other:" + name);
             a.IsOtherPlayer = true;
             a.KakaoUserId = kakaoId;
+            // A Kakao player's account is known by its Kakao user id (the client matches KatokFriend.FriendAccountIDX to both).
+            if (kakaoId != null) { Accounts.Remove(a.User.AccountIDX); a.User.AccountIDX = long.Parse(kakaoId); Accounts.Add(a.User.AccountIDX, a); }
             a.User.NickName = name;
             a.User.Lv = level;
             a.User.Exp = level > 1 ? Table.N(T.Level[level - 1], 5) : 0;

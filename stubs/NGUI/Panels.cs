@@ -91,8 +91,8 @@ public class UIDragCamera : MonoBehaviour
 public class UIViewport : MonoBehaviour
 {
 	public Camera sourceCamera { get; set; }
-	public Transform topLeft { get; set; }
-	public Transform bottomRight { get; set; }
+	public Transform topLeft;
+	public Transform bottomRight;
 }
 
 /// <summary>The UI event camera; mainCamera is the Camera beside the first live one.</summary>

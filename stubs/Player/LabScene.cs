@@ -161,13 +161,27 @@ public static class LabScene
 
         Player.Setups[typeof(popupBattleMonster)] = c =>
         {
-            Set(c, "btnPotionsPartySlot", Player.Children<Transform>(c, "btnPotionsPartySlot", 3).Select(x => x.gameObject).ToArray());
+            var potions = Player.Children<btnPotionPartySlot>(c, "btnPotionsPartySlot", 3);
+            for (int i = 0; i < 3; i++) potions[i].partySlotNumber = i;
+            Set(c, "btnPotionsPartySlot", potions.Select(x => x.gameObject).ToArray());
+            foreach (string button in new[] { "largeBtnForBattle", "largeBtnForPotionCancel", "btnPotionMain" })
+                ((GameObject)Field(c, button).GetValue(c)).AddComponent<BoxCollider>();
+            foreach (string panel in new[] { "gameObjectSkills", "gameObjectPotionButton", "gameObjectMonsterInfoUpper" })
+                ((GameObject)Field(c, panel).GetValue(c)).AddComponent<UIPanel>();
+            ((UITexture)Field(c, "textureMonsterGlow").GetValue(c)).gameObject.AddComponent<MonsterGlow>();
+            // The bar's hit window: the middle fifth of the token's 572-unit run from x -30.
+            Transform area = ((Component)Field(c, "attackSelectArea").GetValue(c)).transform;
+            area.localPosition = new Vector3(256f, 0f, 0f);
+            area.localScale = new Vector3(114f, 1f, 1f);
             Set(c, "skillBtns", Player.Children<Transform>(c, "skillBtns", 5).Select(x => x.gameObject).ToArray());
             Set(c, "txtPartyMonstersHP", Player.Children<UILabel>(c, "txtPartyMonstersHP", 3));
             Set(c, "spritePartyMonstersHPRedCellophane", Player.Children<UISprite>(c, "spritePartyMonstersHPRedCellophane", 3));
             Set(c, "enemySkill_Icons", Player.Children<UISprite>(c, "enemySkill_Icons", 5));
             Set(c, "enemySkillLevel_Icons", Player.Children<UISprite>(c, "enemySkillLevel_Icons", 5));
             Set(c, "partyPanelSlots", Player.Children<PartyPanelSlot>(c, "partyPanelSlots", 3));
+            // Serialized arrays the scene holds empty (the battle fills them itself).
+            foreach (string skills in new[] { "enemySkills", "userMon0Skills", "userMon1Skills", "userMon2Skills", "userDefaultAtkSkill", "userDefaultDefSkill" })
+                Set(c, skills, new MonsterSkill[0]);
         };
 
         Player.Setups[typeof(PopupBattlePoint)] = c =>

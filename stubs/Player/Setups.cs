@@ -16,6 +16,12 @@ public static partial class Player
     public static void AddScreenSetups()
     {
         // one line per area
+        BattleSetups();
+        MenuSetups();
+        RaidSetups();
+        ShopSetups();
+        MonstersSetups();
+        SocialSetups();
     }
 
     /// <summary>A new child of the component's object, named name, carrying T.</summary>

@@ -121,7 +121,8 @@ namespace UnityEngine
         }
 
         public static Object[] LoadAll(string path) =>
-            TextFiles(path).Select(f => (Object)TextAsset.From(Path.GetFileNameWithoutExtension(f), File.ReadAllBytes(f))).ToArray();
+            TextFiles(path).Select(f => (Object)TextAsset.From(Path.GetFileNameWithoutExtension(f), File.ReadAllBytes(f)))
+                .Concat(EngineHost.ArtAssets.Where(a => a.StartsWith(path + "/")).OrderBy(a => a).Select(a => Template(a.Substring(path.Length + 1), null))).ToArray();
 
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
 

@@ -207,6 +207,7 @@ namespace UnityEngine
             else if (obj is Component c)
             {
                 if (c is Transform) { Debug.LogError("Can't destroy Transform component of " + c.name); return; }
+                if (c.go == null) { c.destroyed = true; return; }  // made with new: no object behind it
                 if (c is MonoBehaviour b) Deactivate(b);
                 DestroyComponent(c);
                 c.go.components.Remove(c);

@@ -17,6 +17,8 @@ namespace UnityEngine
         public static Action<Component> Setup;
         /// <summary>Resources folders (prefix, e.g. "Effects/") whose untyped loads are art: a blank GameObject named after the asset.</summary>
         public static readonly List<string> ArtFolders = new List<string>();
+        /// <summary>Art assets by path (e.g. "Effects/BattleCommon/fx_00_00002_0") that a LoadAll of their folder answers.</summary>
+        public static readonly HashSet<string> ArtAssets = new HashSet<string>();
         /// <summary>Folder of the shipped text assets (src/Resources, copied next to the program).</summary>
         public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
         /// <summary>What Application.persistentDataPath answers.</summary>

@@ -23,9 +23,11 @@ public static class LabPlay
         MT2.ServerInfo saved = MT2.Instance.serverInfo;
         MT2.Instance.serverInfo = new MT2.ServerInfo { ServerBaseAddress = "127.0.0.1", ServerBasePort = (ushort)host.GatewayPort,
             PatchLoadingBaseURL = host.PatchUrl, AssetBundleBaseDirectory = host.Options.AssetDir };
+        MT2.Instance.uiLastTower = 1000;  // as a new run of the game starts: the last tower shown is kept in memory only
         try
         {
-            if (prepare != null) host.Change(s => prepare(s.NewAccount(KakaoUserId), s));
+            // A player who has finished the tutorial (property 9991 = -1), unless prepare says otherwise.
+            host.Change(s => { Account a = s.NewAccount(KakaoUserId); a.SetProp(9991, -1); prepare?.Invoke(a, s); });
             Directory.CreateDirectory(Data);
             foreach (string file in new[] { "UserEnv.txt", "NewMark.txt" }) File.Delete(Path.Combine(Data, file));
             Player.Load("Patch", Data);

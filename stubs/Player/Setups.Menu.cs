@@ -1,0 +1,41 @@
+// Stand-in for the prefabs of the menu, info, quest and tutorial popups: their row templates and parts.
+using System;
+using UnityEngine;
+
+public static partial class Player
+{
+    static void MenuSetups()
+    {
+        Setup<PopupTianaRoom>(r =>
+        {
+            foreach (string pose in new[] { "QuestProcess", "QuestComplete", "LevelUp", "TowerClear" })
+                Ref(r, "prefPanelTiana" + pose, Template<PanelTianaBody>().gameObject);
+        });
+        Setup<PopupQuestList>(q =>
+        {
+            // The filter buttons carry their FilterType from the name's 13th character on.
+            Set(q, "btnFilters", Children<UIImageButton>(q, "btnFilterTab", (int)PopupQuestList.FilterType.Max));
+            Set(q, "spriteCaptions", Children<UISprite>(q, "spriteCaption", 3));
+            Set(q, "spriteListFrames", Children<UISlicedSprite>(q, "spriteListFrame", 3));
+            Ref(q, "prefListItemQuest", Template<ListItemQuestList>().gameObject);
+        });
+        Setup<PopupQuestProcess>(q =>
+        {
+            Set(q, "spriteCaptions", Children<UISprite>(q, "spriteCaption", 4));
+            Set(q, "rewardBlock", Array.ConvertAll(Children<UISprite>(q, "rewardBlock", 5), t => t.gameObject));
+            Set(q, "lblRewardGem", Children<UILabel>(q, "lblRewardGem", 5));
+            Ref(q, "prefPanelTianaQuestProcess", Template<PanelTianaBody>().gameObject);
+            Ref(q, "prefPanelTianaQuestComplete", Template<PanelTianaBody>().gameObject);
+        });
+        Setup<popupLevelUp>(l => Ref(l, "prefTiana", Template<PanelTianaBody>().gameObject));
+        // The name field is an input on its label; the prefab's ban-word list is not with us: an empty one.
+        Setup<popupSummonerName>(n =>
+        {
+            GameObject name = ((UILabel)Field(n, "txtSummonerNick").GetValue(n)).gameObject;
+            name.AddComponent<UIInput>();
+            name.AddComponent<BoxCollider>();
+            Set(n, "textBanWords", new TextAsset(""));
+        });
+        Setup<PopupHelp>(h => Ref(h, "prefListItemHelpCategory", Template<ListItemHelpCategory>().gameObject));
+    }
+}

@@ -1,0 +1,38 @@
+// Stand-in for what the raid prefabs hold beyond blank children: PopupRaid's part buttons and captions, the rows of
+// the raid list, the raid rankings and the past raids.
+using UnityEngine;
+
+public static partial class Player
+{
+    static void RaidSetups()
+    {
+        // The common battle effect a raid hit shows (Effects/BattleCommon: attack 2, own side).
+        EngineHost.ArtAssets.Add("Effects/BattleCommon/fx_00_00002_0");
+        Setup<PopupRaidList>(c =>
+        {
+            ListItemRaidList row = Template<ListItemRaidList>();
+            row.gameObject.AddComponent<UIImageButton>();
+            foreach (string mark in new[] { "spriteNew", "spriteClear", "spriteFail", "spritePersonalRaid", "spriteFriendRaid", "spriteQuerrillaRaid" })
+                row.transform.Find(mark).gameObject.SetActive(false);
+            Ref(c, "prefListItemRaidList", row);
+        });
+        Setup<PopupRaid>(c =>
+        {
+            Set(c, "uiRaidPart", Children<UIRaidPart>((UIRaidParts)Field(c, "uiRaidParts").GetValue(c), "uiRaidPart", 4));
+            Set(c, "spritesCaption", Children<UISprite>(c, "spritesCaption", 3));
+        });
+        Setup<PopupRaidRanking>(c =>
+        {
+            Ref(c, "prefListItemRaidRanking", Template<ListItemRaidRanking>());
+            Ref(c, "prefListBtnNext", Template<ListbtnNext>());
+        });
+        Setup<PopupRaidLog>(c => Ref(c, "prefListItemRaidListLog", Template<ListItemRaidListLog>()));
+        Setup<PopupRaidReward>(c =>
+        {
+            ListItemRaidListReward row = Template<ListItemRaidListReward>();
+            row.transform.Find("spriteCurrentRankCheck").gameObject.SetActive(false);
+            Ref(c, "prefListItemRaidListReward", row);
+        });
+        Setup<PopupRaidRankList>(c => Ref(c, "prefListItemRaidRankList", Template<ListItemRaidRankList>()));
+    }
+}

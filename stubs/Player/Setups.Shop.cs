@@ -1,0 +1,17 @@
+// Stand-in for the shop area's prefabs (token and potion shops, gacha reveal): their row templates and parts.
+using UnityEngine;
+
+public static partial class Player
+{
+    static void ShopSetups()
+    {
+        Setup<PopupShopPotion>(c => Ref(c, "prefListItemShopPotion", Template<ListItemShopPotion>().gameObject));
+        Setup<PopupShopToken>(c => Ref(c, "prefListItemShopToken", Template<ListItemShopToken>().gameObject));
+        Setup<PopupGachaAnimation>(c =>
+        {
+            Set(c, "transformsTextureRarity", Children<Transform>(c, "transformTextureRarity", 5));
+            foreach (string tiana in new[] { "spriteTianaInsert", "spriteTianaBlink", "spriteTianaSuccess" })
+                c.transform.Find(tiana).gameObject.AddComponent<UISpriteAnimationExt>();
+        });
+    }
+}

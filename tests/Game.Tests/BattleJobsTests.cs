@@ -1,0 +1,117 @@
+using System;
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+using static LabPlay;
+
+// Jobs 24-27: a tower floor's battle, from the helper and formation through the turns to the result; the material tower.
+public class BattleJobsTests
+{
+    // The party the server holds: two monsters of the given level in the main slots.
+    static Action<Account, State> Party(int level) => (a, s) =>
+    {
+        foreach (int classID in new[] { 10003, 10001 })
+        {
+            Monster m = s.NewMonster(classID, level);
+            m.Position = (byte)(a.Monsters.Count + 1);
+            a.Monsters.Add(m.MonsterIDX, m);
+        }
+    };
+
+    static popupBattleMonster Battle => PWManager.Instance.pwm.popupBattleMonster.GetComponent<popupBattleMonster>();
+
+    // Tower, floor 1, the built-in helper (the last row), then the formation's battle button.
+    static void StartFloorOne()
+    {
+        ChooseHelperOnFloorOne();
+        Tap("btnPopupBattle", 0.5);
+    }
+
+    static void ChooseHelperOnFloorOne()
+    {
+        Tap("btnLabToTower");
+        floorBtn floor = PWManager.Instance.pwm.TowerMainScript().towerFloorGrid.GetComponent<towerFloorGrid>().floorBtns.First(f => f.towerInfo?.Floor == 1);
+        floor.gameObject.SendMessage("OnClick");
+        Player.Wait(1);
+        Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject.SendMessage("OnClick");
+        Player.Wait(0.5);
+    }
+
+    // Waits for the turn to open and taps the battle button while the token is in the hit window.
+    static void TapInWindow()
+    {
+        var button = GameObject.Find("largeBtnForBattle");
+        Transform token = GameObject.Find("spriteAttackSelectToken").transform;
+        for (int i = 0; i < 600 && !(button.GetComponent<BoxCollider>().enabled && Mathf.Abs(token.localPosition.x - 256f) < 40f); i++) Player.Wait(0.01);
+        Tap("largeBtnForBattle", 0);
+    }
+
+    [Fact]
+    public void FloorTapPicksAHelperConfirmsTheFormationAndJoinsTheBattle()
+    {
+        InLab(host =>
+        {
+            ChooseHelperOnFloorOne();
+            Assert.Equal("Tower of Beginnings", Label("txtTowerName"));
+            Assert.Equal("Tiana [LV 1]", Label("listBattleFriendList/txtUserName"));
+            Assert.Equal("Moss Slime", Label("enemyMonsterInfo/txtMonName"));
+            Tap("btnPopupBattle", 0.5);
+            Assert.Equal(9, Server(host).Bp);
+            Assert.Equal(1, Server(host).LastFloor);
+            Assert.True(Battle.gameObject.activeSelf);
+            Assert.Equal("Moss Slime", Label("popupBattleMonster/txtMonName"));
+            Assert.Equal("750/750", Label("txtEnemyHP"));
+        }, Party(1));
+    }
+
+    [Fact]
+    public void ATapInTheHitWindowLetsThePartyStrikeFirstForACombo()
+    {
+        InLab(host =>
+        {
+            StartFloorOne();
+            TapInWindow();
+            Player.Wait(0.5);
+            Assert.Equal("[FFFF00]1 Combo![-]", Label("txtComboJudge"));
+            Assert.False(GameObject.Find("largeBtnForBattle").GetComponent<BoxCollider>().enabled);
+            Player.Wait(2.5);
+            Assert.NotEqual("750/750", Label("txtEnemyHP"));
+        }, Party(1));
+    }
+
+    [Fact]
+    public void AWinSendsTheResultOpensTheNextFloorAndShowsTheExp()
+    {
+        InLab(host =>
+        {
+            StartFloorOne();
+            TapInWindow();
+            Player.Wait(4);
+            Assert.Equal(2, UserManager.Instance.propDict[1000].Value);
+            Assert.Equal(2, host.Account(UserManager.Instance.accountID).Prop(1000));
+            Assert.Equal(13, Server(host).Exp);
+            Assert.NotNull(PWManager.Instance.pwm.popupSequenceList[0].GetComponent<popupObtainExp>());
+        }, Party(40));
+    }
+
+    [Fact]
+    public void MaterialTowerOpensFromLevelTenAndItsEnterShowsItsFloors()
+    {
+        InLab(host =>
+        {
+            Tap("btnConfirm");  // the fever time of level 5 and up
+            Tap("btnLabToTower");
+            Tap("btnMaterialTower", 1);
+            Assert.Equal("Crystal Mine", Label("popupItemtower(Clone)/labelName"));
+            Tap("btnEnter", 1);
+            Assert.Equal(5001, PWManager.Instance.pwm.TowerMainScript().currentTowerID);
+            Assert.Equal("Crystal Mine", Label("labelTowerName"));
+            Assert.Equal("Training Crystal", PWManager.Instance.pwm.TowerMainScript().towerFloorGrid.GetComponent<towerFloorGrid>().floorBtns
+                .First(f => f.towerInfo?.Floor == 1).transform.Find("lblMonName").GetComponent<UILabel>().text);
+            Tap("btnTowerSelect");
+            Tap("1000");  // back to the first tower: the last tower shown is kept for the next play in this process
+            Assert.Equal(1000, MT2.Instance.uiLastTower);
+        }, (a, s) => a.User.Lv = 10);
+    }
+}

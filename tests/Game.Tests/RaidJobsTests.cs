@@ -1,0 +1,135 @@
+using System;
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+using static LabPlay;
+
+// Jobs 29-32: a raid boss found in battle, the raid list, attacking a raid boss and the raid rankings, played from
+// the lab against the server stand-in.
+public class RaidJobsTests
+{
+    static Account Ragnar(State s) => s.Accounts.Values.First(x => x.User.NickName == "Ragnar");
+
+    // The raid button unlocks with the first tower cleared; Ragnar, a friend, has a raid running.
+    static void FriendOfRagnar(Account a, State s) { a.SetProp(1000, -1); s.MakeFriends(a, Ragnar(s)); }
+
+    // Rolls that always hit: the raid boss shows up (the floor's RaidRate %).
+    class Lucky : System.Random { public override int Next(int max) => 0; }
+
+    static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 100 && !done(); i++) Player.Wait(0.1);
+    }
+
+    [Fact]
+    public void RaidBossMetInBattleOpensAsTheOwnRaid()
+    {
+        InLab(host =>
+        {
+            // Tower floor 10 (a raid boss may show up there) with the built-in helper, won with taps in the hit window.
+            Tap("btnLabToTower");
+            PWManager.Instance.pwm.TowerMainScript().towerFloorGrid.GetComponent<towerFloorGrid>().floorBtns.First(f => f.towerInfo?.Floor == 10).gameObject.SendMessage("OnClick");
+            Player.Wait(1);
+            Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject.SendMessage("OnClick");
+            Player.Wait(0.5);
+            Tap("btnPopupBattle");
+            GameObject button = GameObject.Find("largeBtnForBattle");
+            Transform token = GameObject.Find("spriteAttackSelectToken").transform;
+            for (int turn = 0; turn < 10 && button.activeInHierarchy; turn++)
+            {
+                for (int i = 0; i < 600 && !(button.GetComponent<BoxCollider>().enabled && Mathf.Abs(token.localPosition.x - 256f) < 40f); i++) Player.Wait(0.01);
+                Player.Run("tap largeBtnForBattle");
+                Player.Wait(1);
+            }
+            Until(() => PWManager.Instance.pwm.popupSequenceList.Any(p => p.GetComponent<PopupBattleResultRaid>() != null));
+            int raidID = host.Account(UserManager.Instance.accountID).FoundRaid;
+            Assert.NotEqual(0, raidID);
+
+            // The coin and exp popups first, then the boss's intro.
+            for (int i = 0; i < 4 && Top<PopupBattleResultRaid>() == null; i++) Tap("buttonConfirm");
+            Player.Wait(2.5);
+            Assert.Equal(Text(810056), Label("labelText00"));
+            Tap("buttonConfirm");
+            Until(() => Label("labelMonsterName") != "");
+            Raid raid = host.Read(s => s.Raids.Values.Last());
+            Assert.Equal(UserManager.Instance.accountID, raid.Owner);
+            Assert.Equal(raidID, raid.RaidID);
+            Assert.Equal(monsterDetailInfo.getMonsterName(raid.MonsterID), Label("labelMonsterName"));
+            Assert.NotNull(GameObject.Find("spritesCaption1"));
+        }, (a, s) =>
+        {
+            a.SetProp(1000, 10);
+            s.Rng = new Lucky();
+            foreach (int classID in new[] { 10003, 10001 })
+            {
+                Monster m = s.NewMonster(classID, 40);
+                m.Position = (byte)(a.Monsters.Count + 1);
+                a.Monsters.Add(m.MonsterIDX, m);
+            }
+        });
+    }
+
+    [Fact]
+    public void RaidListShowsAFriendsRaidWithItsNewMarkAndOpensIt()
+    {
+        InLab(host =>
+        {
+            Assert.True(GameObject.Find("spriteNewRaid").GetComponent<UISprite>().enabled);
+            Tap("btnRaid", 1);
+            Assert.Equal(string.Format(Text(810128), "Ragnar"), Label("item_000/labelRaidName"));
+            Assert.Equal("95%", Label("item_000/labelRemainHP"));
+            Assert.NotNull(GameObject.Find("item_000/spriteNew"));
+            Tap("item_000", 1);
+            Assert.Equal(monsterDetailInfo.getMonsterName(host.Read(s => s.Raids[1].MonsterID)), Label("labelMonsterName"));
+            Tap("buttonClose", 1);
+            Assert.Null(GameObject.Find("item_000/spriteNew"));
+        }, FriendOfRagnar);
+    }
+
+    [Fact]
+    public void AttackOnTheOwnRaidDamagesTheBossAndIsLogged()
+    {
+        InLab(host =>
+        {
+            Tap("btnRaid", 1);
+            Tap("item_000", 1);
+            Tap("buttonAttack", 2.5);
+            long damage = host.Read(s => s.Raids.Values.Last().Damage[UserManager.Instance.accountID]);
+            Assert.True(damage > 0);
+            Assert.Equal(damage.ToString(), Label("uiRaidAttackResult/labelDamage"));
+            Assert.Equal(string.Format("+{0}", Server(host).Exp), Label("uiRaidAttackResult/labelExp"));
+            Assert.Equal(string.Format(Text(810145), 90000 - damage, 90000), Label("uiRaidTargetPart/labelHP"));
+            Tap("buttonLog", 1);
+            Assert.Equal(damage.ToString(), Label("gridRaidLog/item_000/labelLog"));
+            Tap("btnDlgClose");
+            Tap("buttonRewardInfo");
+            RaidManager.RaidInfo info = RaidManager.Instance[host.Read(s => s.Raids.Values.Last().RaidID)];
+            Assert.Equal(Text(((RewardManager.RewardInfo)RewardManager.Instance.rewardInfoDict[info.rewardTableID0][0]).rewardTextID), Label("gridReward/item_000/labelName"));
+        }, (a, s) => { a.SetProp(1000, -1); s.NewRaid(a.User.AccountIDX, s.T.Raid.Keys.First()); });
+    }
+
+    [Fact]
+    public void RaidRankingListsTheAttackersAndThePastRaids()
+    {
+        InLab(host =>
+        {
+            Tap("btnRaid", 1);
+            Tap("item_000", 1);
+            Tap("buttonRanking", 1);
+            Assert.Equal("Ragnar [LV 20]", Label("item_00000/txtUserName"));
+            Assert.Equal("12000", Label("item_00000/txtLastConnectTime"));
+            Assert.Equal("FriendTwo [LV 12]", Label("item_00001/txtUserName"));
+            Tap("popupRaidRanking(Clone)/buttonRanking", 1);
+            Assert.Equal(Label("labelMonsterName"), Label("gridRaidRankList/2/labelName"));
+            Tap("gridRaidRankList/2", 1);
+            Assert.Equal("90000", Label("item_00000/txtLastConnectTime"));
+        }, (a, s) =>
+        {
+            FriendOfRagnar(a, s);
+            Raid old = s.NewRaid(Ragnar(s).User.AccountIDX, s.T.Raid.Keys.First());
+            old.Killed = true;
+            old.Damage[Ragnar(s).User.AccountIDX] = 90000;
+        });
+    }
+}

@@ -1,0 +1,162 @@
+using System;
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+using static LabPlay;
+
+// Jobs 40-48: friends, messages, gifts and Kakao friends, played from the lab against the server stand-in.
+public class SocialJobsTests
+{
+    static long Id(State s, string name) => s.ByName(name).User.AccountIDX;
+    static Account Me(ServerHost host) => host.Account(UserManager.Instance.accountID);
+    static void Befriend(Account a, State s, params string[] names) { foreach (string n in names) s.MakeFriends(a, s.ByName(n)); }
+
+    [Fact]
+    public void FriendHubShowsFriendRequestAndMessageCounts()
+    {
+        InLab(host =>
+        {
+            Tap("btnFriend", 1);
+            Assert.Equal("2/" + Server(host).MaxFriend, Label("txtFriendCount"));
+            Assert.Equal("1", Label("txtInvitingCount"));
+            Assert.Equal("1", Label("txtMessegeCount"));
+            Tap("btnClose", 1);
+            Assert.Null(GameObject.Find("popupFriend(Clone)"));
+            Assert.Equal(0, NewManager.Instance.CountNew(NewManager.NewType.Invite));
+        }, (a, s) => { Befriend(a, s, "Mina", "Ragnar"); a.FriendRequests.Add(Id(s, "Sol")); s.AddMail(a, s.ByName("Mina"), "Hi"); });
+    }
+
+    [Fact]
+    public void FriendListOpensAFriendsProfileThatDeletesTheFriend()
+    {
+        InLab(host =>
+        {
+            Tap("btnFriend", 1);
+            Tap("btnFriendlist", 1);
+            ListFriendList row = UnityEngine.Object.FindObjectsOfType(typeof(ListFriendList)).Cast<ListFriendList>().Single(r => r.GetFriend().Name == "Mina");
+            Tap(row.name);
+            Assert.Equal("Mina [LV 8]", Label("popupFriendInfo(Clone)/txtUserName"));
+            Tap("btnDel");
+            Tap("btnYes", 1);
+            Assert.Equal(new[] { "Ragnar" }, UserManager.Instance.friendList.Select(f => f.Name));
+            Assert.False(Me(host).Friends.ContainsKey(host.Read(s => Id(s, "Mina"))));
+        }, (a, s) => Befriend(a, s, "Mina", "Ragnar"));
+    }
+
+    [Fact]
+    public void SearchFindsAPlayerAndSendsAFriendRequest()
+    {
+        InLab(host =>
+        {
+            Tap("btnFriend", 1);
+            Tap("btnFriendsearch");
+            GameObject.Find("txtToken").GetComponent<UILabel>().text = "Sol";
+            Tap("btnSearch", 1);
+            Tap("popupFriendInvitation(Clone)/btnYes", 1);
+            Assert.True(Me(host).Friends.ContainsKey(host.Read(s => Id(s, "Sol"))));
+        });
+    }
+
+    [Fact]
+    public void FriendRequestsAreAcceptedAndDeclined()
+    {
+        InLab(host =>
+        {
+            Tap("btnFriend", 1);
+            Tap("btnInviteAccept", 1);
+            Tap("btnAccept", 1);
+            Tap("btnRefuse");
+            Tap("btnYes", 1);
+            Assert.Equal(new[] { host.Read(s => Id(s, "Sol")) }, Me(host).Friends.Keys);
+            Assert.Empty(Me(host).FriendRequests);
+        }, (a, s) => { a.FriendRequests.Add(Id(s, "Sol")); a.FriendRequests.Add(Id(s, "Ragnar")); });
+    }
+
+    [Fact]
+    public void MessagesAreReadRepliedToAndDeleted()
+    {
+        InLab(host =>
+        {
+            Tap("btnFriend", 1);
+            Tap("btnSendAGift", 1);
+            Tap("ListFriendMessage(Clone)", 1);
+            Assert.Equal("Hi there", Label("popupMessageReceived(Clone)/txtMessage"));
+            Assert.Equal(1, Me(host).Mail.Single().MsgState);
+            Tap("btnMsgReply", 1);
+            Assert.Equal("Mina", Label("txtFriendUserName"));
+            GameObject.Find("popupMessageSend(Clone)/txtMessage").GetComponent<UILabel>().text = "Thanks";
+            Tap("btnSend", 1);
+            Assert.Equal("Thanks", host.Read(s => s.ByName("Mina").Mail.Last().Msg));
+            Tap("btnConfirm");
+            Tap("popupMessageSend(Clone)/btnClose");
+            Tap("btnMsgDelete");
+            Tap("btnYes", 1);
+            Assert.Empty(Me(host).Mail);
+        }, (a, s) => { Befriend(a, s, "Mina"); s.AddMail(a, s.ByName("Mina"), "Hi there"); });
+    }
+
+    [Fact]
+    public void GiftsAreReceivedOneByOneAndAll()
+    {
+        InLab(host =>
+        {
+            Tap("btnGiftBox", 1);
+            Tap("ListGiftList(Clone)", 1);
+            Assert.Single(Me(host).Gifts.Where(g => g.ItemState == 1));
+            Tap("btnConfirm");
+            Tap("btnAllGet", 1);
+            Assert.Equal(5, Me(host).Count(150000));
+            Assert.All(Me(host).Gifts, g => Assert.Equal(1, g.ItemState));
+        }, (a, s) => { s.AddGift(a, Id(s, "Mina"), "Mina", 150000, 2, 901, "Mina"); s.AddGift(a, 0, "", 150001, 1, 908, "1"); });
+    }
+
+    [Fact]
+    public void OpeningTheKakaoInviteSyncsTheKakaoFriendsWithTheServer()
+    {
+        InLab(host =>
+        {
+            Tap("btnFriend", 1);
+            Tap("btnMessagebox", 2);
+            Assert.NotNull(GameObject.Find("popupKakaoInviteafriend(Clone)"));
+            Assert.Equal(100002, Me(host).Kakao["100002"].FriendAccountIDX);
+        });
+    }
+
+    [Fact]
+    public void AKakaoFriendIsInvited()
+    {
+        InLab(host =>
+        {
+            // A talk friend who does not play (a negative user id), with the friends synced a moment ago.
+            UserManager.Instance.lastKatokFriendSyncTime = DateTime.Now;
+            KakaoFriends.Instance.friends.Add(new KakaoFriends.Friend { userid = "-5", nickname = "Ria", profileImageUrl = "", hashedTalkUserId = "h5", supportedDevice = "true" });
+            Tap("btnFriend", 1);
+            Tap("btnMessagebox", 1);
+            Tap("item_00000/buttonInvite");
+            Tap("btnYes", 1);
+            Assert.Equal(1, Me(host).KakaoInvites);
+        });
+    }
+
+    [Fact]
+    public void KakaoGameFriendsGetAGiftAndAreAddedAndGiftsBlocked()
+    {
+        InLab(host =>
+        {
+            Tap("btnFriend", 1);
+            Tap("btnNewMessageWrite", 2);
+            Tap("gridListFriend/FRIEND_0/btnGivePoint");
+            Tap("btnYes", 2);
+            Assert.Single(host.Account(100002).Gifts);
+            Tap("popupCommon(Clone)/btnConfirm");
+            Tap("gridListFriend/FRIEND_0/btnAddGameFriend");
+            Tap("btnYes", 1);
+            Assert.True(Me(host).Friends.ContainsKey(100002));
+            Tap("popupCommon(Clone)/btnConfirm");
+            Tap("popupKakaoSendagift(Clone)/btnConfirm");
+            Tap("btnYes", 1);
+            Assert.Equal(1, Server(host).KatokGiftBlocked);
+        }, (a, s) => a.Kakao["100002"] = new KatokFriend { HashedIDX = "100002", NickName = "FriendTwo" });
+    }
+}
