@@ -90,14 +90,17 @@ namespace GameServer
                 return p.r_MonsterTraining(r, R, OK, before, m, coins.Keys.ToDictionary(k => k, k => S.Held(a, k)));
             };
 
-            // Evolution: EVC* gems and the evolution materials (MaterialType 11): EVMElder of them to Elder, EVMMaster to Master.
+            // Evolution: EVC* gems and the evolution materials (MaterialType 11) of the MaterialSet that EVMElder names
+            // to Elder, EVMMaster to Master (one of a material per time the set lists it).
             stub.MonsterEvolution = (r, c, acc, id, items) =>
             {
                 Account a = A(r, acc);
                 Monster m = Mine(a, id);
                 if (m == null || items.Any(k => a.Count(k.Key) < k.Value || T.TypeOf(k.Key) != 11)) return p.r_MonsterEvolution(r, R, NotMine, m ?? new Monster(), m ?? new Monster(), Empty<int, Consume>());
-                int need = m.Evolution == 0 ? m.EVCElderMaterial : m.EVCMasterMaterial;
-                if (m.Evolution >= 2 || items.Values.Sum(n => n) < need || !S.HasGems(a.User, m.EVCFire, m.EVCEarth, m.EVCAir, m.EVCWater, m.EVCSoul))
+                int set = m.Evolution == 0 ? m.EVCElderMaterial : m.EVCMasterMaterial;
+                string[] setRow = T.MaterialSet.TryGetValue(set, out string[] found) ? found : new string[1];
+                var need = Enumerable.Range(1, setRow.Length - 1).Select(i => Table.N(setRow, i)).Where(x => x != 0).GroupBy(x => x).ToDictionary(g => g.Key, g => g.Count());
+                if (m.Evolution >= 2 || need.Any(n => !items.ContainsKey(n.Key) || items[n.Key] < n.Value) || !S.HasGems(a.User, m.EVCFire, m.EVCEarth, m.EVCAir, m.EVCWater, m.EVCSoul))
                     return p.r_MonsterEvolution(r, R, Failed, m, m, Empty<int, Consume>());
                 Monster before = Clone(m);
                 S.PayGems(a.User, m.EVCFire, m.EVCEarth, m.EVCAir, m.EVCWater, m.EVCSoul);

@@ -76,6 +76,7 @@ namespace GameServer
         public readonly Dictionary<int, string[]> Event = new Dictionary<int, string[]>();
         public readonly Dictionary<int, string[]> Mix = new Dictionary<int, string[]>();
         public readonly Dictionary<int, string[]> DeleteReward = new Dictionary<int, string[]>();
+        public readonly Dictionary<int, string[]> MaterialSet = new Dictionary<int, string[]>();
         public readonly List<string[]> MonsterExp, RaidPart, RaidReward, Achievement;
         public readonly Dictionary<int, List<string[]>> Tower = new Dictionary<int, List<string[]>>();
         public readonly Dictionary<int, List<string[]>> EventTower = new Dictionary<int, List<string[]>>();
@@ -93,6 +94,7 @@ namespace GameServer
             Fill(Event, "event_table");
             Fill(Mix, "Mix_Table");
             Fill(DeleteReward, "DeleteReward_Table");
+            Fill(MaterialSet, "MaterialSet_Table");
             MonsterExp = Load("Monster_Exp_Table").Rows;
             RaidPart = Load("raid_part_table").Rows;
             RaidReward = Load("raid_reward_table").Rows;
