@@ -1,13 +1,10 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
 // Rules of the monster screens: coin box layout, what a summon, an evolution and a mix need.
 public class MonsterRulesTests : ShippedTables
 {
-
     static UserManager FreshUser()
     {
         MonsterInfoManager.Instance.SetCSVInfo(Csv("Monster_Table"));
