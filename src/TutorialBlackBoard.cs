@@ -213,6 +213,7 @@ public class TutorialBlackBoard : MonoBehaviour
 
 	public void setPopupTutorialReward()
 	{
+		NetworkManager.Instance.addTokenDel = addTokenDelegate;
 		NetworkManager.Instance.GetProxy().AddToken(HostID.HostID_Server, RmiContext.ReliableSend,
 		                                            UserManager.Instance.accountID, 50);
 	}
@@ -443,7 +444,6 @@ public class TutorialBlackBoard : MonoBehaviour
 	{
 		btnSelectMonsterConfirm.SetActive (false);
 		PanelDlgRoot.GetComponentInChildren<PopupMonsterSelect> ().OnClickBtnNext (null);
-		TutorialManager.Instance.progressTutorial ();
 	}
 
 	private void OnFinishedPopupTowerCutscene()
@@ -612,6 +612,29 @@ public class TutorialBlackBoard : MonoBehaviour
 		}
 
 		// Returns true for every error code, including the ones that are ignored.
+		return true;
+	}
+
+	public bool addTokenDelegate(HostID remote, RmiContext rmiContext, short error, int tokenCount)
+	{
+		switch ((errorType)error)
+		{
+		case errorType.NoError:
+			UserManager.Instance.userInfo.Token += tokenCount;
+			DlgRoot.Instance.UpdatePlayerStatus();
+
+			Consume token = new Consume();
+			token.ClassID = 150001;
+			token.Type = (byte)e_consume.e_token;
+			PWManager.Instance.pwm.AddPopupObtainItem(token, tokenCount);
+			PWManager.Instance.pwm.executePopupSequence();
+			setBtnGetTokenFive();
+			break;
+
+		default:
+			break;
+		}
+
 		return true;
 	}
 

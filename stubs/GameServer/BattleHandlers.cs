@@ -104,9 +104,9 @@ namespace GameServer
                 string[] row = type == -1 ? T.Tower[towerID][floor - 1] : null;
                 Dictionary<Guid, Monster> monsters = ApplyParty(a, party, row != null ? Table.N(row, 36) : t.Exp);
 
-                // The drop: the monster coin by its rate, else the first item, else the second.
+                // The drop: the monster coin by its rate (always in the tutorial's battle, whose next step confirms it), else the first item, else the second.
                 Consume reward = new Consume();
-                if (t.DropMonster > 0 && S.Rng.Next(100) < t.MonsterDropRate) reward = S.Give(a, t.DropMonster, 1);
+                if (t.DropMonster > 0 && (a.Prop(Rules.TutorialProp) != -1 || S.Rng.Next(100) < t.MonsterDropRate)) reward = S.Give(a, t.DropMonster, 1);
                 else if (t.DropItem1 > 0 && S.Rng.Next(100) < t.Item1DropRate) reward = S.Give(a, t.DropItem1, 1);
                 else if (t.DropItem2 > 0 && S.Rng.Next(100) < t.Item2DropRate) reward = S.Give(a, t.DropItem2, 1);
 
@@ -131,9 +131,9 @@ namespace GameServer
                     raidMonster = Table.N(T.Raid[raidID], 2);
                 }
 
-                // The helper: friend points to both; a helper who is not a friend yet is offered as one.
+                // The helper: friend points to both; a helper who is not a friend yet is offered as one. Account 0 is the client's own Tiana row.
                 Friend offer = new Friend();
-                Account helper = S.Find(a.BattleHelper);
+                Account helper = a.BattleHelper == Rules.TianaAccount ? null : S.Find(a.BattleHelper);
                 if (helper != null)
                 {
                     a.User.FP += Rules.HelperFp;
@@ -167,12 +167,13 @@ namespace GameServer
                 return p.r_TowerClear(r, R, OK, token, next);
             };
 
-            // Helpers: the friends, then other players who are not friends yet.
+            // Helpers: the friends, then other players who are not friends yet; in the tutorial its helper, Tiana, alone.
             stub.GetBattleFriendList = (r, c, acc) =>
             {
                 Account a = A(r, acc);
+                if (a.Prop(Rules.TutorialProp) != -1) return p.r_GetBattleFriendList(r, R, OK, new List<Friend> { S.FriendView(a, S.Find(Rules.TianaAccount)) });
                 IEnumerable<Account> friends = a.Friends.Keys.Select(S.Find).Where(f => f != null);
-                IEnumerable<Account> others = S.Accounts.Values.Where(o => o != a && !a.Friends.ContainsKey(o.User.AccountIDX)).Take(5);
+                IEnumerable<Account> others = S.Accounts.Values.Where(o => o != a && !a.Friends.ContainsKey(o.User.AccountIDX) && o.User.AccountIDX != Rules.TianaAccount).Take(5);
                 return p.r_GetBattleFriendList(r, R, OK, friends.Concat(others).Where(f => f.Leader() != null).Select(f => S.FriendView(a, f)).ToList());
             };
 

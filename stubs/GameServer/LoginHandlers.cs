@@ -9,10 +9,10 @@ namespace GameServer
 {
     public partial class Game
     {
-        // The login found or made: by the account id it names, else by its login key; a first login makes a new player.
+        // The login found or made: by the account id it names (0, Tiana's, names none), else by its login key; a first login makes a new player.
         Account Login(HostID remote, long accountIDX, string key, bool create)
         {
-            Account a = S.Find(accountIDX) ?? (string.IsNullOrEmpty(key) ? null : S.Accounts.Values.FirstOrDefault(x => x.LoginKey == key));
+            Account a = (accountIDX == Rules.TianaAccount ? null : S.Find(accountIDX)) ?? (string.IsNullOrEmpty(key) ? null : S.Accounts.Values.FirstOrDefault(x => x.LoginKey == key));
             if (a == null && create) a = S.NewAccount(key);
             if (a == null) return null;
             foreach (Account other in S.Accounts.Values.Where(x => x.Host == remote)) other.Host = HostID.HostID_None;

@@ -80,6 +80,7 @@ namespace GameServer
         public const int TowerClearTokens = 10, HelperFp = 10, KakaoGiftItem = 150006;
         public const int GachaFp = 8000, GachaToken = 8001, GachaTicket = 8002, MileageStep = 10;
         public const int TutorialProp = 9991, MileageProp = 9992;      // property ids (9992: UserManager's gacha mileage)
+        public const long TianaAccount = 0;                             // the tutorial's helper: the client's own Tiana rows carry account 0
         public static readonly Dictionary<int, int> FriendPointItems = new Dictionary<int, int> { { 150006, 50 } };
         public static int RebornTokens(Monster.e_rarity r) { return r == Monster.e_rarity.RARE ? 3 : r == Monster.e_rarity.LEGEND ? 5 : r == Monster.e_rarity.UNIQUE ? 10 : 0; }
     }
@@ -350,6 +351,8 @@ namespace GameServer
             Account mina = Other("Mina", 8, null, new[] { 10005, 10001, 21005 }, 18, 1000, 4);
             Account ragnar = Other("Ragnar", 20, null, new[] { 40000, 10102, 30000 }, 40, 1002, 12);
             Account sol = Other("Sol", 5, null, new[] { 10000, 10002 }, 8, 1000, 2);
+            Account tiana = Other("Tiana", 1, null, new[] { 29999 }, 1, 1000, 0);
+            Accounts.Remove(tiana.User.AccountIDX); tiana.User.AccountIDX = Rules.TianaAccount; Accounts.Add(Rules.TianaAccount, tiana);
             MakeFriends(two, mina);
             MakeFriends(two, ragnar);
             MakeFriends(mina, sol);

@@ -1,5 +1,6 @@
 // Stand-in for the prefabs of the menu, info, quest and tutorial popups: their row templates and parts.
 using System;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Player
@@ -35,6 +36,12 @@ public static partial class Player
             name.AddComponent<UIInput>();
             name.AddComponent<BoxCollider>();
             Set(n, "textBanWords", new TextAsset(""));
+        });
+        // The guide buttons start hidden in the scene; the tutorial shows one at a time.
+        Setup<TutorialBlackBoard>(b =>
+        {
+            foreach (FieldInfo f in typeof(TutorialBlackBoard).GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+                if (f.Name.StartsWith("btn") && f.FieldType == typeof(GameObject)) ((GameObject)f.GetValue(b)).SetActive(false);
         });
         Setup<PopupHelp>(h => Ref(h, "prefListItemHelpCategory", Template<ListItemHelpCategory>().gameObject));
     }
