@@ -102,7 +102,7 @@ public class TableTests : ShippedTables
 
         TutorialManager.Instance.SetCSVInfo(Csv("TutorialText_Table"));
         Assert.Equal(1, TutorialManager.Instance.tutorialInfoList[8].execProgramFunc);  // the camp choice
-        Assert.True(TutorialManager.Instance.tutorialInfoList.Count > 79);
+        Assert.Equal(79, TutorialManager.Instance.tutorialInfoList.Count);  // TutorialManager ends at step 79
 
         ItemTableManager.Instance.SetCSVInfo(Csv("Item_Table"));
         Assert.True(ItemManager.Instance.isCostume(151000) && !ItemManager.Instance.isCostume(150000));
