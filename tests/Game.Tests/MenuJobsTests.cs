@@ -208,6 +208,69 @@ public class MenuJobsTests
     }
 
     [Fact]
+    public void NewPlayerIsGuidedThroughTheWholeTutorial()
+    {
+        void Comments(int n) { for (int k = 0; k < n; k++) Tap("popupTutorialComment", 0.3); }
+        void Taps(params string[] buttons) { foreach (string b in buttons) Tap(b, 1); }
+        void Until(string name, Action step) { for (int i = 0; i < 150 && GameObject.Find(name) == null; i++) step(); }
+        InLab(host =>
+        {
+            Comments(9);
+            Taps("btnDarkTiana", "btnSelectAlignment");
+            Comments(5);
+            Taps("btnLabToTowerForQuest", "btnQuest", "btnTowerQuest");
+            Comments(3);
+            Taps("btnGetCoinConfirm");
+            Comments(4);
+            Taps("btnTowerToLabForQuest", "btnLabToField");
+            Comments(3);
+            Taps("btnEarthGem", "btnEarthGem", "btnAirGem", "btnAirGem", "btnSoulGem", "btnSoulGem");
+            Until("popupTutorialComment", () => Player.Wait(0.1));
+            Comments(4);
+            Taps("btnFieldToLab");
+            Comments(3);
+            Taps("btnSummon", "btnMinimanWatcherCoin", "btnMonsterSummon");
+            Until("btnSummonConfirm", () => Player.Wait(0.1));
+            Taps("btnSummonConfirm");
+            Assert.Equal("The Miniman Watcher is awake!", Label("labelComment"));
+            Comments(10);
+            Taps("btnMonsterSelect", "btnSelectStartMonster", "btnSelectMinimanWatcher", "btnSelectMonsterConfirm");
+            Assert.Equal("Your team is ready!", Label("labelComment"));
+            Comments(4);
+            Taps("btnLabToTower");
+            Until("popupTutorialComment", () => Player.Wait(0.1));
+            Comments(6);
+            Taps("btnSelectFirstFloor", "btnFriendTianaSelect");
+            Assert.Equal("Tiana [LV 1]", Label("listBattleFriendList/txtUserName"));
+            Taps("btnMonsterSelectConfirm");
+            Until("btnBattleGetCoinConfirm", () => { Player.Run("tap largeBtnForBattle"); Player.Wait(0.3); });
+            Taps("btnBattleGetCoinConfirm", "btnExpConfirm", "btnFriendInviteYes", "btnFriendInviteConfirm");
+            Comments(9);
+            Taps("btnTowerToLab");
+            Comments(2);
+            Assert.Equal(50, Server(host).Token);
+            Assert.Equal(50, UserManager.Instance.userInfo.Token);
+            Taps("btnGetTokenFive");
+            Comments(5);
+            Taps("btnGacha", "btnCashGacha");
+            Until("btnGetGachaCoinConfirm", () => Player.Wait(0.1));
+            Taps("btnGetGachaCoinConfirm");
+            Assert.Equal("A new monster joined you!", Label("labelComment"));
+            Comments(6);
+            Player.Run("type txtSummonerNick Rowan");
+            Taps("btnConfirm");
+            Comments(6);
+            Assert.False(TutorialManager.Instance.getIsTutorialMode());
+            Assert.Null(GameObject.Find("popupTutorialComment"));
+            Account me = host.Account(UserManager.Instance.accountID);
+            Assert.Equal(-1, me.Prop(9991));
+            Assert.Equal("Rowan", me.User.NickName);
+            Assert.Equal("Tiana", host.Account(Rules.TianaAccount).User.NickName);
+            Assert.True(me.Friends.ContainsKey(Rules.TianaAccount));
+        }, (a, s) => a.SetProp(9991, 0));
+    }
+
+    [Fact]
     public void TutorialResumesAtItsSavedStepAndGuidesToTheTowerQuests()
     {
         InLab(host =>
