@@ -620,6 +620,7 @@ public class TutorialBlackBoard : MonoBehaviour
 		switch ((errorType)error)
 		{
 		case errorType.NoError:
+			TutorialManager.Instance.saveTutorialPosition();
 			UserManager.Instance.userInfo.Token += tokenCount;
 			DlgRoot.Instance.UpdatePlayerStatus();
 
