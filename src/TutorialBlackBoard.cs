@@ -412,6 +412,7 @@ public class TutorialBlackBoard : MonoBehaviour
 	{
 		btnSummonConfirm.SetActive (false);
 		PanelDlgRoot.GetComponentInChildren<popupMonsterSummonSuccess> ().OnClickBtnConfirm (null);
+		TutorialManager.Instance.saveTutorialPosition ();
 		TutorialManager.Instance.progressTutorial ();
 	}
 

@@ -102,6 +102,11 @@ public class TutorialManager : MonoBehaviour
     /// </summary>
     public void Init()
     {
+        // A second start in the same run builds the list anew for the new scene's blackboard.
+        exeTutorialFuncList.Clear();
+        currentTutorialFuncPos = 0;
+        isExecFunction = false;
+
         // Steps 9 to 13 restart at 9.
         if (currentTutorialPosition >= 9 && currentTutorialPosition <= 13)
         {
