@@ -72,6 +72,12 @@ public class PopupSales : popupGameObject
 		UIEventListener.Get (buttonClose.gameObject).onClick = OnClickBtnDlgClose;
 		UIEventListener.Get (buttonNextCheck.gameObject).onClick = OnClickBtnDlgNextCheck;
 		UIEventListener.Get (buttonGachaToken.gameObject).onClick = OnClickBtnDlgGachaToken;
+
+		NetworkManager.Instance.GetGachaInfoDel = GetGachaInfoDelegate;
+		NetworkManager.Instance.PlayGachaDel = PlayGachaDelegate;
+
+		UpdateUserInfo();
+		NetworkManager.Instance.GetProxy().GetGachaInfo(HostID.HostID_Server, RmiContext.ReliableSend, UserManager.Instance.accountID);
 	}
 	
 	/// <summary>
@@ -106,6 +112,7 @@ public class PopupSales : popupGameObject
 			} else {
 				PWManager.Instance.pwm.AddPopupObtainItem(consume, 1);
 			}
+			PWManager.Instance.pwm.executePopupSequence();
 			UserManager.Instance.SetConsume( consume );
 			if(gachaID == (int)GachaType.FriendShip) {
 				// Only the local copy is reduced, by 100 FP, 30 tokens or one ticket 150005, and
@@ -207,6 +214,16 @@ public class PopupSales : popupGameObject
 	
 	void OnClickBtnDlgGachaToken(GameObject go)
 	{
+		if(UserManager.Instance.gachaTickets.ContainsKey( 150005 ) && UserManager.Instance.gachaTickets[150005].Count > 0) {
+			currentGachaID = (int)GachaType.Ticket;
+			PWManager.Instance.pwm.AddPopupCommonConfirmWithCallback(TextTableManager.Instance.getText(810344), OnReturnDlgSimpleText);
+			PWManager.Instance.pwm.executePopupSequence();
+		} else if(UserManager.Instance.userInfo.Token >= GlobalConst.GACHA_TOKEN_PRICE) {
+			currentGachaID = (int)GachaType.Token;
+			NetworkManager.Instance.GetProxy().PlayGacha( HostID.HostID_Server, RmiContext.ReliableSend, UserManager.Instance.accountID, currentGachaID);
+		} else {
+			DlgRoot.Instance.ShowTokenPurchaseDlg2(0, OnFinishedPopupPurchaseToken);
+		}
 	}
 	
 	#endregion

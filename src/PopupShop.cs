@@ -79,6 +79,8 @@ public class PopupShop : popupGameObject {
 	}
     
 	void OnClickBtnItemEvent( GameObject go ) {
+		PWManager.Instance.pwm.AddpopupSales();
+		PWManager.Instance.pwm.executePopupSequence();
 	}
 
     void OnClickBtnSlotOpenYes()

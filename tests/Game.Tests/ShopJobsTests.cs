@@ -106,19 +106,23 @@ public class ShopJobsTests
     }
 
     [Fact]
-    public void SalePopupOpensAndCloses()
+    public void ShopEventButtonOpensTheSalePopupWhoseTokenButtonDraws()
     {
         InLab(host =>
         {
-            // No screen opens it in the game's code: opened here as its opener would.
-            PWManager.Instance.pwm.AddpopupSales();
-            PWManager.Instance.pwm.executePopupSequence();
-            Player.Wait(0.5);
-            Tap("buttonNextCheck");
-            Assert.NotNull(Top<PopupSales>());
+            Tap("btnInventory");
+            Tap("btnShop");
+            Tap("btnItemEvent");
+            Assert.Equal("20", Label("labelCurrentToken"));
+            Assert.Equal("300", Label("labelCurrentFriendshipPoint"));
+            Tap("buttonGachaToken", 1);
+            int coin = host.Account(UserManager.Instance.accountID).Consumes.Values.Single(c => c.Type < ConsumeType.ItemDummy).ClassID;
+            Assert.Equal(monsterDetailInfo.getMonsterName(coin), Label("labelObtain"));
+            Assert.Equal(15, Server(host).Token);
+            Tap("buttonConfirm");
             Tap("buttonClose");
-            Assert.Empty(PWManager.Instance.pwm.popupSequenceList);
-        });
+            Assert.NotNull(Top<PopupShop>());
+        }, (a, s) => { a.User.Token = 20; a.User.FP = 300; });
     }
 
     [Fact]
