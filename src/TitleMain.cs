@@ -84,6 +84,22 @@ public class TitleMain : MonoBehaviour
 
 	void OnTitleAppeared()
 	{
+		StartCoroutine(ShowTitle());
+	}
+
+	/// <summary>
+	/// The texts are read from the patched bundles before the title shows any of them.
+	/// </summary>
+	IEnumerator ShowTitle()
+	{
+		yield return StartCoroutine(AssetBundleManager.Instance.ResourcesLocaleLoadTextAsset("Text_Table"));
+		if (AssetBundleManager.Instance.commonTextAsset != null)
+		{
+			TextTableManager.Instance.clearDictionary();
+			TextTableManager.Instance.SetCSVInfo(AssetBundleManager.Instance.commonTextAsset);
+			AssetBundleManager.Instance.commonTextAsset = null;
+		}
+
 		// 9999: no service chosen yet (or logged out).
 		if (UserManager.Instance.lastSelectServiceType == 9999)
 			objServerSelect.SetActive(true);

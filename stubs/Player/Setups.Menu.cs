@@ -28,13 +28,13 @@ public static partial class Player
             Ref(q, "prefPanelTianaQuestComplete", Template<PanelTianaBody>().gameObject);
         });
         Setup<popupLevelUp>(l => Ref(l, "prefTiana", Template<PanelTianaBody>().gameObject));
-        // The name field is an input on its label; the prefab's ban-word list is not with us: an empty one.
+        // The name field is an input on its label; the prefab's ban-word list is the shipped Resources/BanWords.
         Setup<popupSummonerName>(n =>
         {
             GameObject name = ((UILabel)Field(n, "txtSummonerNick").GetValue(n)).gameObject;
             name.AddComponent<UIInput>();
             name.AddComponent<BoxCollider>();
-            Set(n, "textBanWords", new TextAsset(""));
+            Set(n, "textBanWords", Resources.Load("BanWords", typeof(TextAsset)));
         });
         Setup<PopupHelp>(h => Ref(h, "prefListItemHelpCategory", Template<ListItemHelpCategory>().gameObject));
     }
