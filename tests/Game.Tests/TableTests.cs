@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -123,5 +128,37 @@ public class TableTests : ShippedTables
         Assert.Equal("Tower of Beginnings", texts.getText(831000));
         Assert.Equal("ATK +1 DEF +2 HP +3", string.Format(texts.getText(810553), 1, 2, 3));
         Assert.Equal("Tower of Beginnings", texts.getText(MonsterCoinBoxManager.Instance[1].GroupNameID));
+    }
+
+    static string Src([CallerFilePath] string here = "") => Path.Combine(Path.GetDirectoryName(here), "..", "..", "src");
+
+    // Every text id that src/ names has its row: the ids of getText calls and the 80xxxx-84xxxx ids the code hands on,
+    // the TextType and TEXT_UI names, the loading tips and the text ids of the shipped tables.
+    [Fact]
+    public void EveryTextIdTheCodeNamesHasARow()
+    {
+        TextTableManager.Instance.SetCSVInfo(Csv("Text_Table"));
+        var ids = new List<int>();
+        foreach (string file in Directory.GetFiles(Src(), "*.cs", SearchOption.AllDirectories))
+            foreach (Match m in Regex.Matches(File.ReadAllText(file), @"getText\s*\(\s*(\d+)\s*\)|(?<![\w.])(8[0-4]\d{4})(?![\w.])"))
+                ids.Add(int.Parse(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value));
+        ids.AddRange(Enum.GetValues(typeof(TextType)).Cast<int>());
+        ids.AddRange(typeof(TEXT_UI).GetFields().Select(f => (int)f.GetValue(null)));
+        for (int id = (int)TextType.TT_LISTTIP_001; id <= (int)TextType.TT_LISTTIP_070; id++) ids.Add(id);
+        foreach (string tableColumns in new[] { "Monster_Table MonNameTextID MonDescriptionID", "Item_Table ItemNameID ItemDescID TianaTextID",
+            "Material_Table NameID DescID", "Skill_Table NameID DescriptionID", "Formation_Bonus_Table NameID DescID",
+            "achievement_table textIDName textIDDesc textIDReward", "tower_name TowerNameTextID", "event_table nameID descText",
+            "raid_reward_table nameID rewardTextID", "raid_part_table nameID descID", "MonsterCoinBox_Table GroupNameID", "quest_table NameID" })
+        {
+            string[] names = tableColumns.Split(' ');
+            string[,] grid = CSVReader.Instance.SplitCsvGrid(Csv(names[0]));
+            foreach (string column in names.Skip(1))
+            {
+                int c = Enumerable.Range(0, grid.GetLength(0)).First(x => grid[x, 0] == column);
+                for (int row = 1; row < grid.GetUpperBound(1); row++)
+                    if (int.Parse(grid[c, row]) > 0) ids.Add(int.Parse(grid[c, row]));
+            }
+        }
+        Assert.Empty(ids.Distinct().Where(id => !TextTableManager.Instance.TextTableInfoDict.ContainsKey(id)).OrderBy(id => id));
     }
 }
