@@ -197,6 +197,10 @@ public class MenuJobsTests
             for (int k = 0; k < 6; k++) Tap("popupTutorialComment", 0.3);
             Player.Wait(0.5);
             Assert.NotNull(Top<popupSummonerName>());
+            Player.Run("type txtSummonerNick TheAdmin");  // a word of the shipped ban list
+            Tap("btnConfirm", 1);
+            Assert.Equal("This name cannot be used. Choose another one.", Top<popupCommon>().txtMessage.text);
+            Tap("btnConfirm");
             Player.Run("type txtSummonerNick Rowan");
             Tap("btnConfirm", 1);
             Assert.Equal("Rowan", Server(host).NickName);

@@ -92,6 +92,17 @@ public class StartTests : IDisposable
     }
 
     [Fact]
+    public void TitleShowsTheTermsInTheTextsOfThePatchedTable()
+    {
+        Player.Load("Patch", data);
+        Assert.True(InScene("Title"));
+        Player.Wait(0.2);
+        Player.Run("tap ButtonServerKakao");
+        Player.Wait(0.2);
+        Assert.Contains("lblAgreement \"Terms of Service\"", Player.Run("show"));
+    }
+
+    [Fact]
     public void IdPasswordLoginAndAWrongPassword()
     {
         Player.Load("Title", data);
