@@ -1443,7 +1443,7 @@ public class NetworkManager : MonoBehaviour
 
 	bool GetEventTowerInfoDelegate(Nettention.Proud.HostID remote, Nettention.Proud.RmiContext rmiContext, short error, Tower tower, short ptg, int pos, int totalUser)
 	{
-        PWManager.Instance.pwm.HidePopupNetwork();
+        if( PWManager.Instance.pwm != null ) PWManager.Instance.pwm.HidePopupNetwork();
         
         GetEventTowerInfoDel(remote, rmiContext, error, tower, ptg, pos, totalUser);	
 

@@ -231,10 +231,11 @@ public class TitleMain : MonoBehaviour
 	{
 		if (newVersion != 0)
 		{
-			// A newer version is out: the update view, no login.
+			// A newer version is out: the waiting view that stays, no login. Its other modes time
+			// out into a back to title that needs the game scene's pwm.
 			objSpeechBalloon.SetActive(false);
 			popupUpdate.gameObject.SetActive(true);
-			popupUpdate.Init(PopupUpdate.VIEW_TYPE.UPDATE);
+			popupUpdate.Init(PopupUpdate.VIEW_TYPE.NETWORK_NOREBOOT);
 		}
 		else if (error != (short)errorType.Success)
 		{
@@ -252,6 +253,13 @@ public class TitleMain : MonoBehaviour
 	/// </summary>
 	IEnumerator SendLogin()
 	{
+		// The event table too: the loading scene looks the server's events up in it.
+		yield return StartCoroutine(AssetBundleManager.Instance.ResourcesLocaleLoadTextAsset("event_table"));
+		if (AssetBundleManager.Instance.commonTextAsset != null)
+		{
+			EventManager.Instance.SetCSVInfo(AssetBundleManager.Instance.commonTextAsset);
+			AssetBundleManager.Instance.commonTextAsset = null;
+		}
 		yield return StartCoroutine(AssetBundleManager.Instance.ResourcesLocaleLoadTextAsset("quest_table"));
 		if (AssetBundleManager.Instance.commonTextAsset != null)
 		{

@@ -46,7 +46,7 @@ public class StartTests : IDisposable
         return done();
     }
 
-    static bool InScene(string name) => Until(() => Application.loadedLevelName == name);
+    static bool InScene(string name, double seconds = 10) => Until(() => Application.loadedLevelName == name, seconds);
 
     // Title: a service, its terms, then a start button.
     static void Choose(string service, string start)
@@ -129,8 +129,11 @@ public class StartTests : IDisposable
         PointTo(newer, newer.GatewayPort);
         Player.Load("Title", data);
         Choose("Kakao", "buttonStart");
-        Assert.True(Until(() => Player.Run("show").Contains("objUpdate")));
+        Assert.True(Until(() => Player.Run("show").Contains("objNetwork")));
+        Player.Wait(10.5);  // the view stays past the wait that would go back to title
+        Assert.Contains("objNetwork", Player.Run("show"));
         Assert.Equal("Title", Application.loadedLevelName);
+        Assert.Empty(EngineHost.Errors);
         newer.Stop();
     }
 
@@ -141,12 +144,12 @@ public class StartTests : IDisposable
         Assert.True(InScene("Title"));
         Choose("Kakao", "buttonStart");
         Assert.True(InScene("LoadingFieldlabTowerFromTitle"));
-        Assert.True(Until(() => EventManager.Instance.eventTableDict.Count > 0, 20));
+        Assert.True(InScene("FieldLabTower", 20));
+        Assert.True(EventManager.Instance.eventTableDict.Count > 0);
         Assert.Equal(6, QuestManager.Instance.questInfoDict.Count);
         Assert.Equal(QuestManager.QuestStep.Available, UserManager.Instance.quests[31001].step);
         Assert.True(MonsterInfoManager.Instance.monsterInfoDict.Count > 0);
         Assert.NotEqual("-810002-", TextTableManager.Instance.getText(810002));
-        Assert.True(InScene("FieldLabTower"));
     }
 
     [Fact]
@@ -165,6 +168,40 @@ public class StartTests : IDisposable
         Assert.True(InScene("FieldLabTower"));
         server.Stop();  // the link drops in the field: the code fades out and goes back to Title
         Assert.True(InScene("Title"));
+    }
+
+    [Fact]
+    public void ASecondLoginFromOptionsReachesTheLab()
+    {
+        Player.Load("Title", data);
+        Choose("Kakao", "buttonStart");
+        Assert.True(InScene("FieldLabTower", 20));
+        foreach (string button in new[] { "btnInventory", "btnOption", "btnToTitleScene" })
+        {
+            Player.Wait(0.5);
+            Assert.Equal("", Player.Run("tap " + button));
+        }
+        Assert.True(InScene("Title"));
+        Assert.True(Until(() => GameObject.Find("btnAgreementOK") != null));  // a guest is asked the terms again
+        Player.Wait(0.2);
+        Player.Run("tap btnAgreementOK");
+        Player.Run("tap btnInformationOK");
+        Assert.True(Until(() => GameObject.Find("buttonStart") != null));
+        Assert.Equal("", Player.Run("tap buttonStart"));
+        Assert.True(InScene("LoadingFieldlabTowerFromTitle"));
+        Assert.True(InScene("FieldLabTower", 20));
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void TheFirstLoginsEventPopupShowsTheEventTower()
+    {
+        LabPlay.InLab(host =>
+        {
+            LabPlay.Tap("btnLabToTower");
+            LabPlay.Tap("btnEventTower");
+            Assert.Equal(LabPlay.Text(836001), LabPlay.Label("labelName"));
+        }, (a, s) => a.User.Lv = 5);
     }
 
     [Fact]
