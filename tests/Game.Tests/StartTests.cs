@@ -173,7 +173,8 @@ public class StartTests : IDisposable
     [Fact]
     public void ASecondLoginFromOptionsReachesTheLab()
     {
-        Player.Load("Title", data);
+        Player.Load("Patch", data);
+        Assert.True(InScene("Title"));
         Choose("Kakao", "buttonStart");
         Assert.True(InScene("FieldLabTower", 20));
         foreach (string button in new[] { "btnInventory", "btnOption", "btnToTitleScene" })
