@@ -247,11 +247,9 @@ public class TitleMain : MonoBehaviour
 	{
 		if (newVersion != 0)
 		{
-			// A newer version is out: the waiting view that stays, no login. Its other modes time
-			// out into a back to title that needs the game scene's pwm.
+			// A newer version is out: the phone's update banner, no login.
 			objSpeechBalloon.SetActive(false);
-			popupUpdate.gameObject.SetActive(true);
-			popupUpdate.Init(PopupUpdate.VIEW_TYPE.NETWORK_NOREBOOT);
+			gameObject.AddComponent<popupYDUpdateBanner>();
 		}
 		else if (error != (short)errorType.Success)
 		{

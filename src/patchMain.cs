@@ -83,6 +83,7 @@ public class patchMain : MonoBehaviour
 	IEnumerator Start()
 	{
 		Application.runInBackground = true;
+		TextTableManager.Instance.SetCSVInfo(TextTableCSVFile);
 		
 		if(MT2.Instance.reconnectFlag)
 		{

@@ -5,11 +5,13 @@ using UnityEngine;
 
 public static class StartScenes
 {
-    // The patch scene: patchMain with its title art, labels and buttons (the engine makes them); Reconnect starts hidden.
+    // The patch scene: patchMain with its title art, labels and buttons (the engine makes them); Reconnect starts hidden;
+    // its text table is the one the game ships.
     public static void Patch()
     {
         var patch = new GameObject("patchMain").AddComponent<patchMain>();
         patch.transform.Find("btnReconnect").gameObject.SetActive(false);
+        Set(patch, "TextTableCSVFile", new TextAsset(System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "AssetBundles", "Text_Table.csv"))));
     }
 
     // The title scene: TitleMain with ObjectTitle, the terms popup, the speech balloon, "PopupLogin" holding its

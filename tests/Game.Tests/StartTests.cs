@@ -140,9 +140,8 @@ public class StartTests : IDisposable
         PointTo(newer, newer.GatewayPort);
         Player.Load("Title", data);
         Choose("Kakao", "buttonStart");
-        Assert.True(Until(() => Player.Run("show").Contains("objNetwork")));
-        Player.Wait(10.5);  // the view stays past the wait that would go back to title
-        Assert.Contains("objNetwork", Player.Run("show"));
+        Assert.True(Until(() => AndroidJavaObject.Calls.Exists(c => c.StartsWith("setPopupUpdateBanner("))));
+        Player.Wait(1);
         Assert.Equal("Title", Application.loadedLevelName);
         Assert.Empty(EngineHost.Errors);
         newer.Stop();
