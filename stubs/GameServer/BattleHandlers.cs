@@ -10,8 +10,8 @@ namespace GameServer
     {
         int EventType(int towerID) { return T.Event.ContainsKey(towerID) && T.EventTower.ContainsKey(towerID) ? Table.N(T.Event[towerID], 1) : -1; }
 
-        // An event is open from the server's start for its duration in days (event_table).
-        bool EventOpen(int eventID) { return T.Event.ContainsKey(eventID) && DateTime.Now < S.Started.AddDays(Table.N(T.Event[eventID], 2)); }
+        // An event of the world is open from its opening for its duration in days (event_table).
+        bool EventOpen(int eventID) { return T.Event.ContainsKey(eventID) && S.Events.Contains(eventID) && DateTime.Now < S.Started.AddDays(Table.N(T.Event[eventID], 2)); }
 
         // One floor as the client's Tower: tower_table, or event_tower_table (the infinite tower repeats its floors, stronger each round).
         Tower Floor(int towerID, int floor)
@@ -176,7 +176,7 @@ namespace GameServer
                 return p.r_GetBattleFriendList(r, R, OK, friends.Concat(others).Where(f => f.Leader() != null).Select(f => S.FriendView(a, f)).ToList());
             };
 
-            // Events: open from the server's start; openTime = seconds since it opened, endTime = seconds left.
+            // Events: the world's, open from its opening; openTime = seconds since it opened, endTime = seconds left.
             stub.GetEventList = (r, c) =>
             {
                 var events = new Dictionary<int, EventInfo>();
@@ -211,7 +211,7 @@ namespace GameServer
             stub.GetOldEventTowerList = (r, c, acc) => p.r_GetOldEventTowerList(r, R, OK, T.Event.Keys.Where(e => Table.N(T.Event[e], 1) == 3 && !EventOpen(e))
                 .Select(e => new EventTowerItem { EventID = e, StartDate = S.Started.ToString("yyyy-MM-dd"), EndDate = S.Started.AddDays(Table.N(T.Event[e], 2)).ToString("yyyy-MM-dd") }).ToList());
 
-            // The on-time event and the server events (EXP/drop multipliers) the server holds; none unless set through the API.
+            // The on-time event and the server events (EXP/drop multipliers) the world holds.
             stub.GetOntimeEventInfo = (r, c, acc) => p.r_GetOntimeEventInfo(r, R, S.OnTimeEvent == null ? Failed : OK, S.OnTimeEvent ?? new Consume());
             stub.GetServerEventDataList = (r, c, acc) => p.r_GetServerEventDataList(r, R, OK, S.ServerEvents.ToList());
             stub.RequestBannerInfo = (r, c, acc) => p.r_RequestBannerInfo(r, R, OK, S.Banners.ToList());

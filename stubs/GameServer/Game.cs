@@ -6,12 +6,14 @@ using Nettention.Proud;
 
 namespace GameServer
 {
-    // The game's C2S.Stub with every call run under the state's lock, so the in-process API can read the state safely.
+    // The game's C2S.Stub with every call run under the state's lock, so the in-process API can read the state safely;
+    // after each call, after (the world's save).
     class LockedStub : C2S.Stub
     {
         readonly object gate;
-        public LockedStub(object gate) { this.gate = gate; }
-        public override bool ProcessReceivedMessage(HostID remote, Message msg) { lock (gate) return base.ProcessReceivedMessage(remote, msg); }
+        readonly Action after;
+        public LockedStub(object gate, Action after) { this.gate = gate; this.after = after; }
+        public override bool ProcessReceivedMessage(HostID remote, Message msg) { lock (gate) { bool done = base.ProcessReceivedMessage(remote, msg); after(); return done; } }
     }
 
     public partial class Game
@@ -33,7 +35,7 @@ namespace GameServer
             S = state;
             T = state.T;
             O = options;
-            stub = new LockedStub(state);
+            stub = new LockedStub(state, Save);
             gatewayStub = new C2S.Stub();
             gateway.AttachStub(gatewayStub);
             gateway.AttachProxy(gatewayProxy);

@@ -62,11 +62,12 @@ namespace GameServer
                 if (a == null) return p.r_Relogin(r, R, (short)errorType.NoEnrollUser, string.Empty, new User(), Empty<Guid, Monster>(), Empty<byte, List<int>>(), Empty<int, short>(), Empty<int, Consume>(), Empty<int, Property>(), false, 0);
                 return p.r_Relogin(r, R, OK, S.Notice, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a));
             };
-            // Facebook / Google+: the platform user id checked first is the login key of the LoginFbGp that follows on this connection.
+            // Facebook / Google+: the platform user the token stands for (the stand-in token is the user's own) is the login key
+            // of the LoginFbGp that follows on this connection; the client's account index is "0" for every new player.
             stub.GetTokenCheckFbGp = (r, c, loginType, userId, accessToken) =>
             {
-                fbgpUser[r] = userId;
-                Account a = S.Accounts.Values.FirstOrDefault(x => x.LoginKey == userId && !string.IsNullOrEmpty(userId));
+                fbgpUser[r] = accessToken;
+                Account a = S.Accounts.Values.FirstOrDefault(x => x.LoginKey == accessToken && !string.IsNullOrEmpty(accessToken));
                 return p.r_GetTokenCheckFbGp(r, R, OK, Guid.NewGuid(), a == null ? 0 : a.User.AccountIDX);
             };
             stub.LoginFbGp = (r, c, token, internalToken, acc, device, deviceID) =>

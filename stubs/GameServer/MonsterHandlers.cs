@@ -33,6 +33,8 @@ namespace GameServer
                 if (!valid) return p.r_SetMonsterTeamDeck(r, R, NotMine, a.Decks, a.User.Deck);
                 foreach (var d in decks) a.Decks[d.Key] = new Dictionary<byte, Guid>(d.Value);
                 a.User.Deck = deck;
+                // The current deck's slots as the monsters' positions, from which the next login rebuilds the party.
+                foreach (Monster m in a.Monsters.Values) m.Position = a.Decks.TryGetValue(deck, out var current) ? current.FirstOrDefault(s => s.Value == m.MonsterIDX).Key : (byte)0;
                 return p.r_SetMonsterTeamDeck(r, R, OK, a.Decks, deck);
             };
             stub.UnLockNewSlot = (r, c, acc) =>

@@ -13,12 +13,14 @@ namespace GameServer
         public string Maintenance = string.Empty;            // "message,startTicks,endTicks" lines of workout.txt
         public string AssetDir = "bundles";
         public string Tables = Path.Combine(AppContext.BaseDirectory, "AssetBundles");
+        public string StateFile;                             // the kept world: read at start, written after each request
+        public string World;                                 // the starting world when there is no state file yet
 
         // src/Resources/ServerSettings.txt (copied beside the program): port = gateway, the game server next to it,
-        // the patch URL's port = HTTP, asset = the bundle folder.
+        // the patch URL's port = HTTP, asset = the bundle folder. The state file and the shipped world are beside the program.
         public static Options FromSettings()
         {
-            var o = new Options();
+            var o = new Options { StateFile = Path.Combine(AppContext.BaseDirectory, "state.json"), World = Path.Combine(AppContext.BaseDirectory, "World.json") };
             string path = Path.Combine(AppContext.BaseDirectory, "ServerSettings.txt");
             foreach (string line in File.Exists(path) ? File.ReadAllLines(path) : new string[0])
             {
@@ -45,6 +47,7 @@ namespace GameServer
                 case "--version": o.Version = args[i + 1]; break;
                 case "--maintenance": o.Maintenance = args[i + 1]; break;
                 case "--tables": o.Tables = args[i + 1]; break;
+                case "--state": o.StateFile = args[i + 1]; break;
                 default: throw new ArgumentException("unknown option " + args[i]);
                 }
             }
@@ -64,6 +67,8 @@ namespace GameServer
         {
             Options = options ?? new Options();
             State = new State(new Tables(Options.Tables));
+            string start = File.Exists(Options.StateFile) ? Options.StateFile : Options.World;
+            if (File.Exists(start)) State.Load(start);
             game = new Game(State, Options);
             patch = new PatchServer(Options.Tables, Options.AssetDir) { Maintenance = Options.Maintenance };
         }
@@ -100,6 +105,9 @@ namespace GameServer
         public void AddServerEvent(ServerEventData data) { lock (State) game.AddServerEvent(data); }
         public void Alert(long accountIDX, Alert flag, long idx) { lock (State) game.Alert(State.Find(accountIDX), flag, idx); }
         public void ShortMessage(long accountIDX, short msgType, params string[] values) { lock (State) game.ShortMessage(State.Find(accountIDX), msgType, values); }
+
+        // One operator command (Game.Usage); the answer says what it did.
+        public string Command(string line) { lock (State) { string answer = game.Command(line); game.Save(); return answer; } }
     }
 
     public static class Program
@@ -109,6 +117,8 @@ namespace GameServer
             var host = new ServerHost(Options.Parse(args));
             host.Start();
             Console.WriteLine("gateway 127.0.0.1:{0}, game server 127.0.0.1:{1}, patch server {2}", host.GatewayPort, host.GamePort, host.PatchUrl);
+            Console.WriteLine(Game.Usage);
+            new Thread(() => { string line; while ((line = Console.ReadLine()) != null) if (line.Trim().Length > 0) Console.WriteLine(host.Command(line)); }) { IsBackground = true }.Start();
             var stop = new ManualResetEventSlim();
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
             stop.Wait();

@@ -94,7 +94,7 @@ namespace GameServer
                 return p.r_PlayGacha3(r, R, error, drawn, gachaID, mileage, reward > 0 ? WingTicket.GACHA_BLUE_TICKET_ID : 0, reward);
             };
 
-            // Coupons the server holds (none unless set through the API), each once per account.
+            // Coupons the world holds, each once per account.
             stub.UseCoupon = (r, c, acc, code) =>
             {
                 Account a = A(r, acc);
@@ -103,7 +103,7 @@ namespace GameServer
                 S.Give(a, coupon.ClassID, coupon.Count);
                 return p.r_UseCoupon(r, R, OK, coupon.ClassID, (short)coupon.Count);
             };
-            // The one-time offer the server holds (none unless set through the API), with its seconds left.
+            // The one-time offer the world holds, with its seconds left.
             stub.GetOneTimeItem = (r, c, acc, market) =>
             {
                 ShopItem o = S.OneTimeItem;

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json.Serialization;
 using Nettention.Proud;
 
 namespace GameServer
@@ -15,7 +16,7 @@ namespace GameServer
         public bool IsOtherPlayer;              // held by the server; answers friend requests at once
         public short FpWhileAway;               // friend points from helping others since the last login
         public DateTime LoginDate = DateTime.Now;
-        public HostID Host = HostID.HostID_None;
+        [JsonIgnore] public HostID Host = HostID.HostID_None;
         public Dictionary<Guid, Monster> Monsters = new Dictionary<Guid, Monster>();
         public Dictionary<int, Consume> Consumes = new Dictionary<int, Consume>();            // by class id; tokens and FP live on User
         public Dictionary<byte, List<int>> Collection = new Dictionary<byte, List<int>>();    // every class ever held, by consume type
@@ -65,7 +66,7 @@ namespace GameServer
         public Dictionary<long, long> Damage = new Dictionary<long, long>();
         public Dictionary<string, List<long>> PartAttackers = new Dictionary<string, List<long>>();
         public List<string> Log = new List<string>();
-        public bool Over { get { return Killed || DateTime.Now >= Ends; } }
+        [JsonIgnore] public bool Over { get { return Killed || DateTime.Now >= Ends; } }
     }
 
     // Server rules no table holds; where the client checks the same number, the client's value is used.
@@ -91,23 +92,22 @@ namespace GameServer
     {
         public readonly Tables T;
         public Random Rng = new Random();
-        public readonly DateTime Started = DateTime.Now;
-        public readonly Dictionary<long, Account> Accounts = new Dictionary<long, Account>();
-        public readonly Dictionary<int, Raid> Raids = new Dictionary<int, Raid>();
-        public readonly Dictionary<string, Consume> Coupons = new Dictionary<string, Consume>();
-        public readonly List<ServerEventData> ServerEvents = new List<ServerEventData>();
-        public readonly List<BannerInfo> Banners = new List<BannerInfo>();
-        public Consume OnTimeEvent;
-        public string Notice = string.Empty;    // the notice every login carries
-        public ShopItem OneTimeItem;
-        public DateTime OneTimeItemEnds;
         public readonly List<ShopItem> Shop = new List<ShopItem>();
-        long nextAccount = 10001, nextMail = 1, nextGift = 1;
-        int nextRaid = 1;
 
+        // A new world (World holds what is kept): every event of event_table open from now, no operator content yet.
         public State(Tables tables)
         {
             T = tables;
+            Started = DateTime.Now;
+            Events = T.Event.Keys.ToList();
+            Notice = string.Empty;
+            Banners = new List<BannerInfo>();
+            Coupons = new Dictionary<string, Consume>();
+            ServerEvents = new List<ServerEventData>();
+            Accounts = new Dictionary<long, Account>();
+            Raids = new Dictionary<int, Raid>();
+            NextAccount = 10001;
+            NextMail = NextGift = NextRaid = 1;
             // The shop's products: potions for tokens, tokens for money (Item_Table 150000, 150002, 150001).
             Shop.Add(new ShopItem { storeID = 1, productID = "potion_3", classID = 150000, count = 3, price = "5", productName = "HP Potion x3" });
             Shop.Add(new ShopItem { storeID = 1, productID = "potion_10", classID = 150000, count = 10, price = "15", productName = "HP Potion x10", bonusCount = 1 });
@@ -122,7 +122,7 @@ namespace GameServer
         public Account NewAccount(string loginKey)
         {
             var a = new Account { LoginKey = loginKey };
-            a.User.AccountIDX = nextAccount++;
+            a.User.AccountIDX = NextAccount++;
             a.User.NickName = string.Empty;
             a.User.Lv = 1;
             a.User.Slot = Rules.StartSlots;
@@ -311,7 +311,7 @@ namespace GameServer
             Monster m = from?.Leader() ?? new Monster();
             var msg = new Messages
             {
-                IDX = nextMail++, AccountIDX = to.User.AccountIDX, FromIDX = from?.User.AccountIDX ?? 0, FromName = from?.User.NickName ?? string.Empty,
+                IDX = NextMail++, AccountIDX = to.User.AccountIDX, FromIDX = from?.User.AccountIDX ?? 0, FromName = from?.User.NickName ?? string.Empty,
                 classID = m.ClassID, Evolution = m.Evolution, Enhance = m.Enhance, Msg = text, LogDate = DateTime.Now,
             };
             to.Mail.Add(msg);
@@ -323,7 +323,7 @@ namespace GameServer
         {
             var g = new Gift
             {
-                IDX = nextGift++, AccountIDX = to.User.AccountIDX, FromIDX = fromIDX, FromName = fromName, ClassID = classID,
+                IDX = NextGift++, AccountIDX = to.User.AccountIDX, FromIDX = fromIDX, FromName = fromName, ClassID = classID,
                 Flag = T.TypeOf(classID), ItemCount = count, MsgType = msgType, Msg = msg, LogDate = DateTime.Now,
             };
             to.Gifts.Add(g);
@@ -335,7 +335,7 @@ namespace GameServer
         public Raid NewRaid(long owner, int raidID)
         {
             string[] r = T.Raid[raidID];
-            var raid = new Raid { IDX = nextRaid++, RaidID = raidID, MonsterID = Table.N(r, 2), Owner = owner, Created = DateTime.Now, Ends = DateTime.Now.AddSeconds(Table.N(r, 6)) };
+            var raid = new Raid { IDX = NextRaid++, RaidID = raidID, MonsterID = Table.N(r, 2), Owner = owner, Created = DateTime.Now, Ends = DateTime.Now.AddSeconds(Table.N(r, 6)) };
             foreach (string[] p in T.RaidPart.Where(p => Table.N(p, 0) == raidID))
                 raid.PartHp[Table.N(p, 1) + "_" + Table.N(p, 2)] = Table.N(p, 3);
             Raids.Add(raid.IDX, raid);

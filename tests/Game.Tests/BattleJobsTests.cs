@@ -96,6 +96,29 @@ public class BattleJobsTests
     }
 
     [Fact]
+    public void TheShippedEventTowerOpensFromItsBannerAndItsFloorJoinsABattle()
+    {
+        InLab(host =>
+        {
+            Tap("btnConfirm");  // the fever time of level 5 and up
+            Tap("BannerList(Clone)", 1);
+            Assert.Equal(6001, PWManager.Instance.pwm.TowerMainScript().currentTowerID);
+            Assert.Equal("1", Label("lblFloor"));
+            Tap("btnBattle", 1);
+            Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject.SendMessage("OnClick");
+            Player.Wait(0.5);
+            Tap("btnPopupBattle", 0.5);
+            Assert.Equal(6001, Server(host).LastTower);
+            Assert.True(Battle.gameObject.activeSelf);
+        }, (a, s) =>
+        {
+            Party(20)(a, s);
+            a.User.Lv = 5;
+            s.Notice = ""; s.OnTimeEvent = null; s.OneTimeItem = null;  // no start popups but the fever time
+        }, ShippedWorld);
+    }
+
+    [Fact]
     public void MaterialTowerOpensFromLevelTenAndItsEnterShowsItsFloors()
     {
         InLab(host =>

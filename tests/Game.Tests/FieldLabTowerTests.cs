@@ -185,6 +185,17 @@ public class FieldLabTowerTests
     }
 
     [Fact]
+    public void AnOperatorsPushedMessageRunsInTheTicker()
+    {
+        InLab(host =>
+        {
+            Assert.Equal("message sent to 1 player(s) online", host.Command("push message Maintenance at six"));
+            Player.Wait(0.5);
+            Assert.Equal("Maintenance at six", Label("lblShortMessage"));
+        });
+    }
+
+    [Fact]
     public void ServerPushLightsItsNewMarkAndAShortMessageRunsInTheTicker()
     {
         InLab(host =>

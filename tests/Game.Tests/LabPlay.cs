@@ -14,11 +14,15 @@ public static class LabPlay
     // The local player's Kakao id (stubs/Sdk/LocalPlayer.txt), the key its login is found by.
     const string KakaoUserId = "100001";
 
-    // Starts the servers, lets prepare set up the player's account (made before the login, under the Kakao id the
-    // local player logs in with), plays to the lab, runs the test and stops the servers.
-    public static void InLab(Action<ServerHost> test, Action<Account, State> prepare = null)
+    // The server's options with the world the stand-in ships (stubs/GameServer/World.json) and no state file.
+    public static Options ShippedWorld => new Options { World = Path.Combine(AppContext.BaseDirectory, "World.json") };
+
+    // Starts the servers (with options, else an empty world and no file), lets prepare set up the player's account
+    // (made before the login under the Kakao id the local player logs in with, unless the world holds it), plays to
+    // the lab, runs the test and stops the servers.
+    public static void InLab(Action<ServerHost> test, Action<Account, State> prepare = null, Options options = null)
     {
-        var host = new ServerHost(new Options());
+        var host = new ServerHost(options ?? new Options());
         host.Start();
         MT2.ServerInfo saved = MT2.Instance.serverInfo;
         MT2.Instance.serverInfo = new MT2.ServerInfo { ServerBaseAddress = "127.0.0.1", ServerBasePort = (ushort)host.GatewayPort,
@@ -27,7 +31,7 @@ public static class LabPlay
         try
         {
             // A player who has finished the tutorial (property 9991 = -1), unless prepare says otherwise.
-            host.Change(s => { Account a = s.NewAccount(KakaoUserId); a.SetProp(9991, -1); prepare?.Invoke(a, s); });
+            host.Change(s => { Account a = s.Accounts.Values.FirstOrDefault(x => x.LoginKey == KakaoUserId) ?? s.NewAccount(KakaoUserId); a.SetProp(9991, -1); prepare?.Invoke(a, s); });
             Directory.CreateDirectory(Data);
             foreach (string file in new[] { "UserEnv.txt", "NewMark.txt" }) File.Delete(Path.Combine(Data, file));
             Player.Load("Patch", Data);

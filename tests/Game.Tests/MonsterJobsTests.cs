@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -233,6 +234,27 @@ public class MonsterJobsTests
             Assert.Equal(new[] { 10000, 10001, 10002 }, Mine(host).Decks[Server(host).Deck].OrderBy(p => p.Key).Select(p => Mine(host).Monsters[p.Value].ClassID));
             Assert.Equal(monsterDetailInfo.getMonsterName(10002), Label("MonsterSlot2/lblName"));
         }, (a, s) => Give(a, s, 1, 10000, 10001, 10002));
+    }
+
+    [Fact]
+    public void ASavedPlayerLogsInAfterAServerRestartToTheirMonstersAndTeam()
+    {
+        var options = new Options { StateFile = Path.Combine(Path.GetTempPath(), "world-" + Guid.NewGuid() + ".json") };
+        try
+        {
+            InLab(host =>
+            {
+                Tap("MonsterSlot1", 1);
+                Box<BtnMonBox>(b => b.btnMonInfo?.ClassID == 10001).RayCast();
+                Tap("btnNext", 1);
+            }, (a, s) => Give(a, s, 1, 10000, 10001, 10002), options);
+            InLab(host =>
+            {
+                Assert.Equal(3, UserManager.Instance.monInfo.Count);
+                Assert.Equal(monsterDetailInfo.getMonsterName(10001), Label("MonsterSlot1/lblName"));
+            }, null, options);
+        }
+        finally { File.Delete(options.StateFile); }
     }
 
     [Fact]

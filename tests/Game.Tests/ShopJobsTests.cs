@@ -87,6 +87,8 @@ public class ShopJobsTests
     {
         InLab(host =>
         {
+            Tap("btnOK");       // the shipped world's notice
+            Tap("btnConfirm");  // and its on-time event
             Assert.StartsWith("00:59:", Label("labelRemainTime"));
             Tap("buttonPurchase");
             Assert.Equal(TextTableManager.Instance.getText(TextType.ERROR_PURCHASE_ITEM), Top<popupCommon>().txtMessage.text);
@@ -95,14 +97,10 @@ public class ShopJobsTests
             GoogleIAB.PayForTests = true;
             try { Tap("buttonPurchase"); }
             finally { GoogleIAB.PayForTests = false; }
-            Assert.Equal(65, Server(host).Token);
-            Assert.Equal(65, UserManager.Instance.userInfo.Token);
+            Assert.Equal(40, Server(host).Token);
+            Assert.Equal(40, UserManager.Instance.userInfo.Token);
             Assert.Empty(PWManager.Instance.pwm.popupSequenceList);
-        }, (a, s) =>
-        {
-            s.OneTimeItem = s.Shop[4];
-            s.OneTimeItemEnds = DateTime.Now.AddHours(1);
-        });
+        }, (a, s) => s.OneTimeItemEnds = DateTime.Now.AddHours(1), ShippedWorld);
     }
 
     [Fact]
@@ -128,16 +126,16 @@ public class ShopJobsTests
         {
             Tap("btnInventory");
             Tap("btnCoupon");
-            Assert.Equal("", Player.Run("type inputCoupon SPRING"));
+            Assert.Equal("", Player.Run("type inputCoupon WELCOME"));
             Tap("btnOK");
             Assert.Equal(string.Format(Text(810422), Text(ItemTableManager.Instance.itemInfoDict[150000].ItemNameID), 5), Top<popupCommon>().txtMessage.text);
             Assert.Equal(8, host.Account(UserManager.Instance.accountID).Consumes[150000].Count);
             Tap("btnConfirm");
             Tap("btnCoupon");
-            Assert.Equal("", Player.Run("type inputCoupon SPRING"));
+            Assert.Equal("", Player.Run("type inputCoupon WELCOME"));
             Tap("btnOK");
             Assert.Equal(Text(810725), Top<popupCommon>().txtMessage.text);
             Assert.Equal(8, host.Account(UserManager.Instance.accountID).Consumes[150000].Count);
-        }, (a, s) => s.Coupons["SPRING"] = new Consume { ClassID = 150000, Count = 5 });
+        }, (a, s) => { s.Notice = ""; s.OnTimeEvent = null; s.OneTimeItem = null; }, ShippedWorld);  // the shipped coupon, no start popups
     }
 }
