@@ -9,8 +9,8 @@ public class KakaoNativeExtension : MonoBehaviour
 	public static readonly List<string> Sent = new List<string>();
 
 	static KakaoNativeExtension instance;
-	// The token cache outlives the component, as the native one does.
-	static string accessToken, refreshToken;
+	// The token cache outlives the game, as the native one does: a file in the game's data folder.
+	static string CacheFile { get { return System.IO.Path.Combine(Application.persistentDataPath ?? string.Empty, "KakaoTokenCache.txt"); } }
 
 	public static KakaoNativeExtension Instance
 	{
@@ -38,13 +38,15 @@ public class KakaoNativeExtension : MonoBehaviour
 
 	public bool hasValidTokenCache()
 	{
-		return !string.IsNullOrEmpty(accessToken) && !string.IsNullOrEmpty(refreshToken);
+		return System.IO.File.Exists(CacheFile);
 	}
 
 	public void updateTokenCache(string accessToken, string refreshToken)
 	{
-		KakaoNativeExtension.accessToken = accessToken;
-		KakaoNativeExtension.refreshToken = refreshToken;
+		if (string.IsNullOrEmpty(accessToken) || string.IsNullOrEmpty(refreshToken))
+			System.IO.File.Delete(CacheFile);
+		else
+			System.IO.File.WriteAllLines(CacheFile, new[] { accessToken, refreshToken });
 	}
 
 	public void Login(Action onComplete, Action<string, string> onError)

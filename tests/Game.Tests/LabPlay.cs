@@ -33,7 +33,7 @@ public static class LabPlay
             // A player who has finished the tutorial (property 9991 = -1), unless prepare says otherwise.
             host.Change(s => { Account a = s.Accounts.Values.FirstOrDefault(x => x.LoginKey == KakaoUserId) ?? s.NewAccount(KakaoUserId); a.SetProp(9991, -1); prepare?.Invoke(a, s); });
             Directory.CreateDirectory(Data);
-            foreach (string file in new[] { "UserEnv.txt", "NewMark.txt" }) File.Delete(Path.Combine(Data, file));
+            foreach (string file in new[] { "UserEnv.txt", "NewMark.txt", "KakaoTokenCache.txt" }) File.Delete(Path.Combine(Data, file));
             Player.Load("Patch", Data);
             var clock = Stopwatch.StartNew();
             while (Application.loadedLevelName != "FieldLabTower" || Label("lblMonsterCount") == "")
