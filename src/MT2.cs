@@ -42,10 +42,10 @@ public class MT2
 		public bool SDK_KAKAO_001 = true;
 		public bool SDK_ADBRIX_001 = false;
 		public bool SDK_UPSIGHT_001 = false;
-		public bool SDK_FOX_001 = false;
-		public bool SDK_PARTYTRACK_001 = false;
-		public bool SDK_TAPJOY_001 = false;
-		public bool SDK_EEAF_001 = false;
+		public bool SDK_FOX_001 = true;
+		public bool SDK_PARTYTRACK_001 = true;
+		public bool SDK_TAPJOY_001 = true;
+		public bool SDK_EEAF_001 = true;
 		public bool SDK_YDADVIEW_001 = false;
 		public bool SYSTEM_GACHAMILEAGE_001 = true;
 		public bool SYSTEM_REPEATGACHA_001 = true;

@@ -18,6 +18,7 @@ public static class LabScene
         var field = new GameObject("fieldMain").AddComponent<fieldMain>();
         var tower = new GameObject("towerMain").AddComponent<towerMain>();
         var dlg = new GameObject("DlgRoot").AddComponent<DlgRoot>();
+        dlg.mainCamera.gameObject.AddComponent<UICamera>();  // NGUI's camera: the one touches come through
         var battle = new GameObject("popupBattleMonster").AddComponent<popupBattleMonster>();
         var update = new GameObject("PopupUpdate").AddComponent<PopupUpdate>();
         new GameObject("SoundManager").AddComponent<SoundManager>();
@@ -134,8 +135,9 @@ public static class LabScene
             t.txtMonLevel = Player.Children<UILabel>(t, "txtMonLevel", 3);
             t.TowerMonRecovery = Player.Children<Transform>(t, "TowerMonRecovery", 3).Select(x => x.gameObject).ToArray();
             Set(t, "txtPartyMonstersHP", Player.Children<UILabel>(t, "txtPartyMonstersHP", 3));
-            Set(t, "lblRecoveryTime", Player.Children<UILabel>(t, "lblRecoveryTime", 3));
-            Set(t, "txtRecoveryTime", Player.Children<UILabel>(t, "txtRecoveryTime", 3));
+            // The recovery labels sit in their slot's recovery image.
+            foreach (string labels in new[] { "lblRecoveryTime", "txtRecoveryTime" })
+                Set(t, labels, Enumerable.Range(0, 3).Select(i => Player.Child<UILabel>(t.TowerMonRecovery[i].transform, labels + i)).ToArray());
             t.btnMaterialTower.AddComponent<UIImageButton>();
             t.btnEventTower.AddComponent<UIImageButton>();
             t.txtExpString.transform.parent = t.expTextGroup.transform;

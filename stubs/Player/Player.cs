@@ -1,8 +1,10 @@
 // Stand-in for the Unity player: loads a scene from the table, runs frames and carries out typed commands.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -55,7 +57,7 @@ public static partial class Player
         {
             switch (parts[0])
             {
-                case "tap": return parts.Length > 1 ? Tap(parts[1]) : "usage: tap NAME\n";
+                case "tap": return parts.Length > 1 ? Tap(parts[1], parts.Length > 2 ? double.Parse(parts[2], CultureInfo.InvariantCulture) : 0) : "usage: tap NAME [SECONDS]\n";
                 case "type": return parts.Length > 1 ? TypeText(parts[1], parts.Length > 2 ? parts[2] : "") : "usage: type NAME TEXT\n";
                 case "key":
                     if (parts.Length < 2 || !Enum.TryParse(parts[1], true, out KeyCode key)) return "unknown key\n";
@@ -75,37 +77,61 @@ public static partial class Player
         catch (Exception e) { return "error: " + e.Message + "\n"; }
     }
 
-    /// <summary>The active object of that name that a touch can reach: one under a zero scale (a queued popup) is not seen.</summary>
-    static GameObject Touchable(string name)
+    // The active objects in the order show prints them.
+    static IEnumerable<GameObject> Shown(GameObject go)
     {
-        if (name.Contains("/")) return GameObject.Find(name);
-        foreach (var root in EngineHost.Roots)
-            foreach (var t in root.GetComponentsInChildren<Transform>())
-                if (t.name == name && t.gameObject.activeInHierarchy && t.lossyScale.x != 0 && t.lossyScale.y != 0) return t.gameObject;
-        return null;
+        if (!go.activeSelf) yield break;
+        yield return go;
+        for (int i = 0; i < go.transform.childCount; i++)
+            foreach (var g in Shown(go.transform.GetChild(i).gameObject)) yield return g;
     }
 
-    static string Tap(string name)
+    /// <summary>NAME#N: the n-th active object of that name (from 1, in the order show prints them); else the first active
+    /// object of that name that a touch can reach (one under a zero scale, a queued popup, is not seen), or a path.</summary>
+    static GameObject Named(string name, bool touch)
     {
-        var go = Touchable(name);
-        if (go == null) return "no active object " + name + "\n";
-        // A touch as NGUI's camera delivers it: press, release, click. NGUI's UIEventListener takes these
-        // messages itself (onPress, onClick). A disabled button's collider is off, so the touch misses it.
-        var col = go.GetComponent<Collider>();
-        if (col != null && !col.enabled) return "disabled " + name + "\n";
-        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        int hash = name.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int n))
+            return EngineHost.Roots.SelectMany(Shown).Where(g => g.name == name.Substring(0, hash)).ElementAtOrDefault(n - 1);
+        if (name.Contains("/") || !touch) return GameObject.Find(name);
+        return EngineHost.Roots.SelectMany(Shown).FirstOrDefault(g => g.name == name && g.transform.lossyScale.x != 0 && g.transform.lossyScale.y != 0);
+    }
+
+    /// <summary>A touch on the object as the phone gives it, held that long: down (NGUI's camera sends OnPress) on one
+    /// frame, up (OnPress, OnClick) on a later one, at the object's point. What lies under that point are the colliders
+    /// of the object and of its parents, a parent's in front (it spans its children, as a box bundle's does): the touch
+    /// goes to the front one that is on, and a ray from the point (Physics.Raycast) finds them as well.</summary>
+    static string Tap(string name, double hold)
+    {
+        var go = Named(name, true);
+        if (go == null || go.transform.lossyScale.x == 0 || go.transform.lossyScale.y == 0) return "no active object " + name + "\n";
+        var under = new List<Collider>();
+        for (var t = go.transform; t != null; t = t.parent)
+            if (t.GetComponent<Collider>() is Collider c) under.Insert(0, c);
+        var target = under.Count == 0 ? go : under.FirstOrDefault(c => c.enabled)?.gameObject;
+        // A disabled button's collider is off (or, without one, the button itself is off), so the touch misses it.
+        if (target == null || target.GetComponent<UIImageButton>() is UIImageButton b && !b.isEnabled) return "disabled " + name + "\n";
+        var p = go.transform.position;
+        EngineHost.TouchDown(new Vector3(p.x, p.y, 0f), under);
+        target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        if (hold > 0) Wait(hold); else Frame();
+        EngineHost.TouchUp();
+        target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         return "";
     }
 
+    /// <summary>Typing as the phone's keyboard does: the field (a UIInput) is emptied and the text arrives as typed
+    /// input (OnInput), which the input and the game's own listeners on the field take.</summary>
     static string TypeText(string name, string text)
     {
-        var go = GameObject.Find(name);
+        var go = Named(name, false);
         if (go == null) return "no active object " + name + "\n";
         var input = go.GetComponent<UIInput>();
         if (input == null) return "no input on " + name + "\n";
-        input.text = text;
+        if (go.GetComponent<Collider>() is Collider c && !c.enabled) return "disabled " + name + "\n";
+        input.text = "";
+        go.SendMessage("OnInput", text, SendMessageOptions.DontRequireReceiver);
         return "";
     }
 
@@ -115,7 +141,7 @@ public static partial class Player
         var sb = new StringBuilder("scene " + Application.loadedLevelName + "\n");
         if (name != null)
         {
-            var go = GameObject.Find(name);
+            var go = Named(name, false);
             if (go == null) return sb.Append("no active object " + name + "\n").ToString();
             ShowTree(go, 0, sb);
         }

@@ -91,6 +91,7 @@ public static partial class Player
         ["Prefab/FormationDesc/PopupFormationDesc"] = typeof(PopupFormationDesc),
         ["Prefab/Friend/popupInviteAccept"] = typeof(popupInviteAccept),
         ["Prefab/PopupOneTimeItem"] = typeof(PopupOneTimeItem),
+        ["Prefab/TStore/TStoreBinding"] = typeof(TStoreBinding),
     };
 
     /// <summary>Resources folders whose untyped loads are art (a blank object named after the asset).</summary>

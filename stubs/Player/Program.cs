@@ -8,6 +8,8 @@ public static class Program
     public static int Main(string[] args)
     {
         string scene = Player.FirstScene, data = null;
+        // The calls the game makes to the phone (the Android activity, the SDKs), one line each as they happen.
+        UnityEngine.EngineHost.PhoneCall = call => System.Console.WriteLine("phone " + call);
         for (int i = 0; i + 1 < args.Length; i++)
         {
             if (args[i] == "--scene") scene = args[++i];

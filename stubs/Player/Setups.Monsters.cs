@@ -39,6 +39,8 @@ public static partial class Player
             d.btnEvolution.AddComponent<UIImageButton>();
             ((GameObject)Field(d, "btnReborn").GetValue(d)).AddComponent<UIImageButton>();
             Ref(d, "pms", null);  // set only by the select list's opener
+            foreach (string label in new[] { "lblRecovery", "txtRecoveryTime" })
+                ((UILabel)Field(d, label).GetValue(d)).transform.parent = ((GameObject)Field(d, "recoveryObject").GetValue(d)).transform;
         });
 
         // The coin box: its pages' grid three levels down in a clipped list (the buttons find the popup five parents up).
@@ -68,10 +70,11 @@ public static partial class Player
         {
             if (makingParts) return;
             p.gridPanel.AddComponent<UIPanel>();
+            ((GameObject)Field(p, "gameObjectSelectMainMonsters").GetValue(p)).AddComponent<UIPanel>();
             p.btnNext.AddComponent<BoxCollider>();
             MonBtnBundle bundle = Part(() => Template<MonBtnBundle>(), b => Ref(b, "popupMain", null));
             bundle.gameObject.AddComponent<BoxCollider>();
-            Set(bundle, "_btnMonBoxs", Children<BtnMonBox>(bundle, "BtnMonBox", 4).Select(b => b.gameObject).ToArray());
+            Set(bundle, "_btnMonBoxs", Children<BtnMonBox>(bundle, "BtnMonBox", 4).Select(b => b.gameObject.AddComponent<BoxCollider>().gameObject).ToArray());
             Ref(p, "monBtnBundle", bundle.gameObject);
             p.mms.selectMainMonster = Children<SelectMainMonster>(p.mms, "selectMainMonster", 3);
             p.sms.selectSupportMonster = Children<SubMonsterSelect.SupportSlot>(p.sms, "selectSupportMonster", 3);

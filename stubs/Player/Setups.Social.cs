@@ -6,10 +6,15 @@ public static partial class Player
     static void SocialSetups()
     {
         Setup<popupFriend>(c => Buttons(c, "btnFriendlist", "btnMessagebox", "btnNewMessageWrite"));
+        Setup<popupFriendSearch>(c => Inputs(c, "txtToken"));
         Setup<popupFriendList>(c => Ref(c, "objListFriendList", Template<ListFriendList>().gameObject));
         Setup<popupInviteAccept>(c => { Ref(c, "ListInvitingFriendListPrefab", Template<listInvitingFriendList>().gameObject); Deeper(c, "gridFriendList"); });
         Setup<popupMessageBox>(c => { Ref(c, "ListFriendMessage", Template<ListFriendMessage>().gameObject); Ref(c, "ListBtnNext", Template<ListbtnNext>().gameObject); });
-        Setup<popupMessageSend>(c => ((UILabel)Field(c, "txtFriendUserName").GetValue(c)).gameObject.AddComponent<BoxCollider>());
+        Setup<popupMessageSend>(c =>
+        {
+            ((UILabel)Field(c, "txtFriendUserName").GetValue(c)).gameObject.AddComponent<BoxCollider>();
+            Inputs(c, "txtFriendUserName", "txtMessage");
+        });
         Setup<popupGiftBox>(c =>
         {
             Buttons(c, "btnAllGet");
@@ -21,6 +26,8 @@ public static partial class Player
         {
             Ref(c, "prefListKakaoInviteaFriend", Template<ListKakaoInviteaFriend>().gameObject);
             ((Camera)Field(c, "listCamera").GetValue(c)).gameObject.AddComponent<UIDraggableCamera>();
+            // The counts' labels hold their format in the prefab: the count out of the 40 their sliders run to.
+            foreach (string label in new[] { "labelInviteCount", "labelJoinCount" }) ((UILabel)Field(c, label).GetValue(c)).text = "{0}/40";
         });
         Setup<popupKakaoSendagift>(c =>
         {
@@ -34,6 +41,12 @@ public static partial class Player
     static void Buttons(Component c, params string[] fields)
     {
         foreach (string f in fields) ((GameObject)Field(c, f).GetValue(c)).AddComponent<UIImageButton>();
+    }
+
+    // The named labels are text fields: they carry a UIInput, which typing goes through.
+    static void Inputs(Component c, params string[] labels)
+    {
+        foreach (string l in labels) ((UILabel)Field(c, l).GetValue(c)).gameObject.AddComponent<UIInput>();
     }
 
     // The grid sits two levels below the popup (its rows find the popup three parents up).

@@ -1,5 +1,6 @@
-// Stand-in for the EEAF install/purchase tracking SDK's EEAFManager: records the calls.
+// Stand-in for the EEAF install/purchase tracking SDK's EEAFManager: records the calls and tells them to the host.
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class EEAFManager
 {
@@ -7,6 +8,6 @@ public static class EEAFManager
 
 	public static void CPA(string id, string value = null)
 	{
-		Calls.Add(value == null ? "CPA," + id : "CPA," + id + "," + value);
+		EngineHost.RecordPhoneCall(Calls, "EEAFManager", value == null ? "CPA," + id : "CPA," + id + "," + value);
 	}
 }

@@ -140,7 +140,7 @@ public class KakaoNativeExtension : MonoBehaviour
 
 	static void Send(string method, string what, string receiverId, Action complete)
 	{
-		Sent.Add(method + "," + what + "," + receiverId);
+		EngineHost.RecordPhoneCall(Sent, "KakaoNativeExtension", method + "," + what + "," + receiverId);
 		SdkFrame.Later(complete);
 	}
 }

@@ -1,5 +1,6 @@
-// Stand-in for the Partytrack SDK: records the calls.
+// Stand-in for the Partytrack SDK: records the calls and tells them to the host.
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class Partytrack
 {
@@ -7,6 +8,6 @@ public static class Partytrack
 
 	public static void start(int appId, string appKey)
 	{
-		Calls.Add("start," + appId + "," + appKey);
+		EngineHost.RecordPhoneCall(Calls, "Partytrack", "start," + appId + "," + appKey);
 	}
 }

@@ -1,5 +1,6 @@
-// Stand-in for the Tapjoy SDK's TapjoyManager: records the calls.
+// Stand-in for the Tapjoy SDK's TapjoyManager: records the calls and tells them to the host.
 using System.Collections.Generic;
+using UnityEngine;
 
 public class TapjoyManager
 {
@@ -10,6 +11,6 @@ public class TapjoyManager
 
 	public void ActionComplete(string actionId)
 	{
-		Calls.Add("ActionComplete," + actionId);
+		EngineHost.RecordPhoneCall(Calls, "TapjoyManager", "ActionComplete," + actionId);
 	}
 }

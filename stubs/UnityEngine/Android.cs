@@ -1,4 +1,4 @@
-// Stand-in for Unity's Android bridge (AndroidJavaObject, AndroidJavaClass, AndroidJNI): calls are recorded, results are defaults.
+// Stand-in for Unity's Android bridge (AndroidJavaObject, AndroidJavaClass, AndroidJNI): calls are recorded and told to the host, results are defaults.
 using System;
 using System.Collections.Generic;
 
@@ -23,8 +23,8 @@ namespace UnityEngine
 
         public void Dispose() { }
 
-        static void Record(string methodName, object[] args) =>
-            Calls.Add(methodName + "(" + string.Join(", ", args ?? new object[0]) + ")");
+        void Record(string methodName, object[] args) =>
+            EngineHost.RecordPhoneCall(Calls, className, methodName + "(" + string.Join(", ", args ?? new object[0]) + ")");
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -41,6 +41,29 @@ namespace UnityEngine
         /// <summary>The key is down, held and released during the next frame.</summary>
         public static void PressKey(KeyCode key) => Input.pressed.Add(key);
 
+        /// <summary>The touch (left button) goes down on a screen point above these colliders (front first): what
+        /// Input.mousePosition and Physics.Raycast answer until the next touch.</summary>
+        public static void TouchDown(Vector3 point, IEnumerable<Collider> under)
+        {
+            Input.touchPoint = point;
+            Physics.underTouch.Clear();
+            Physics.underTouch.AddRange(under);
+            Input.Touch(true);
+        }
+
+        /// <summary>The touch comes up where it went down.</summary>
+        public static void TouchUp() => Input.Touch(false);
+
+        /// <summary>Where the calls the game makes to the phone (the Android activity, the SDK stand-ins) are told, one line each.</summary>
+        public static Action<string> PhoneCall;
+
+        /// <summary>Records a call the game made to the phone in that SDK's list and tells it as "who: call".</summary>
+        public static void RecordPhoneCall(List<string> calls, string who, string call)
+        {
+            calls.Add(call);
+            PhoneCall?.Invoke(who + ": " + call);
+        }
+
         /// <summary>The scene's root objects (active or not), in creation order.</summary>
         public static List<GameObject> Roots => Engine.objects.Where(g => !g.destroyed && g.transform.parentT == null).ToList();
 
@@ -57,7 +80,7 @@ namespace UnityEngine
             Engine.objects.Clear(); Engine.behaviours.Clear(); Engine.pendingStart.Clear(); Engine.pendingAwake.Clear();
             Engine.coroutines.Clear(); Engine.invokes.Clear(); Engine.destroyQueue.Clear();
             Engine.pendingScene = null; Engine.pendingOperation = null; Engine.batch = 0;
-            Input.pressed.Clear(); Input.current.Clear();
+            Input.pressed.Clear(); Input.current.Clear(); Physics.underTouch.Clear(); Input.touchHeld = false;
             Errors.Clear(); OpenedUrls.Clear(); QuitCalls = 0; AndroidJavaObject.Calls.Clear();
             Application.loadedLevelName = "";
         }

@@ -35,14 +35,25 @@ namespace UnityEngine
         internal static void BeginFrame() { current.Clear(); current.UnionWith(pressed); pressed.Clear(); }
         internal static void EndFrame() => current.Clear();
 
+        // The Player's touch (the left button): it stays where it went down; its going down or up is seen from then
+        // until the end of the next frame.
+        internal static Vector3 touchPoint;
+        internal static bool touchHeld;
+        internal static int touchDownUntil = -1, touchUpUntil = -1;
+        internal static void Touch(bool down)
+        {
+            touchHeld = down;
+            if (down) touchDownUntil = Time.frameCount + 1; else touchUpUntil = Time.frameCount + 1;
+        }
+
         // A key the Player typed goes down and up within one frame.
         public static bool GetKeyDown(KeyCode key) => current.Contains(key);
         public static bool GetKeyUp(KeyCode key) => current.Contains(key);
         public static bool GetKey(KeyCode key) => current.Contains(key);
-        public static bool GetMouseButtonDown(int button) => current.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => current.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButton(int button) => current.Contains(KeyCode.Mouse0 + button);
-        public static Vector3 mousePosition => Vector3.zero;
+        public static bool GetMouseButtonDown(int button) => current.Contains(KeyCode.Mouse0 + button) || button == 0 && Time.frameCount <= touchDownUntil;
+        public static bool GetMouseButtonUp(int button) => current.Contains(KeyCode.Mouse0 + button) || button == 0 && Time.frameCount <= touchUpUntil;
+        public static bool GetMouseButton(int button) => current.Contains(KeyCode.Mouse0 + button) || button == 0 && touchHeld;
+        public static Vector3 mousePosition => touchPoint;
     }
 
     public static class Application
@@ -98,11 +109,26 @@ namespace UnityEngine
         public static void Label(string text) { }
     }
 
-    // There is no physics scene: a ray hits nothing.
+    // There is no physics scene: what lies under the Player's touch point is the list of colliders the Player gives
+    // with the touch, front first. A ray through that point hits the first of them that is enabled and active;
+    // any other ray hits nothing.
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = default; return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = default; return false; }
+        internal static readonly List<Collider> underTouch = new List<Collider>();
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
+        {
+            hitInfo = default;
+            if (ray.origin.x != Input.touchPoint.x || ray.origin.y != Input.touchPoint.y) return false;
+            foreach (var c in underTouch)
+                if (c != null && c.enabled && c.gameObject.activeInHierarchy)
+                {
+                    hitInfo = new RaycastHit { collider = c, point = c.transform.position, distance = c.transform.position.z - ray.origin.z };
+                    return true;
+                }
+            return false;
+        }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) => Raycast(ray, out hitInfo, distance);
     }
 
     public class YieldInstruction { }

@@ -33,9 +33,17 @@ public class MonsterJobsTests
         }, (a, s) => Give(a, s, 1, 10003));
     }
 
-    // The box lists' buttons are found by a raycast from the touch point (no physics here): the button's own RayCast,
-    // which the list calls on a hit, stands in for the tap.
     static T Box<T>(Func<T, bool> which) where T : Component => PWManager.Instance.pwm.PanelDlgRoot.GetComponentsInChildren<T>().First(which);
+
+    // A tap on a box of a list (held that long: a long press), as a player makes it: by the box's name and its place
+    // among the active objects of that name (NAME#N). The list's own collider takes it and finds the box by a raycast.
+    static void TapBox<T>(Func<T, bool> which, int holdSeconds = 0) where T : Component
+    {
+        Transform box = Box(which).transform;
+        int n = EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Where(t => t.name == box.name).ToList().IndexOf(box) + 1;
+        Assert.Equal("", Player.Run("tap " + box.name + "#" + n + (holdSeconds > 0 ? " " + holdSeconds : "")));
+        Player.Wait(0.5);
+    }
 
     // Drags the box's list down to the materials' page.
     static void ScrollToItems()
@@ -52,14 +60,12 @@ public class MonsterJobsTests
         {
             Tap("btnSummon", 1);
             Assert.Equal(Text(810153), Label("lblTitle"));
-            Box<CoinBoxButton>(b => b.monsterCoinID == 10005).RayCastPopupMonsterDetail();
-            Player.Wait(0.5);
+            TapBox<CoinBoxButton>(b => b.monsterCoinID == 10005, 1);
             Assert.Equal("3", Label("lblCoinCount"));
             Assert.False(GameObject.Find("btnMonSummon")?.activeSelf ?? false);
             Tap("btnPopupClose");
             ScrollToItems();
-            Box<ItemBoxButton>(b => b.itemID == 70001).RayCast();
-            Player.Wait(0.5);
+            TapBox<ItemBoxButton>(b => b.itemID == 70001);
             Assert.NotNull(Top<popupItemSummon>());
             Assert.Equal(Text(MaterialManager.Instance[70001].NameID), Label("txt_Name"));
         }, (a, s) => { s.Give(a, 10005, 3); s.Give(a, 70001, 4); });
@@ -71,8 +77,7 @@ public class MonsterJobsTests
         InLab(host =>
         {
             Tap("btnSummon", 1);
-            Box<CoinBoxButton>(b => b.monsterCoinID == 10003).RayCast();
-            Player.Wait(0.5);
+            TapBox<CoinBoxButton>(b => b.monsterCoinID == 10003);
             Assert.Equal("2", Label("lblCoinCount"));
             Tap("btnMonSummon");
             Assert.NotNull(Top<popupMonsterSummonSuccess>());
@@ -153,7 +158,7 @@ public class MonsterJobsTests
             Tap("MonsterSlot0");
             Tap("btnTraining", 1);
             ScrollToItems();
-            Box<ItemBoxButton>(b => b.itemID == 70002).RayCast();
+            TapBox<ItemBoxButton>(b => b.itemID == 70002);
             Assert.Equal(string.Format(Text(810258), 400), Label("txtTrainigExp"));
             Tap("btnCarryOut");
             Tap("BtnYes", 3);
@@ -221,13 +226,7 @@ public class MonsterJobsTests
         {
             Tap("MonsterSlot1", 1);
             var select = Top<PopupMonsterSelect>();
-            // What the box bundle does on a tap that its raycast finds a box under.
-            foreach (int classID in new[] { 10001, 10002 })
-            {
-                Box<BtnMonBox>(b => b.btnMonInfo?.ClassID == classID).RayCast();
-                select.checkLeaderBonus();
-                select.checkFormationBonus();
-            }
+            foreach (int classID in new[] { 10001, 10002 }) TapBox<BtnMonBox>(b => b.btnMonInfo?.ClassID == classID);
             Assert.Contains(Text(870003), select.txtFormationInfo.text);
             Tap("btnNext", 1);
             Assert.Equal(new[] { 10000, 10001, 10002 }, Mine(host).Decks[Server(host).Deck].OrderBy(p => p.Key).Select(p => Mine(host).Monsters[p.Value].ClassID));
@@ -241,8 +240,7 @@ public class MonsterJobsTests
         InLab(host =>
         {
             Tap("MonsterSlot1", 1);
-            Box<BtnMonBox>(b => b.btnMonInfo?.ClassID == 10001).RayCastPopupMonsterDetail();  // the bundle's long press
-            Player.Wait(0.5);
+            TapBox<BtnMonBox>(b => b.btnMonInfo?.ClassID == 10001, 1);
             Tap("btnMonsterDelete");
             Assert.Equal(string.Format(Text(810034), monsterDetailInfo.getRarityName(1), monsterDetailInfo.getMonsterName(10001)), Top<popupCommon>().txtMessage.text);
             Tap("btnYes", 1);

@@ -51,7 +51,7 @@ public class SocialJobsTests
         {
             Tap("btnFriend", 1);
             Tap("btnFriendsearch");
-            GameObject.Find("txtToken").GetComponent<UILabel>().text = "Sol";
+            Assert.Equal("", Player.Run("type txtToken Sol"));
             Tap("btnSearch", 1);
             Tap("popupFriendInvitation(Clone)/btnYes", 1);
             Assert.True(Me(host).Friends.ContainsKey(host.Read(s => Id(s, "Sol"))));
@@ -85,7 +85,7 @@ public class SocialJobsTests
             Assert.Equal(1, Me(host).Mail.Single().MsgState);
             Tap("btnMsgReply", 1);
             Assert.Equal("Mina", Label("txtFriendUserName"));
-            GameObject.Find("popupMessageSend(Clone)/txtMessage").GetComponent<UILabel>().text = "Thanks";
+            Assert.Equal("", Player.Run("type popupMessageSend(Clone)/txtMessage Thanks"));
             Tap("btnSend", 1);
             Assert.Equal("Thanks", host.Read(s => s.ByName("Mina").Mail.Last().Msg));
             Tap("btnConfirm");
@@ -124,18 +124,17 @@ public class SocialJobsTests
     }
 
     [Fact]
-    public void AKakaoFriendIsInvited()
+    public void AKakaoFriendWhoDoesNotPlayIsInvitedOnce()
     {
         InLab(host =>
         {
-            // A talk friend who does not play (a negative user id), with the friends synced a moment ago.
-            UserManager.Instance.lastKatokFriendSyncTime = DateTime.Now;
-            KakaoFriends.Instance.friends.Add(new KakaoFriends.Friend { userid = "-5", nickname = "Ria", profileImageUrl = "", hashedTalkUserId = "h5", supportedDevice = "true" });
             Tap("btnFriend", 1);
-            Tap("btnMessagebox", 1);
+            Tap("btnMessagebox", 2);
             Tap("item_00000/buttonInvite");
             Tap("btnYes", 1);
             Assert.Equal(1, Me(host).KakaoInvites);
+            Assert.Equal("1/40", Label("labelInviteCount"));
+            Assert.Equal("disabled item_00000/buttonInvite\n", Player.Run("tap item_00000/buttonInvite"));
         });
     }
 
