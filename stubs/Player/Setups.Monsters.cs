@@ -70,6 +70,7 @@ public static partial class Player
         {
             if (makingParts) return;
             p.gridPanel.AddComponent<UIPanel>();
+            p.gridPanel.AddComponent<UIDraggablePanel>();
             ((GameObject)Field(p, "gameObjectSelectMainMonsters").GetValue(p)).AddComponent<UIPanel>();
             p.btnNext.AddComponent<BoxCollider>();
             MonBtnBundle bundle = Part(() => Template<MonBtnBundle>(), b => Ref(b, "popupMain", null));

@@ -32,10 +32,8 @@ public class BattleJobsTests
     {
         Tap("btnLabToTower");
         floorBtn floor = PWManager.Instance.pwm.TowerMainScript().towerFloorGrid.GetComponent<towerFloorGrid>().floorBtns.First(f => f.towerInfo?.Floor == 1);
-        floor.gameObject.SendMessage("OnClick");
-        Player.Wait(1);
-        Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject.SendMessage("OnClick");
-        Player.Wait(0.5);
+        Tap(floor.gameObject, 1);
+        Tap(Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject);
     }
 
     // Waits for the turn to open and taps the battle button while the token is in the hit window.

@@ -57,4 +57,12 @@ public static class LabPlay
         Assert.Equal("", Player.Run("tap " + name));
         Player.Wait(wait);
     }
+
+    // A tap (held that long: a long press) on one of several objects of one name (list rows), as a player makes it:
+    // NAME#N, its place among the active objects of that name in the order show lists them.
+    public static void Tap(GameObject one, double wait = 0.5, int holdSeconds = 0)
+    {
+        int n = EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Where(t => t.name == one.name).ToList().IndexOf(one.transform) + 1;
+        Tap(one.name + "#" + n + (holdSeconds > 0 ? " " + holdSeconds : ""), wait);
+    }
 }

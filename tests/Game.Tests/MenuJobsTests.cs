@@ -197,6 +197,9 @@ public class MenuJobsTests
             for (int k = 0; k < 6; k++) Tap("popupTutorialComment", 0.3);
             Player.Wait(0.5);
             Assert.NotNull(Top<popupSummonerName>());
+            Player.Run("type txtSummonerNick Ro wan");  // a space: the field is emptied, with a warning
+            Assert.Equal(Text(810400), Top<popupCommon>().txtMessage.text);
+            Tap("popupCommon(Clone)/btnConfirm");
             Player.Run("type txtSummonerNick Rowan");
             Tap("btnConfirm", 1);
             Assert.Equal("Rowan", Server(host).NickName);

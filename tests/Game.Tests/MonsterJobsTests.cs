@@ -30,20 +30,14 @@ public class MonsterJobsTests
             Assert.Equal(UserManager.Instance.getUserPartyMonsterHPOnly(m).ToString(), Label("textHP"));
             GameObject.Find("SkillBtns0").SendMessage("OnPress", true);  // held
             Assert.Equal(Text(SkillTableManager.Instance[m.Skill1].NameID), Label("txtSkillName"));
+            Assert.Null(GameObject.Find("lblRecovery"));  // a healthy monster
         }, (a, s) => Give(a, s, 1, 10003));
     }
 
     static T Box<T>(Func<T, bool> which) where T : Component => PWManager.Instance.pwm.PanelDlgRoot.GetComponentsInChildren<T>().First(which);
 
-    // A tap on a box of a list (held that long: a long press), as a player makes it: by the box's name and its place
-    // among the active objects of that name (NAME#N). The list's own collider takes it and finds the box by a raycast.
-    static void TapBox<T>(Func<T, bool> which, int holdSeconds = 0) where T : Component
-    {
-        Transform box = Box(which).transform;
-        int n = EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Where(t => t.name == box.name).ToList().IndexOf(box) + 1;
-        Assert.Equal("", Player.Run("tap " + box.name + "#" + n + (holdSeconds > 0 ? " " + holdSeconds : "")));
-        Player.Wait(0.5);
-    }
+    // A tap on a box of a list (held that long: a long press): the list's own collider takes it and finds the box by a raycast.
+    static void TapBox<T>(Func<T, bool> which, int holdSeconds = 0) where T : Component => Tap(Box(which).gameObject, 0.5, holdSeconds);
 
     // Drags the box's list down to the materials' page.
     static void ScrollToItems()
@@ -119,7 +113,9 @@ public class MonsterJobsTests
     {
         InLab(host =>
         {
+            Player.Wait(1);  // the lab's first count-down tick
             Tap("MonsterSlot0");
+            Assert.Equal(Text(810529), Label("lblRecovery"));
             Tap("btnRevival");
             Assert.Equal(string.Format(Text(810455), 10), Top<popupCommon>().txtMessage.text);
             Tap("btnYes");
@@ -232,6 +228,18 @@ public class MonsterJobsTests
             Assert.Equal(new[] { 10000, 10001, 10002 }, Mine(host).Decks[Server(host).Deck].OrderBy(p => p.Key).Select(p => Mine(host).Monsters[p.Value].ClassID));
             Assert.Equal(monsterDetailInfo.getMonsterName(10002), Label("MonsterSlot2/lblName"));
         }, (a, s) => Give(a, s, 1, 10000, 10001, 10002));
+    }
+
+    [Fact]
+    public void DecksAreSwitchedOneAfterAnother()
+    {
+        InLab(host =>
+        {
+            Tap("MonsterSlot1", 1);
+            Tap("buttonDeckSelectRight", 1);
+            Tap("buttonDeckSelectRight", 1);
+            Assert.Equal("3 / " + MT2.DeckCountMax, Label("labelCurrentDeckIndex"));
+        }, (a, s) => Give(a, s, 1, 10000));
     }
 
     [Fact]

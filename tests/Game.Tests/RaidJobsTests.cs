@@ -29,10 +29,8 @@ public class RaidJobsTests
         {
             // Tower floor 10 (a raid boss may show up there) with the built-in helper, won with taps in the hit window.
             Tap("btnLabToTower");
-            PWManager.Instance.pwm.TowerMainScript().towerFloorGrid.GetComponent<towerFloorGrid>().floorBtns.First(f => f.towerInfo?.Floor == 10).gameObject.SendMessage("OnClick");
-            Player.Wait(1);
-            Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject.SendMessage("OnClick");
-            Player.Wait(0.5);
+            Tap(PWManager.Instance.pwm.TowerMainScript().towerFloorGrid.GetComponent<towerFloorGrid>().floorBtns.First(f => f.towerInfo?.Floor == 10).gameObject, 1);
+            Tap(Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject);
             Tap("btnPopupBattle");
             GameObject button = GameObject.Find("largeBtnForBattle");
             Transform token = GameObject.Find("spriteAttackSelectToken").transform;

@@ -79,6 +79,7 @@ public class ShopJobsTests
             finally { GoogleIAB.PayForTests = false; }
             Assert.Equal(10, Server(host).Token);
             Assert.Equal("x 10", Label("labelCurrentToken"));
+            Assert.Contains(EEAFManager.Calls, c => c.StartsWith("CPA,4,"));  // the purchase told to the analytics
         });
     }
 

@@ -113,6 +113,26 @@ public class StartTests : IDisposable
     }
 
     [Fact]
+    public void TStoreTokenPurchaseIsRefusedUnpaid()
+    {
+        Player.Load("Title", data);
+        Choose("TStore", "buttonUserStart");
+        Player.Run("type inputLoginID buyer");
+        Player.Run("type inputLoginPassword secret");
+        Player.Run("tap btnLoginOK");
+        Assert.True(InScene("FieldLabTower"));
+        Assert.True(Until(() => Player.Run("tap btnInventory") == ""));
+        foreach (string button in new[] { "btnShop", "btnItemToken", "ListItemShopToken(Clone)", "btnConfirm", "ListItemShopToken(Clone)#2" })
+        {
+            Player.Wait(0.5);
+            Assert.Equal("", Player.Run("tap " + button));
+        }
+        Assert.True(Until(() => Player.Run("show popupCommon(Clone)").Contains("txtMessage \"" + TextTableManager.Instance.getText(810646) + "\"")));
+        Assert.Equal(0, server.Account(UserManager.Instance.accountID).User.Token);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
     public void UnreachableServerAndANewerVersion()
     {
         var port = new TcpListener(IPAddress.Loopback, 0);
