@@ -91,22 +91,24 @@ public class StartTests : IDisposable
         Assert.Equal(id, UserManager.Instance.userInfo.AccountIDX);
     }
 
-    [Fact]
-    public void IdPasswordLoginAndAWrongPassword()
+    // Title: TStore and a login with an ID and a password.
+    void LogIn(string id, string password)
     {
         Player.Load("Title", data);
         Choose("TStore", "buttonUserStart");
-        Player.Run("type inputLoginID tester");
-        Player.Run("type inputLoginPassword secret");
+        Player.Run("type inputLoginID " + id);
+        Player.Run("type inputLoginPassword " + password);
         Player.Run("tap btnLoginOK");
+    }
+
+    [Fact]
+    public void IdPasswordLoginAndAWrongPassword()
+    {
+        LogIn("tester", "secret");
         Assert.True(InScene("LoadingFieldlabTowerFromTitle"));
         Assert.Equal("tester", server.Account(UserManager.Instance.accountID).LoginKey);
 
-        Player.Load("Title", data);
-        Choose("TStore", "buttonUserStart");
-        Player.Run("type inputLoginID tester");
-        Player.Run("type inputLoginPassword wrong");
-        Player.Run("tap btnLoginOK");
+        LogIn("tester", "wrong");
         Assert.True(Until(() => Player.Run("show").Contains("PopupLogin")));
         Assert.Contains("lblSpeech \"-810410-\"", Player.Run("show"));
         Assert.Equal("Title", Application.loadedLevelName);
@@ -115,11 +117,7 @@ public class StartTests : IDisposable
     [Fact]
     public void TStoreTokenPurchaseIsRefusedUnpaid()
     {
-        Player.Load("Title", data);
-        Choose("TStore", "buttonUserStart");
-        Player.Run("type inputLoginID buyer");
-        Player.Run("type inputLoginPassword secret");
-        Player.Run("tap btnLoginOK");
+        LogIn("buyer", "secret");
         Assert.True(InScene("FieldLabTower"));
         Assert.True(Until(() => Player.Run("tap btnInventory") == ""));
         foreach (string button in new[] { "btnShop", "btnItemToken", "ListItemShopToken(Clone)", "btnConfirm", "ListItemShopToken(Clone)#2" })
