@@ -31,12 +31,14 @@ public class MonsterJobsTests
             Assert.Equal(UserManager.Instance.getUserPartyMonsterHPOnly(m).ToString(), Label("textHP"));
             GameObject.Find("SkillBtns0").SendMessage("OnPress", true);  // held
             Assert.Equal(Text(SkillTableManager.Instance[m.Skill1].NameID), Label("txtSkillName"));
+            Assert.Null(GameObject.Find("lblRecovery"));  // a healthy monster
         }, (a, s) => Give(a, s, 1, 10003));
     }
 
-    // The box lists' buttons are found by a raycast from the touch point (no physics here): the button's own RayCast,
-    // which the list calls on a hit, stands in for the tap.
     static T Box<T>(Func<T, bool> which) where T : Component => PWManager.Instance.pwm.PanelDlgRoot.GetComponentsInChildren<T>().First(which);
+
+    // A tap on a box of a list (held that long: a long press): the list's own collider takes it and finds the box by a raycast.
+    static void TapBox<T>(Func<T, bool> which, int holdSeconds = 0) where T : Component => Tap(Box(which).gameObject, 0.5, holdSeconds);
 
     // Drags the box's list down to the materials' page.
     static void ScrollToItems()
@@ -53,14 +55,12 @@ public class MonsterJobsTests
         {
             Tap("btnSummon", 1);
             Assert.Equal(Text(810153), Label("lblTitle"));
-            Box<CoinBoxButton>(b => b.monsterCoinID == 10005).RayCastPopupMonsterDetail();
-            Player.Wait(0.5);
+            TapBox<CoinBoxButton>(b => b.monsterCoinID == 10005, 1);
             Assert.Equal("3", Label("lblCoinCount"));
             Assert.False(GameObject.Find("btnMonSummon")?.activeSelf ?? false);
             Tap("btnPopupClose");
             ScrollToItems();
-            Box<ItemBoxButton>(b => b.itemID == 70001).RayCast();
-            Player.Wait(0.5);
+            TapBox<ItemBoxButton>(b => b.itemID == 70001);
             Assert.NotNull(Top<popupItemSummon>());
             Assert.Equal(Text(MaterialManager.Instance[70001].NameID), Label("txt_Name"));
         }, (a, s) => { s.Give(a, 10005, 3); s.Give(a, 70001, 4); });
@@ -72,8 +72,7 @@ public class MonsterJobsTests
         InLab(host =>
         {
             Tap("btnSummon", 1);
-            Box<CoinBoxButton>(b => b.monsterCoinID == 10003).RayCast();
-            Player.Wait(0.5);
+            TapBox<CoinBoxButton>(b => b.monsterCoinID == 10003);
             Assert.Equal("2", Label("lblCoinCount"));
             Tap("btnMonSummon");
             Assert.NotNull(Top<popupMonsterSummonSuccess>());
@@ -115,7 +114,9 @@ public class MonsterJobsTests
     {
         InLab(host =>
         {
+            Player.Wait(1);  // the lab's first count-down tick
             Tap("MonsterSlot0");
+            Assert.Equal(Text(810529), Label("lblRecovery"));
             Tap("btnRevival");
             Assert.Equal(string.Format(Text(810455), 10), Top<popupCommon>().txtMessage.text);
             Tap("btnYes");
@@ -154,7 +155,7 @@ public class MonsterJobsTests
             Tap("MonsterSlot0");
             Tap("btnTraining", 1);
             ScrollToItems();
-            Box<ItemBoxButton>(b => b.itemID == 70002).RayCast();
+            TapBox<ItemBoxButton>(b => b.itemID == 70002);
             Assert.Equal(string.Format(Text(810258), 400), Label("txtTrainigExp"));
             Tap("btnCarryOut");
             Tap("BtnYes", 3);
@@ -222,13 +223,7 @@ public class MonsterJobsTests
         {
             Tap("MonsterSlot1", 1);
             var select = Top<PopupMonsterSelect>();
-            // What the box bundle does on a tap that its raycast finds a box under.
-            foreach (int classID in new[] { 10001, 10002 })
-            {
-                Box<BtnMonBox>(b => b.btnMonInfo?.ClassID == classID).RayCast();
-                select.checkLeaderBonus();
-                select.checkFormationBonus();
-            }
+            foreach (int classID in new[] { 10001, 10002 }) TapBox<BtnMonBox>(b => b.btnMonInfo?.ClassID == classID);
             Assert.Contains(Text(870003), select.txtFormationInfo.text);
             Tap("btnNext", 1);
             Assert.Equal(new[] { 10000, 10001, 10002 }, Mine(host).Decks[Server(host).Deck].OrderBy(p => p.Key).Select(p => Mine(host).Monsters[p.Value].ClassID));
@@ -245,7 +240,7 @@ public class MonsterJobsTests
             InLab(host =>
             {
                 Tap("MonsterSlot1", 1);
-                Box<BtnMonBox>(b => b.btnMonInfo?.ClassID == 10001).RayCast();
+                TapBox<BtnMonBox>(b => b.btnMonInfo?.ClassID == 10001);
                 Tap("btnNext", 1);
             }, (a, s) => Give(a, s, 1, 10000, 10001, 10002), options);
             InLab(host =>
@@ -258,13 +253,24 @@ public class MonsterJobsTests
     }
 
     [Fact]
+    public void DecksAreSwitchedOneAfterAnother()
+    {
+        InLab(host =>
+        {
+            Tap("MonsterSlot1", 1);
+            Tap("buttonDeckSelectRight", 1);
+            Tap("buttonDeckSelectRight", 1);
+            Assert.Equal("3 / " + MT2.DeckCountMax, Label("labelCurrentDeckIndex"));
+        }, (a, s) => Give(a, s, 1, 10000));
+    }
+
+    [Fact]
     public void ReleaseFromTheListRemovesAMonsterOutsideTheDeck()
     {
         InLab(host =>
         {
             Tap("MonsterSlot1", 1);
-            Box<BtnMonBox>(b => b.btnMonInfo?.ClassID == 10001).RayCastPopupMonsterDetail();  // the bundle's long press
-            Player.Wait(0.5);
+            TapBox<BtnMonBox>(b => b.btnMonInfo?.ClassID == 10001, 1);
             Tap("btnMonsterDelete");
             Assert.Equal(string.Format(Text(810034), monsterDetailInfo.getRarityName(1), monsterDetailInfo.getMonsterName(10001)), Top<popupCommon>().txtMessage.text);
             Tap("btnYes", 1);
