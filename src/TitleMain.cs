@@ -84,6 +84,22 @@ public class TitleMain : MonoBehaviour
 
 	void OnTitleAppeared()
 	{
+		StartCoroutine(ShowTitle());
+	}
+
+	/// <summary>
+	/// The texts are read from the patched bundles before the title shows any of them.
+	/// </summary>
+	IEnumerator ShowTitle()
+	{
+		yield return StartCoroutine(AssetBundleManager.Instance.ResourcesLocaleLoadTextAsset("Text_Table"));
+		if (AssetBundleManager.Instance.commonTextAsset != null)
+		{
+			TextTableManager.Instance.clearDictionary();
+			TextTableManager.Instance.SetCSVInfo(AssetBundleManager.Instance.commonTextAsset);
+			AssetBundleManager.Instance.commonTextAsset = null;
+		}
+
 		// 9999: no service chosen yet (or logged out).
 		if (UserManager.Instance.lastSelectServiceType == 9999)
 			objServerSelect.SetActive(true);
@@ -231,10 +247,9 @@ public class TitleMain : MonoBehaviour
 	{
 		if (newVersion != 0)
 		{
-			// A newer version is out: the update view, no login.
+			// A newer version is out: the phone's update banner, no login.
 			objSpeechBalloon.SetActive(false);
-			popupUpdate.gameObject.SetActive(true);
-			popupUpdate.Init(PopupUpdate.VIEW_TYPE.UPDATE);
+			gameObject.AddComponent<popupYDUpdateBanner>();
 		}
 		else if (error != (short)errorType.Success)
 		{
@@ -252,6 +267,13 @@ public class TitleMain : MonoBehaviour
 	/// </summary>
 	IEnumerator SendLogin()
 	{
+		// The event table too: the loading scene looks the server's events up in it.
+		yield return StartCoroutine(AssetBundleManager.Instance.ResourcesLocaleLoadTextAsset("event_table"));
+		if (AssetBundleManager.Instance.commonTextAsset != null)
+		{
+			EventManager.Instance.SetCSVInfo(AssetBundleManager.Instance.commonTextAsset);
+			AssetBundleManager.Instance.commonTextAsset = null;
+		}
 		yield return StartCoroutine(AssetBundleManager.Instance.ResourcesLocaleLoadTextAsset("quest_table"));
 		if (AssetBundleManager.Instance.commonTextAsset != null)
 		{

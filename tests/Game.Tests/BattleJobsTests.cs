@@ -32,10 +32,8 @@ public class BattleJobsTests
     {
         Tap("btnLabToTower");
         floorBtn floor = PWManager.Instance.pwm.TowerMainScript().towerFloorGrid.GetComponent<towerFloorGrid>().floorBtns.First(f => f.towerInfo?.Floor == 1);
-        floor.gameObject.SendMessage("OnClick");
-        Player.Wait(1);
-        Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject.SendMessage("OnClick");
-        Player.Wait(0.5);
+        Tap(floor.gameObject, 1);
+        Tap(Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject);
     }
 
     // Waits for the turn to open and taps the battle button while the token is in the hit window.
@@ -93,6 +91,29 @@ public class BattleJobsTests
             Assert.Equal(13, Server(host).Exp);
             Assert.NotNull(PWManager.Instance.pwm.popupSequenceList[0].GetComponent<popupObtainExp>());
         }, Party(40));
+    }
+
+    [Fact]
+    public void TheShippedEventTowerOpensFromItsBannerAndItsFloorJoinsABattle()
+    {
+        InLab(host =>
+        {
+            Tap("btnConfirm");  // the fever time of level 5 and up
+            Tap("BannerList(Clone)", 1);
+            Assert.Equal(6001, PWManager.Instance.pwm.TowerMainScript().currentTowerID);
+            Assert.Equal("1", Label("lblFloor"));
+            Tap("btnBattle", 1);
+            Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject.SendMessage("OnClick");
+            Player.Wait(0.5);
+            Tap("btnPopupBattle", 0.5);
+            Assert.Equal(6001, Server(host).LastTower);
+            Assert.True(Battle.gameObject.activeSelf);
+        }, (a, s) =>
+        {
+            Party(20)(a, s);
+            a.User.Lv = 5;
+            s.Notice = ""; s.OnTimeEvent = null; s.OneTimeItem = null;  // no start popups but the fever time
+        }, ShippedWorld);
     }
 
     [Fact]

@@ -79,6 +79,7 @@ public class ShopJobsTests
             finally { GoogleIAB.PayForTests = false; }
             Assert.Equal(10, Server(host).Token);
             Assert.Equal("x 10", Label("labelCurrentToken"));
+            Assert.Contains(EEAFManager.Calls, c => c.StartsWith("CPA,4,"));  // the purchase told to the analytics
         });
     }
 
@@ -87,6 +88,8 @@ public class ShopJobsTests
     {
         InLab(host =>
         {
+            Tap("btnOK");       // the shipped world's notice
+            Tap("btnConfirm");  // and its on-time event
             Assert.StartsWith("00:59:", Label("labelRemainTime"));
             Tap("buttonPurchase");
             Assert.Equal(TextTableManager.Instance.getText(TextType.ERROR_PURCHASE_ITEM), Top<popupCommon>().txtMessage.text);
@@ -95,30 +98,30 @@ public class ShopJobsTests
             GoogleIAB.PayForTests = true;
             try { Tap("buttonPurchase"); }
             finally { GoogleIAB.PayForTests = false; }
-            Assert.Equal(65, Server(host).Token);
-            Assert.Equal(65, UserManager.Instance.userInfo.Token);
+            Assert.Equal(40, Server(host).Token);
+            Assert.Equal(40, UserManager.Instance.userInfo.Token);
             Assert.Empty(PWManager.Instance.pwm.popupSequenceList);
-        }, (a, s) =>
-        {
-            s.OneTimeItem = s.Shop[4];
-            s.OneTimeItemEnds = DateTime.Now.AddHours(1);
-        });
+        }, (a, s) => s.OneTimeItemEnds = DateTime.Now.AddHours(1), ShippedWorld);
     }
 
     [Fact]
-    public void SalePopupOpensAndCloses()
+    public void ShopEventButtonOpensTheSalePopupWhoseTokenButtonDraws()
     {
         InLab(host =>
         {
-            // No screen opens it in the game's code: opened here as its opener would.
-            PWManager.Instance.pwm.AddpopupSales();
-            PWManager.Instance.pwm.executePopupSequence();
-            Player.Wait(0.5);
-            Tap("buttonNextCheck");
-            Assert.NotNull(Top<PopupSales>());
+            Tap("btnInventory");
+            Tap("btnShop");
+            Tap("btnItemEvent");
+            Assert.Equal("20", Label("labelCurrentToken"));
+            Assert.Equal("300", Label("labelCurrentFriendshipPoint"));
+            Tap("buttonGachaToken", 1);
+            int coin = host.Account(UserManager.Instance.accountID).Consumes.Values.Single(c => c.Type < ConsumeType.ItemDummy).ClassID;
+            Assert.Equal(monsterDetailInfo.getMonsterName(coin), Label("labelObtain"));
+            Assert.Equal(15, Server(host).Token);
+            Tap("buttonConfirm");
             Tap("buttonClose");
-            Assert.Empty(PWManager.Instance.pwm.popupSequenceList);
-        });
+            Assert.NotNull(Top<PopupShop>());
+        }, (a, s) => { a.User.Token = 20; a.User.FP = 300; });
     }
 
     [Fact]
@@ -128,16 +131,16 @@ public class ShopJobsTests
         {
             Tap("btnInventory");
             Tap("btnCoupon");
-            Assert.Equal("", Player.Run("type inputCoupon SPRING"));
+            Assert.Equal("", Player.Run("type inputCoupon WELCOME"));
             Tap("btnOK");
             Assert.Equal(string.Format(Text(810422), Text(ItemTableManager.Instance.itemInfoDict[150000].ItemNameID), 5), Top<popupCommon>().txtMessage.text);
             Assert.Equal(8, host.Account(UserManager.Instance.accountID).Consumes[150000].Count);
             Tap("btnConfirm");
             Tap("btnCoupon");
-            Assert.Equal("", Player.Run("type inputCoupon SPRING"));
+            Assert.Equal("", Player.Run("type inputCoupon WELCOME"));
             Tap("btnOK");
             Assert.Equal(Text(810725), Top<popupCommon>().txtMessage.text);
             Assert.Equal(8, host.Account(UserManager.Instance.accountID).Consumes[150000].Count);
-        }, (a, s) => s.Coupons["SPRING"] = new Consume { ClassID = 150000, Count = 5 });
+        }, (a, s) => { s.Notice = ""; s.OnTimeEvent = null; s.OneTimeItem = null; }, ShippedWorld);  // the shipped coupon, no start popups
     }
 }

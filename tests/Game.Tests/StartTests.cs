@@ -46,7 +46,7 @@ public class StartTests : IDisposable
         return done();
     }
 
-    static bool InScene(string name) => Until(() => Application.loadedLevelName == name);
+    static bool InScene(string name, double seconds = 10) => Until(() => Application.loadedLevelName == name, seconds);
 
     // Title: a service, its terms, then a start button.
     static void Choose(string service, string start)
@@ -92,24 +92,53 @@ public class StartTests : IDisposable
     }
 
     [Fact]
-    public void IdPasswordLoginAndAWrongPassword()
+    public void TitleShowsTheTermsInTheTextsOfThePatchedTable()
+    {
+        Player.Load("Patch", data);
+        Assert.True(InScene("Title"));
+        Player.Wait(0.2);
+        Player.Run("tap ButtonServerKakao");
+        Player.Wait(0.2);
+        Assert.Contains("lblAgreement \"Terms of Service\"", Player.Run("show"));
+    }
+
+    // Title: TStore and a login with an ID and a password.
+    void LogIn(string id, string password)
     {
         Player.Load("Title", data);
         Choose("TStore", "buttonUserStart");
-        Player.Run("type inputLoginID tester");
-        Player.Run("type inputLoginPassword secret");
+        Player.Run("type inputLoginID " + id);
+        Player.Run("type inputLoginPassword " + password);
         Player.Run("tap btnLoginOK");
+    }
+
+    [Fact]
+    public void IdPasswordLoginAndAWrongPassword()
+    {
+        LogIn("tester", "secret");
         Assert.True(InScene("LoadingFieldlabTowerFromTitle"));
         Assert.Equal("tester", server.Account(UserManager.Instance.accountID).LoginKey);
 
-        Player.Load("Title", data);
-        Choose("TStore", "buttonUserStart");
-        Player.Run("type inputLoginID tester");
-        Player.Run("type inputLoginPassword wrong");
-        Player.Run("tap btnLoginOK");
+        LogIn("tester", "wrong");
         Assert.True(Until(() => Player.Run("show").Contains("PopupLogin")));
         Assert.Contains("lblSpeech \"-810410-\"", Player.Run("show"));
         Assert.Equal("Title", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TStoreTokenPurchaseIsRefusedUnpaid()
+    {
+        LogIn("buyer", "secret");
+        Assert.True(InScene("FieldLabTower"));
+        Assert.True(Until(() => Player.Run("tap btnInventory") == ""));
+        foreach (string button in new[] { "btnShop", "btnItemToken", "ListItemShopToken(Clone)", "btnConfirm", "ListItemShopToken(Clone)#2" })
+        {
+            Player.Wait(0.5);
+            Assert.Equal("", Player.Run("tap " + button));
+        }
+        Assert.True(Until(() => Player.Run("show popupCommon(Clone)").Contains("txtMessage \"" + TextTableManager.Instance.getText(810646) + "\"")));
+        Assert.Equal(0, server.Account(UserManager.Instance.accountID).User.Token);
+        Assert.Empty(EngineHost.Errors);
     }
 
     [Fact]
@@ -129,8 +158,10 @@ public class StartTests : IDisposable
         PointTo(newer, newer.GatewayPort);
         Player.Load("Title", data);
         Choose("Kakao", "buttonStart");
-        Assert.True(Until(() => Player.Run("show").Contains("objUpdate")));
+        Assert.True(Until(() => AndroidJavaObject.Calls.Exists(c => c.StartsWith("setPopupUpdateBanner("))));
+        Player.Wait(1);
         Assert.Equal("Title", Application.loadedLevelName);
+        Assert.Empty(EngineHost.Errors);
         newer.Stop();
     }
 
@@ -141,12 +172,12 @@ public class StartTests : IDisposable
         Assert.True(InScene("Title"));
         Choose("Kakao", "buttonStart");
         Assert.True(InScene("LoadingFieldlabTowerFromTitle"));
-        Assert.True(Until(() => EventManager.Instance.eventTableDict.Count > 0, 20));
+        Assert.True(InScene("FieldLabTower", 20));
+        Assert.True(EventManager.Instance.eventTableDict.Count > 0);
         Assert.Equal(6, QuestManager.Instance.questInfoDict.Count);
         Assert.Equal(QuestManager.QuestStep.Available, UserManager.Instance.quests[31001].step);
         Assert.True(MonsterInfoManager.Instance.monsterInfoDict.Count > 0);
         Assert.NotEqual("-810002-", TextTableManager.Instance.getText(810002));
-        Assert.True(InScene("FieldLabTower"));
     }
 
     [Fact]
@@ -165,6 +196,41 @@ public class StartTests : IDisposable
         Assert.True(InScene("FieldLabTower"));
         server.Stop();  // the link drops in the field: the code fades out and goes back to Title
         Assert.True(InScene("Title"));
+    }
+
+    [Fact]
+    public void ASecondLoginFromOptionsReachesTheLab()
+    {
+        Player.Load("Patch", data);
+        Assert.True(InScene("Title"));
+        Choose("Kakao", "buttonStart");
+        Assert.True(InScene("FieldLabTower", 20));
+        foreach (string button in new[] { "btnInventory", "btnOption", "btnToTitleScene" })
+        {
+            Player.Wait(0.5);
+            Assert.Equal("", Player.Run("tap " + button));
+        }
+        Assert.True(InScene("Title"));
+        Assert.True(Until(() => GameObject.Find("btnAgreementOK") != null));  // a guest is asked the terms again
+        Player.Wait(0.2);
+        Player.Run("tap btnAgreementOK");
+        Player.Run("tap btnInformationOK");
+        Assert.True(Until(() => GameObject.Find("buttonStart") != null));
+        Assert.Equal("", Player.Run("tap buttonStart"));
+        Assert.True(InScene("LoadingFieldlabTowerFromTitle"));
+        Assert.True(InScene("FieldLabTower", 20));
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void TheFirstLoginsEventPopupShowsTheEventTower()
+    {
+        LabPlay.InLab(host =>
+        {
+            LabPlay.Tap("btnLabToTower");
+            LabPlay.Tap("btnEventTower");
+            Assert.Equal(LabPlay.Text(836001), LabPlay.Label("labelName"));
+        }, (a, s) => a.User.Lv = 5);
     }
 
     [Fact]
