@@ -41,8 +41,9 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
+            // As in Unity, only a root object is kept; on a child (a texture's image loader under a scene panel) it does nothing.
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.dontDestroy = true;
+            if (go != null && go.transform.parent == null) go.dontDestroy = true;
         }
 
         public static Object[] FindObjectsOfType(Type type)

@@ -211,6 +211,7 @@ public class StartTests : IDisposable
             Assert.Equal("", Player.Run("tap " + button));
         }
         Assert.True(InScene("Title"));
+        Assert.Null(GameObject.Find("fieldLabTower"));  // the lab's scene is gone with it
         Assert.True(Until(() => GameObject.Find("btnAgreementOK") != null));  // a guest is asked the terms again
         Player.Wait(0.2);
         Player.Run("tap btnAgreementOK");
