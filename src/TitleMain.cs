@@ -92,13 +92,11 @@ public class TitleMain : MonoBehaviour
 	/// </summary>
 	IEnumerator ShowTitle()
 	{
-		yield return StartCoroutine(AssetBundleManager.Instance.ResourcesLocaleLoadTextAsset("Text_Table"));
-		if (AssetBundleManager.Instance.commonTextAsset != null)
+		yield return StartCoroutine(ReadTable("Text_Table", table =>
 		{
 			TextTableManager.Instance.clearDictionary();
-			TextTableManager.Instance.SetCSVInfo(AssetBundleManager.Instance.commonTextAsset);
-			AssetBundleManager.Instance.commonTextAsset = null;
-		}
+			TextTableManager.Instance.SetCSVInfo(table);
+		}));
 
 		// 9999: no service chosen yet (or logged out).
 		if (UserManager.Instance.lastSelectServiceType == 9999)
@@ -263,29 +261,27 @@ public class TitleMain : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Reads one table from the patched bundles (through the shared commonTextAsset slot) into its reader.
+	/// </summary>
+	IEnumerator ReadTable(string name, Action<TextAsset> read)
+	{
+		yield return StartCoroutine(AssetBundleManager.Instance.ResourcesLocaleLoadTextAsset(name));
+		if (AssetBundleManager.Instance.commonTextAsset != null)
+		{
+			read(AssetBundleManager.Instance.commonTextAsset);
+			AssetBundleManager.Instance.commonTextAsset = null;
+		}
+	}
+
+	/// <summary>
 	/// The quest tables are read first, so that the login reply can set up the quests.
 	/// </summary>
 	IEnumerator SendLogin()
 	{
 		// The event table too: the loading scene looks the server's events up in it.
-		yield return StartCoroutine(AssetBundleManager.Instance.ResourcesLocaleLoadTextAsset("event_table"));
-		if (AssetBundleManager.Instance.commonTextAsset != null)
-		{
-			EventManager.Instance.SetCSVInfo(AssetBundleManager.Instance.commonTextAsset);
-			AssetBundleManager.Instance.commonTextAsset = null;
-		}
-		yield return StartCoroutine(AssetBundleManager.Instance.ResourcesLocaleLoadTextAsset("quest_table"));
-		if (AssetBundleManager.Instance.commonTextAsset != null)
-		{
-			QuestManager.Instance.SetCSVInfo(AssetBundleManager.Instance.commonTextAsset);
-			AssetBundleManager.Instance.commonTextAsset = null;
-		}
-		yield return StartCoroutine(AssetBundleManager.Instance.ResourcesLocaleLoadTextAsset("quest_text_table"));
-		if (AssetBundleManager.Instance.commonTextAsset != null)
-		{
-			QuestManager.Instance.SetCSVInfoText(AssetBundleManager.Instance.commonTextAsset);
-			AssetBundleManager.Instance.commonTextAsset = null;
-		}
+		yield return StartCoroutine(ReadTable("event_table", EventManager.Instance.SetCSVInfo));
+		yield return StartCoroutine(ReadTable("quest_table", QuestManager.Instance.SetCSVInfo));
+		yield return StartCoroutine(ReadTable("quest_text_table", QuestManager.Instance.SetCSVInfoText));
 
 		NetworkManager nm = NetworkManager.Instance;
 		UserManager um = UserManager.Instance;
