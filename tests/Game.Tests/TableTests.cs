@@ -161,4 +161,14 @@ public class TableTests : ShippedTables
         }
         Assert.Empty(ids.Distinct().Where(id => !TextTableManager.Instance.TextTableInfoDict.ContainsKey(id)).OrderBy(id => id));
     }
+
+    // Every item id that src/ names has its Item_Table row: PopupBattlePoint's potions, popupLevelUp's cases, the constants.
+    [Fact]
+    public void EveryItemIdTheCodeNamesHasARow()
+    {
+        ItemTableManager.Instance.SetCSVInfo(Csv("Item_Table"));
+        var ids = Directory.GetFiles(Src(), "*.cs", SearchOption.AllDirectories)
+            .SelectMany(file => Regex.Matches(File.ReadAllText(file), @"(?<![\w.])15[01]\d{3}(?![\w.])").Select(m => int.Parse(m.Value)));
+        Assert.Empty(ids.Distinct().Where(id => !ItemTableManager.Instance.itemInfoDict.ContainsKey(id)).OrderBy(id => id));
+    }
 }
