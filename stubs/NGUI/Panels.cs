@@ -74,8 +74,53 @@ public class UIDraggablePanel : MonoBehaviour
 	public bool repositionClipping = false;
 	public OnDragFinished onDragFinished;
 
+	bool mPressed;
+
 	public Vector3 currentMomentum { get; set; }
 	public UIPanel panel { get { return GetComponent<UIPanel>(); } }
+
+	/// <summary>A finger goes down on the panel's contents (it stops the panel and its spring) or comes up (the drag is finished).</summary>
+	public void Press(bool pressed)
+	{
+		mPressed = pressed;
+		if (pressed)
+		{
+			currentMomentum = Vector3.zero;
+			SpringPanel sp = GetComponent<SpringPanel>();
+			if (sp != null) sp.enabled = false;
+		}
+		else if (onDragFinished != null) onDragFinished();
+	}
+
+	/// <summary>The finger moved by delta, in the panel's units (there is no camera to map screen points): the contents follow
+	/// along the panel's axes and gather momentum.</summary>
+	public void Drag(Vector2 delta)
+	{
+		Vector3 offset = Vector3.Scale(delta, scale);
+		currentMomentum = Vector3.Lerp(currentMomentum, currentMomentum + offset * (0.01f * momentumAmount), 0.67f);
+		MoveRelative(offset);
+	}
+
+	/// <summary>Moves the contents (the panel's transform) and its clip the other way, so that the window stays put.</summary>
+	public void MoveRelative(Vector3 relative)
+	{
+		transform.localPosition += relative;
+		Vector4 cr = panel.clipRange;
+		panel.clipRange = new Vector4(cr.x - relative.x, cr.y - relative.y, cr.z, cr.w);
+	}
+
+	// NGUI's SpringDampen (strength 9): each millisecond the contents move 0.06 of the momentum, which keeps 99.1%. Held,
+	// the momentum only dies away; let go, it carries the contents on and finishes the drag again when spent.
+	void LateUpdate()
+	{
+		bool moving = !mPressed && currentMomentum.magnitude > 0.0001f;
+		Vector3 offset = Vector3.zero, momentum = currentMomentum;
+		for (int ms = (int)System.Math.Round(Mathf.Min(Time.deltaTime, 1f) * 1000f); ms > 0; ms--) { offset += momentum * 0.06f; momentum *= 0.991f; }
+		currentMomentum = momentum;
+		if (!moving) return;
+		MoveRelative(offset);
+		if (currentMomentum.magnitude < 0.0001f && onDragFinished != null) onDragFinished();
+	}
 }
 
 public class UIDraggableCamera : MonoBehaviour

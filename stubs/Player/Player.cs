@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -15,6 +16,10 @@ public static partial class Player
     public const int FrameMilliseconds = 16;
     public static string DataDir { get; private set; }
     static bool quitCommand;
+    // The frames a drag's finger takes to move, and the touch still held (tap NAME SECONDS): its coming up, and when.
+    const int DragFrames = 15;
+    static Action lift;
+    static DateTime liftAt;
     /// <summary>True after the quit command or Application.Quit.</summary>
     public static bool Quitting => quitCommand || EngineHost.QuitCalls > 0;
 
@@ -23,6 +28,7 @@ public static partial class Player
     {
         EngineHost.Reset();
         quitCommand = false;
+        lift = null;
         DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "player-data");
         Directory.CreateDirectory(DataDir);
         EngineHost.PersistentDataPath = DataDir;
@@ -35,7 +41,12 @@ public static partial class Player
         EngineHost.LoadScene(scene);
     }
 
-    public static void Frame() => EngineHost.Frame();
+    /// <summary>Runs one frame; a held touch comes up after the frame its time is over.</summary>
+    public static void Frame()
+    {
+        EngineHost.Frame();
+        if (lift != null && DateTime.Now >= liftAt) { var up = lift; lift = null; up(); }
+    }
 
     /// <summary>Runs frames (about 16 ms apart) for that long.</summary>
     public static void Wait(double seconds)
@@ -58,6 +69,9 @@ public static partial class Player
             switch (parts[0])
             {
                 case "tap": return parts.Length > 1 ? Tap(parts[1], parts.Length > 2 ? double.Parse(parts[2], CultureInfo.InvariantCulture) : 0) : "usage: tap NAME [SECONDS]\n";
+                case "drag":
+                    var d = parts.Length > 2 ? parts[2].Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
+                    return d.Length == 2 ? Tap(parts[1], 0, new Vector2(float.Parse(d[0], CultureInfo.InvariantCulture), float.Parse(d[1], CultureInfo.InvariantCulture))) : "usage: drag NAME DX DY\n";
                 case "type": return parts.Length > 1 ? TypeText(parts[1], parts.Length > 2 ? parts[2] : "") : "usage: type NAME TEXT\n";
                 case "key":
                     if (parts.Length < 2 || !Enum.TryParse(parts[1], true, out KeyCode key)) return "unknown key\n";
@@ -98,28 +112,56 @@ public static partial class Player
     }
 
     /// <summary>A touch on the object as the phone gives it, held that long: down (NGUI's camera sends OnPress) on one
-    /// frame, up (OnPress, OnClick) on a later one, at the object's point. What lies under that point are the colliders
+    /// frame, up (OnPress, OnClick) after the frame its time is over, at the object's point. The commands that follow run
+    /// while it is held; a next touch waits for it to come up (one finger). What lies under that point are the colliders
     /// of the object and of its parents, a parent's in front (it spans its children, as a box bundle's does): the touch
-    /// goes to the front one that is on, and a ray from the point (Physics.Raycast) finds them as well.</summary>
-    static string Tap(string name, double hold)
+    /// goes to the front one that is on, and a ray from the point (Physics.Raycast) finds them as well. Without colliders
+    /// there (the stand-in's parts have few), the nearest of them that takes a touch takes it, as its collider would.
+    /// A drag (move) moves the finger that far over DragFrames frames: the touched object gets OnDrag, and the draggable
+    /// panel it is in Press and Drag, as its contents hand them on in NGUI (UIDragPanelContents); the finger comes up
+    /// with no click.</summary>
+    static string Tap(string name, double hold, Vector2 move = default)
     {
+        while (lift != null) Wait(0);
         var go = Named(name, true);
         if (go == null || go.transform.lossyScale.x == 0 || go.transform.lossyScale.y == 0) return "no active object " + name + "\n";
         var under = new List<Collider>();
         for (var t = go.transform; t != null; t = t.parent)
             if (t.GetComponent<Collider>() is Collider c) under.Insert(0, c);
-        var target = under.Count == 0 ? go : under.FirstOrDefault(c => c.enabled)?.gameObject;
+        var target = under.Count == 0 ? TakesTouch(go.transform)?.gameObject ?? go : under.FirstOrDefault(c => c.enabled)?.gameObject;
         // A disabled button's collider is off (or, without one, the button itself is off), so the touch misses it.
         if (target == null || target.GetComponent<UIImageButton>() is UIImageButton b && !b.isEnabled) return "disabled " + name + "\n";
+        var panel = NGUITools.FindInParents<UIDraggablePanel>(go);
+        if (move != Vector2.zero && panel == null) return "no draggable panel over " + name + "\n";
         var p = go.transform.position;
         EngineHost.TouchDown(new Vector3(p.x, p.y, 0f), under);
         target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-        if (hold > 0) Wait(hold); else Frame();
-        EngineHost.TouchUp();
-        target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-        target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        if (move != Vector2.zero)
+        {
+            var step = new Vector2(move.x / DragFrames, move.y / DragFrames);
+            panel.Press(true);
+            for (int i = 0; i < DragFrames; i++)
+            {
+                Wait(0);
+                target.SendMessage("OnDrag", step, SendMessageOptions.DontRequireReceiver);
+                panel.Drag(step);
+            }
+        }
+        lift = () =>
+        {
+            EngineHost.TouchUp();
+            target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            if (move != Vector2.zero) panel.Press(false);
+            else target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        };
+        liftAt = DateTime.Now.AddSeconds(hold);
+        Frame();
         return "";
     }
+
+    // The nearest of the object and its parents with a behaviour that takes OnClick or OnPress (a UIEventListener, a row's own OnClick).
+    static Transform TakesTouch(Transform t) => t == null || t.GetComponents<MonoBehaviour>().Any(b =>
+        b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.Name == "OnClick" || m.Name == "OnPress")) ? t : TakesTouch(t.parent);
 
     /// <summary>Typing as the phone's keyboard does: the field (a UIInput) is emptied and the text arrives as typed
     /// input (OnInput), which the input and the game's own listeners on the field take.</summary>

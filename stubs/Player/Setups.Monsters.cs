@@ -43,20 +43,24 @@ public static partial class Player
                 ((UILabel)Field(d, label).GetValue(d)).transform.parent = ((GameObject)Field(d, "recoveryObject").GetValue(d)).transform;
         });
 
-        // The coin box: its pages' grid three levels down in a clipped list (the buttons find the popup five parents up).
+        // The coin box: its pages' grid three levels down in a clipped list that drags and centres on a page (the
+        // buttons find the popup five parents up).
         Setup<PopupMonsterCoinBox>(b =>
         {
             if (makingParts) return;
             Transform list = Child<Transform>(b, "objectList");
             b.gridUIPanel.transform.parent = list;
             b.gridUIPanel.AddComponent<UIPanel>();
+            b.gridUIPanel.AddComponent<UIDraggablePanel>();
             b.gridCoinBoxBundle.transform.parent = b.gridUIPanel.transform;
+            Part(() => b.gridCoinBoxBundle.AddComponent<UICenterOnChildForBoxGrid>(), c => { Ref(c, "pmcb", b); Ref(c, "pmt", null); c.isCoinBoxMode = true; });
         });
         // Training lists the coin box's pages one level higher (its buttons find it four parents up).
         Setup<popupMonsterTraining>(t =>
         {
             if (makingParts) return;
             t.gridUIPanel.AddComponent<UIPanel>();
+            t.gridUIPanel.AddComponent<UIDraggablePanel>();
             t.gridCoinBoxBundle.transform.parent = t.gridUIPanel.transform;
             Part(() => t.gridCoinBoxBundle.AddComponent<UICenterOnChildForBoxGrid>(), c => { Ref(c, "pmcb", null); Ref(c, "pmt", t); });
             Set(t, "btnMaterials", MaterialSlots(t, "btnMaterials", t));

@@ -29,7 +29,7 @@ public class MonsterJobsTests
             Monster m = UserManager.Instance.monInfo.Values.Single();
             Assert.Equal(monsterDetailInfo.getMonsterName(10003), Label("monsterName"));
             Assert.Equal(UserManager.Instance.getUserPartyMonsterHPOnly(m).ToString(), Label("textHP"));
-            GameObject.Find("SkillBtns0").SendMessage("OnPress", true);  // held
+            Tap("SkillBtns0 1", 0.2);  // a look during the hold
             Assert.Equal(Text(SkillTableManager.Instance[m.Skill1].NameID), Label("txtSkillName"));
             Assert.Null(GameObject.Find("lblRecovery"));  // a healthy monster
         }, (a, s) => Give(a, s, 1, 10003));
@@ -40,12 +40,11 @@ public class MonsterJobsTests
     // A tap on a box of a list (held that long: a long press): the list's own collider takes it and finds the box by a raycast.
     static void TapBox<T>(Func<T, bool> which, int holdSeconds = 0) where T : Component => Tap(Box(which).gameObject, 0.5, holdSeconds);
 
-    // Drags the box's list down to the materials' page.
+    // A finger drags the box's list up to the materials' page (the last), where it settles.
     static void ScrollToItems()
     {
-        var box = Top<PopupMonsterCoinBox>();
-        box.gridUIPanel.GetComponent<UIPanel>().clipRange = new Vector4(0f, -Box<ItemBoxBundleNew>(b => true).currentCoinBoxPage * box.bundleHeight, 0f, 0f);
-        Player.Wait(0.2);
+        Assert.Equal("", Player.Run("drag prefabCoinBoxBundle(Clone) 0 " + Box<ItemBoxBundleNew>(b => true).currentCoinBoxPage * Top<PopupMonsterCoinBox>().bundleHeight));
+        Player.Wait(1);
     }
 
     [Fact]
@@ -63,6 +62,9 @@ public class MonsterJobsTests
             TapBox<ItemBoxButton>(b => b.itemID == 70001);
             Assert.NotNull(Top<popupItemSummon>());
             Assert.Equal(Text(MaterialManager.Instance[70001].NameID), Label("txt_Name"));
+            Tap("btnPopupClose");
+            TapBox<ItemBoxButton>(b => b.itemID == 70001, 1);
+            Assert.NotNull(Top<popupItemSummon>());  // the long press's, within the hold
         }, (a, s) => { s.Give(a, 10005, 3); s.Give(a, 70001, 4); });
     }
 

@@ -35,7 +35,7 @@ public class SocialJobsTests
             Tap("btnFriend", 1);
             Tap("btnFriendlist", 1);
             ListFriendList row = UnityEngine.Object.FindObjectsOfType(typeof(ListFriendList)).Cast<ListFriendList>().Single(r => r.GetFriend().Name == "Mina");
-            Tap(row.name);
+            Tap(row.name + "/txtUserName");  // the row's label: the row takes the touch
             Assert.Equal("Mina [LV 8]", Label("popupFriendInfo(Clone)/txtUserName"));
             Tap("btnDel");
             Tap("btnYes", 1);
