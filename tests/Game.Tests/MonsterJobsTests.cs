@@ -40,11 +40,11 @@ public class MonsterJobsTests
     // A tap on a box of a list (held that long: a long press): the list's own collider takes it and finds the box by a raycast.
     static void TapBox<T>(Func<T, bool> which, int holdSeconds = 0) where T : Component => Tap(Box(which).gameObject, 0.5, holdSeconds);
 
-    // A finger drags the box's list up to the materials' page (the last), where it settles.
+    // A finger drags the box's list up to the materials' page (the last).
     static void ScrollToItems()
     {
         Assert.Equal("", Player.Run("drag prefabCoinBoxBundle(Clone) 0 " + Box<ItemBoxBundleNew>(b => true).currentCoinBoxPage * Top<PopupMonsterCoinBox>().bundleHeight));
-        Player.Wait(1);
+        Player.Wait(0.5);
     }
 
     [Fact]
