@@ -43,10 +43,10 @@ public class KakaoNativeExtension : MonoBehaviour
 
 	public void updateTokenCache(string accessToken, string refreshToken)
 	{
-		if (string.IsNullOrEmpty(accessToken) || string.IsNullOrEmpty(refreshToken))
-			System.IO.File.Delete(CacheFile);
-		else
+		if (!string.IsNullOrEmpty(accessToken) && !string.IsNullOrEmpty(refreshToken))
 			System.IO.File.WriteAllLines(CacheFile, new[] { accessToken, refreshToken });
+		else if (hasValidTokenCache())
+			System.IO.File.Delete(CacheFile);
 	}
 
 	public void Login(Action onComplete, Action<string, string> onError)
