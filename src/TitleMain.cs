@@ -245,9 +245,14 @@ public class TitleMain : MonoBehaviour
 	{
 		if (newVersion != 0)
 		{
-			// A newer version is out: the phone's update banner, no login.
-			objSpeechBalloon.SetActive(false);
-			gameObject.AddComponent<popupYDUpdateBanner>();
+			// A newer version is out, no login: the phone's update banner, or the balloon says so without the YD ad view.
+			if (MT2.Instance.specs.SDK_YDADVIEW_001)
+			{
+				objSpeechBalloon.SetActive(false);
+				gameObject.AddComponent<popupYDUpdateBanner>();
+			}
+			else
+				lblSpeech.text = TextTableManager.Instance.getText(810708);
 		}
 		else if (error != (short)errorType.Success)
 		{
@@ -305,6 +310,7 @@ public class TitleMain : MonoBehaviour
 		case LoginKind.Facebook:
 			um.lastSelectLoginType = (int)MT2.LoginType.FACEBOOK;
 			um.FbGpAccessToken = FB.AccessToken;
+			um.FbGpUserId = FB.UserId;
 			nm.GetProxy().GetTokenCheckFbGp(HostID.HostID_Server, RmiContext.SecureReliableSend, (byte)MT2.LoginType.FACEBOOK, um.accountID.ToString(), um.FbGpAccessToken);
 			break;
 		}
@@ -419,6 +425,7 @@ public class TitleMain : MonoBehaviour
 		UserManager um = UserManager.Instance;
 		um.quests.Clear();
 		um.userInfo = user;
+		MT2.Instance.selectedCostume = user.TianaCostume;
 		// The refill clocks restart from the seconds the server reports.
 		DateTime now = DateTime.Now;
 		um.userInfo.LastTime = now + TimeSpan.FromSeconds(user.EnergySecond);
@@ -466,6 +473,7 @@ public class TitleMain : MonoBehaviour
 		um.SetCurrentDeckToMonInfoPartyIndex();
 
 		um.InitQuest(false);
+		um.isInited = true;
 	}
 
 	static bool OnRelogin(short error, User user, Dictionary<Guid, Monster> monsters, Dictionary<byte, List<int>> consumeList, Dictionary<int, short> collectionList, Dictionary<int, Consume> consumes, Dictionary<int, Property> props, short fp, Dictionary<byte, Dictionary<byte, Guid>> deckBundle)

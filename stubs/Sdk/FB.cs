@@ -8,6 +8,11 @@ public static class FB
 		get { return loggedOut ? string.Empty : LocalPlayer.Load().Get("accessToken"); }
 	}
 
+	public static string UserId
+	{
+		get { return loggedOut ? string.Empty : LocalPlayer.Load().Get("userId"); }
+	}
+
 	public static void Logout()
 	{
 		loggedOut = true;

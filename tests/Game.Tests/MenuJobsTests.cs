@@ -36,12 +36,13 @@ public class MenuJobsTests
             Menu();
             Tap("btnTiana");
             Assert.NotNull(Top<PopupTianaRoom>().GetComponentInChildren<PanelTianaBody>());
+            Assert.EndsWith("_151000", GameObject.Find("textureBody").GetComponent<UITexture>().mainTexture.name);  // the login's costume
             Tap("btnDress");
             Tap("151005");
             Assert.Equal(151005, Server(host).TianaCostume);
             Assert.Equal(151005, MT2.Instance.selectedCostume);
             Assert.NotNull(Top<PopupTianaRoom>());
-        }, (a, s) => s.Give(a, 151005, 1));
+        }, (a, s) => { s.Give(a, 151005, 1); a.User.TianaCostume = 151000; });
     }
 
     [Fact]

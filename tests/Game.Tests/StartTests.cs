@@ -158,8 +158,9 @@ public class StartTests : IDisposable
         PointTo(newer, newer.GatewayPort);
         Player.Load("Title", data);
         Choose("Kakao", "buttonStart");
-        Assert.True(Until(() => AndroidJavaObject.Calls.Exists(c => c.StartsWith("setPopupUpdateBanner("))));
+        Assert.True(Until(() => Player.Run("show").Contains("lblSpeech \"" + TextTableManager.Instance.getText(810708) + "\"")));
         Player.Wait(1);
+        Assert.DoesNotContain(AndroidJavaObject.Calls, c => c.StartsWith("setPopupUpdateBanner("));  // no YD ad view here
         Assert.Equal("Title", Application.loadedLevelName);
         Assert.Empty(EngineHost.Errors);
         newer.Stop();
@@ -221,6 +222,20 @@ public class StartTests : IDisposable
         Assert.True(InScene("LoadingFieldlabTowerFromTitle"));
         Assert.True(InScene("FieldLabTower", 20));
         Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void FacebookLoginShowsThePlayersIdInTheOptions()
+    {
+        Player.Load("Title", data);
+        Choose("USA", "buttonFacebookStart");
+        Assert.True(InScene("FieldLabTower", 20));
+        foreach (string button in new[] { "btnInventory", "btnOption" })
+        {
+            Player.Wait(0.5);
+            Assert.Equal("", Player.Run("tap " + button));
+        }
+        Assert.Contains("txtKakaoMembersipNumber \"100001\"", Player.Run("show"));  // the local player's Facebook id
     }
 
     [Fact]
