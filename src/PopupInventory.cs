@@ -170,9 +170,9 @@ public class PopupInventory : popupGameObject
 	void OnClickBtnNotice(GameObject go)
 	{
 		// The new notice is always queued; the older notice popup is added only outside the
-		// tutorial.
+		// tutorial, and only for the services whose web notice has an image.
 		PWManager.Instance.pwm.AddPopupNoticeNew(MT2.Instance.noticeText, false);
-		if(!TutorialManager.Instance.getIsTutorialMode()) {
+		if(!TutorialManager.Instance.getIsTutorialMode() && (MT2.Instance.serviceType == MT2.ServiceType.Japan || MT2.Instance.serviceType == MT2.ServiceType.USA)) {
 			PWManager.Instance.pwm.AddpopupNotice();
 		}
 		PWManager.Instance.pwm.executePopupSequence();

@@ -99,6 +99,7 @@ public class FieldLabTowerTests
             Tap("1001");
             Assert.Equal(1001, PWManager.Instance.pwm.TowerMainScript().currentTowerID);
             Assert.Equal(5, PWManager.Instance.pwm.TowerMainScript().towerFloorGrid.GetComponent<towerFloorGrid>().floorBtns.Length);
+            Assert.Matches(@"^ 0\d:\d\d $", Label("txtBattlePointRegenTime"));  // the countdown to the next BP
 
             Tap("btnBPPanel");
             Tap("1");
@@ -136,6 +137,9 @@ public class FieldLabTowerTests
             Tap("buttonRemindLater");
             Tap("btnConfirm");
             Assert.Empty(PWManager.Instance.pwm.popupSequenceList);
+            Tap("btnInventory");
+            Tap("btnNotice");  // a Kakao player: no web notice, it has an image only for Japan and USA
+            Assert.DoesNotContain(PWManager.Instance.pwm.popupSequenceList, p => p.GetComponent<PopupNotice>() != null);
         }, (a, s) =>
         {
             a.FpWhileAway = 20;
