@@ -28,12 +28,12 @@ public class PanelInfinitTower : MonoBehaviour
 	}
 
 	/// <summary>
-	/// ptg is the player's place as a percentage of all players, pos the place itself.
+	/// ptg is the player's place as a percentage of all players in hundredths (-1: not ranked), pos the place itself.
 	/// </summary>
 	public void RefreshFloor(TowerInfo towerInfo, short ptg, int pos, int totalUser)
 	{
 		setFloor(towerInfo);
-		lblRank.text = string.Format("{0} / {1} ({2}%)", pos, totalUser, ptg);
+		lblRank.text = ptg < 0 ? TextTableManager.Instance.getText(810042) : string.Format("{0} / {1} ({2}.{3:D2}%)", pos, totalUser, ptg / 100, ptg % 100);
 	}
 
 	private void setFloor(TowerInfo towerInfo)

@@ -389,7 +389,7 @@ public class popupBattleMonster : popupGameObject {
 		TweenAlpha.Begin(txtComboJudge.gameObject, popupBattleMonster_COMBO_FADEIN, 1f);
 		
 		txtComboJudge.text = string.Format("[FFFF00]{0} Combo![-]", comboCount);
-		txtComboDamagePercent.text = string.Format("+{0}% Damage", comboDamagePercent * 100);
+		txtComboDamagePercent.text = string.Format("+{0:G7}% Damage", comboDamagePercent * 100);
 		yield return new WaitForSeconds(popupBattleMonster_COMBO_SCREEN_STAY);
 		
 		TweenAlpha.Begin(txtComboDamagePercent.gameObject, popupBattleMonster_COMBO_FADEIN, 0f);
@@ -403,7 +403,7 @@ public class popupBattleMonster : popupGameObject {
 		TweenAlpha.Begin(txtComboJudge.gameObject, popupBattleMonster_COMBO_FADEIN, 1f);
 		
 		txtComboJudge.text = "[FF0000]Combo Failed[-]";
-		txtComboDamagePercent.text = string.Format("{0}% Damage", comboDamagePercent * 100);
+		txtComboDamagePercent.text = string.Format("{0:G7}% Damage", comboDamagePercent * 100);
 		// The fail label stays up longer than the success label.
 		yield return new WaitForSeconds(popupBattleMonster_COMBO_SCREEN_STAY + popupBattleMonster_COMBO_FADEIN + popupBattleMonster_COMBO_FADEOUT);
 		

@@ -21,17 +21,17 @@ public class BattleJobsTests
 
     static popupBattleMonster Battle => PWManager.Instance.pwm.popupBattleMonster.GetComponent<popupBattleMonster>();
 
-    // Tower, floor 1, the built-in helper (the last row), then the formation's battle button.
-    static void StartFloorOne()
+    // Tower, a floor (1 unless named), the built-in helper (the last row), then the formation's battle button.
+    static void StartFloor(int number = 1)
     {
-        ChooseHelperOnFloorOne();
+        ChooseHelperOnFloor(number);
         Tap("btnPopupBattle", 0.5);
     }
 
-    static void ChooseHelperOnFloorOne()
+    static void ChooseHelperOnFloor(int number = 1)
     {
         Tap("btnLabToTower");
-        floorBtn floor = PWManager.Instance.pwm.TowerMainScript().towerFloorGrid.GetComponent<towerFloorGrid>().floorBtns.First(f => f.towerInfo?.Floor == 1);
+        floorBtn floor = PWManager.Instance.pwm.TowerMainScript().towerFloorGrid.GetComponent<towerFloorGrid>().floorBtns.First(f => f.towerInfo?.Floor == number);
         Tap(floor.gameObject, 1);
         Tap(Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject);
     }
@@ -50,7 +50,7 @@ public class BattleJobsTests
     {
         InLab(host =>
         {
-            ChooseHelperOnFloorOne();
+            ChooseHelperOnFloor();
             Assert.Equal("Tower of Beginnings", Label("txtTowerName"));
             Assert.Equal("Tiana [LV 1]", Label("listBattleFriendList/txtUserName"));
             Assert.Equal("Moss Slime", Label("enemyMonsterInfo/txtMonName"));
@@ -68,14 +68,18 @@ public class BattleJobsTests
     {
         InLab(host =>
         {
-            StartFloorOne();
+            StartFloor(16);  // an enemy that outlasts two strikes
             TapInWindow();
             Player.Wait(0.5);
             Assert.Equal("[FFFF00]1 Combo![-]", Label("txtComboJudge"));
             Assert.False(GameObject.Find("largeBtnForBattle").GetComponent<BoxCollider>().enabled);
             Player.Wait(2.5);
-            Assert.NotEqual("750/750", Label("txtEnemyHP"));
-        }, Party(1));
+            Assert.NotEqual("3000/3000", Label("txtEnemyHP"));
+            TapInWindow();
+            TapInWindow();
+            Player.Wait(0.5);
+            Assert.Equal("+15% Damage", Label("txtComboDamagePercent"));  // 3 x 5%, as Mono printed the float
+        }, (a, s) => { Party(1)(a, s); a.SetProp(1000, 16); });
     }
 
     [Fact]
@@ -83,7 +87,7 @@ public class BattleJobsTests
     {
         InLab(host =>
         {
-            StartFloorOne();
+            StartFloor();
             TapInWindow();
             Player.Wait(4);
             Assert.Equal(2, UserManager.Instance.propDict[1000].Value);
@@ -101,7 +105,8 @@ public class BattleJobsTests
             Tap("btnConfirm");  // the fever time of level 5 and up
             Tap("BannerList(Clone)", 1);
             Assert.Equal(6001, PWManager.Instance.pwm.TowerMainScript().currentTowerID);
-            Assert.Equal("1", Label("lblFloor"));
+            Assert.Equal("3", Label("lblFloor"));
+            Assert.Equal("4 / 5 (80.00%)", Label("lblRank"));  // 4th of the 5 on the ranking: ptg comes in hundredths of a percent
             Tap("btnBattle", 1);
             Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject.SendMessage("OnClick");
             Player.Wait(0.5);
@@ -112,6 +117,7 @@ public class BattleJobsTests
         {
             Party(20)(a, s);
             a.User.Lv = 5;
+            a.SetProp(6001, 3);  // floors 1 and 2 cleared
             s.Notice = ""; s.OnTimeEvent = null; s.OneTimeItem = null;  // no start popups but the fever time
         }, ShippedWorld);
     }
