@@ -115,15 +115,15 @@ public class PopupSales : popupGameObject
 			PWManager.Instance.pwm.executePopupSequence();
 			UserManager.Instance.SetConsume( consume );
 			if(gachaID == (int)GachaType.FriendShip) {
-				// Only the local copy is reduced, by 100 FP, 30 tokens or one ticket 150005, and
+				// Only the local copy is reduced, by the GlobalConst prices or one ticket 150005, and
 				// each is clamped at 0. The server reply in GetGachaInfoDelegate overwrites these
 				// values.
-				UserManager.Instance.userInfo.FP -= 100;
+				UserManager.Instance.userInfo.FP -= GlobalConst.GACHA_FRIENDSHIP_PRICE;
 				if( UserManager.Instance.userInfo.FP < 0) {
 					UserManager.Instance.userInfo.FP = 0;
 				}
 			} else if(gachaID == (int)GachaType.Token) {
-				UserManager.Instance.userInfo.Token -= 30;
+				UserManager.Instance.userInfo.Token -= GlobalConst.GACHA_TOKEN_PRICE;
 				if( UserManager.Instance.userInfo.Token < 0 ) {
 					UserManager.Instance.userInfo.Token = 0;
 				}

@@ -119,6 +119,7 @@ public class ShopJobsTests
             Assert.Equal(monsterDetailInfo.getMonsterName(coin), Label("labelObtain"));
             Assert.Equal(15, Server(host).Token);
             Tap("buttonConfirm");
+            Assert.Equal("15", Label("labelCurrentToken"));
             Tap("buttonClose");
             Assert.NotNull(Top<PopupShop>());
         }, (a, s) => { a.User.Token = 20; a.User.FP = 300; });
