@@ -94,13 +94,13 @@ namespace GameServer
                 return p.r_PlayGacha3(r, R, error, drawn, gachaID, mileage, reward > 0 ? WingTicket.GACHA_BLUE_TICKET_ID : 0, reward);
             };
 
-            // Coupons the world holds, each once per account.
+            // Coupons the world holds, each once per account; the reward goes to the gift box (Text_Table 902 "Reward for {0}: {1}.").
             stub.UseCoupon = (r, c, acc, code) =>
             {
                 Account a = A(r, acc);
                 if (code == null || !S.Coupons.TryGetValue(code, out Consume coupon)) return p.r_UseCoupon(r, R, (short)errorType.NoEnrollUser, 0, 0);
                 if (!a.Granted.Add("coupon " + code)) return p.r_UseCoupon(r, R, (short)errorType.ItemGiving, 0, 0);
-                S.Give(a, coupon.ClassID, coupon.Count);
+                GiftTo(a, 0, string.Empty, coupon.ClassID, coupon.Count, 902, code);
                 return p.r_UseCoupon(r, R, OK, coupon.ClassID, (short)coupon.Count);
             };
             // The one-time offer the world holds, with its seconds left.

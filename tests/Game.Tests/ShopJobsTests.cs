@@ -134,12 +134,16 @@ public class ShopJobsTests
             Assert.Equal("", Player.Run("type inputCoupon WELCOME"));
             Tap("btnOK");
             Assert.Equal(string.Format(Text(810422), Text(ItemTableManager.Instance.itemInfoDict[150000].ItemNameID), 5), Top<popupCommon>().txtMessage.text);
-            Assert.Equal(8, host.Account(UserManager.Instance.accountID).Consumes[150000].Count);
             Tap("btnConfirm");
             Tap("btnCoupon");
             Assert.Equal("", Player.Run("type inputCoupon WELCOME"));
             Tap("btnOK");
             Assert.Equal(Text(810725), Top<popupCommon>().txtMessage.text);
+            Tap("btnConfirm");
+            Tap("PopupCouponInput(Clone)/btnDlgClose");
+            Tap("btnDlgClose");
+            Tap("btnGiftBox", 1);  // the reward waits in the gift box, once
+            Tap("ListGiftList(Clone)", 1);
             Assert.Equal(8, host.Account(UserManager.Instance.accountID).Consumes[150000].Count);
         }, (a, s) => { s.Notice = ""; s.OnTimeEvent = null; s.OneTimeItem = null; }, ShippedWorld);  // the shipped coupon, no start popups
     }
