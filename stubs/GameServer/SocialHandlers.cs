@@ -115,9 +115,10 @@ namespace GameServer
                 Account a = A(r, acc);
                 return p.r_GetMessageList(r, R, OK, a.Mail.Where(m => last == 0 || m.IDX < last).OrderByDescending(m => m.IDX).Take(count).ToDictionary(m => m.IDX), a.Mail.Count);
             };
+            // The client names a friend by id and anyone else by name alone (id 0).
             stub.SendMessage = (r, c, acc, targetIDX, targetName, text) =>
             {
-                Account a = A(r, acc), to = S.Find(targetIDX) ?? S.ByName(targetName);
+                Account a = A(r, acc), to = targetIDX == 0 ? S.ByName(targetName) : S.Find(targetIDX);
                 if (to == null || to == a) return p.r_SendMessage(r, R, (short)errorType.NoEnrollUser);
                 Alert(to, GameServer.Alert.Message, S.AddMail(to, a, text ?? string.Empty).IDX);
                 return p.r_SendMessage(r, R, OK);

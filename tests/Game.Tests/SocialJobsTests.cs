@@ -89,6 +89,11 @@ public class SocialJobsTests
             Tap("btnSend", 1);
             Assert.Equal("Thanks", host.Read(s => s.ByName("Mina").Mail.Last().Msg));
             Tap("btnConfirm");
+            Assert.Equal("", Player.Run("type txtFriendUserName Nobody"));  // a name no player has: refused
+            Assert.Equal("", Player.Run("type popupMessageSend(Clone)/txtMessage Hi"));
+            Tap("btnSend", 1);
+            Assert.Equal(Text(810100), Top<popupCommon>().txtMessage.text);
+            Tap("btnConfirm");
             Tap("popupMessageSend(Clone)/btnClose");
             Tap("btnMsgDelete");
             Tap("btnYes", 1);
