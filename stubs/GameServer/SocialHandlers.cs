@@ -48,10 +48,15 @@ namespace GameServer
             return type == 30 || type == 51 || type == 60 || a.Count(classID) + count <= Rules.MaxCount;
         }
 
-        KatokFriend Kakao(KatokFriend k)
+        Account KakaoPlayer(string kakaoId) { return S.Accounts.Values.FirstOrDefault(x => x.KakaoUserId == kakaoId && !string.IsNullOrEmpty(kakaoId)); }
+
+        // A Kakao friend as the client compares it: the Kakao user id of a friend who plays (-1: none) and the viewer's
+        // last gift to them (none: the empty date).
+        KatokFriend Kakao(Account viewer, KatokFriend k)
         {
-            Account f = S.Accounts.Values.FirstOrDefault(x => x.KakaoUserId == k.HashedIDX && !string.IsNullOrEmpty(k.HashedIDX));
-            k.FriendAccountIDX = f == null ? -1 : f.User.AccountIDX;
+            Account f = KakaoPlayer(k.HashedIDX);
+            k.FriendAccountIDX = f == null ? -1 : long.Parse(f.KakaoUserId);
+            k.SendGiftDate = viewer.KakaoGiftSent.TryGetValue(k.FriendAccountIDX, out DateTime sent) ? sent : new DateTime();
             k.Level = f == null ? (short)0 : f.User.Lv;
             k.NickMonta = f == null ? string.Empty : f.User.NickName;
             k.NickName = k.NickName ?? string.Empty;
@@ -170,18 +175,18 @@ namespace GameServer
             };
 
             // Kakao: the account's talk friends by hashed id; a game account is found by its Kakao id.
-            stub.RequestFriendKakao = (r, c, acc) => p.r_RequestFriendKakao(r, R, OK, A(r, acc).Kakao.Values.Select(Kakao).ToList());
+            stub.RequestFriendKakao = (r, c, acc) => { Account a = A(r, acc); return p.r_RequestFriendKakao(r, R, OK, a.Kakao.Values.Select(k => Kakao(a, k)).ToList()); };
             stub.SignupFriendKakao = (r, c, acc, list) =>
             {
                 Account a = A(r, acc);
-                foreach (KatokFriend k in list) { k.CanInvite = 0; a.Kakao[k.HashedIDX ?? string.Empty] = Kakao(k); }
+                foreach (KatokFriend k in list) { k.CanInvite = 0; a.Kakao[k.HashedIDX ?? string.Empty] = Kakao(a, k); }
                 List<KatokFriend> joined = list.Where(k => k.FriendAccountIDX > 0).ToList();
                 return p.r_SignupFriendKakao(r, R, OK, joined, joined.Count, 0, 0);
             };
             stub.AddFriendKakao = (r, c, acc, list) =>
             {
                 Account a = A(r, acc);
-                foreach (KatokFriend k in list) a.Kakao[k.HashedIDX ?? string.Empty] = Kakao(k);
+                foreach (KatokFriend k in list) a.Kakao[k.HashedIDX ?? string.Empty] = Kakao(a, k);
                 return p.r_AddFriendKakao(r, R, OK, list.Count);
             };
             stub.DelFriendKakao = (r, c, acc, list) =>
@@ -193,7 +198,7 @@ namespace GameServer
             stub.EventFriendKakao = (r, c, acc) =>
             {
                 Account a = A(r, acc);
-                return p.r_EventFriendKakao(r, R, OK, a.KakaoInvites, a.Kakao.Values.Select(Kakao).Count(k => k.FriendAccountIDX > 0));
+                return p.r_EventFriendKakao(r, R, OK, a.KakaoInvites, a.Kakao.Values.Select(k => Kakao(a, k)).Count(k => k.FriendAccountIDX > 0));
             };
             stub.InviteFriendKakao = (r, c, acc, friend) =>
             {
@@ -204,12 +209,13 @@ namespace GameServer
                 a.KakaoInvites++;
                 return p.r_InviteFriendKakao(r, R, OK, friend, a.KakaoInvites, 0, 0);
             };
-            stub.AddFriendFromFriendKakao = (r, c, acc, friendIDX) => p.r_AddFriendFromFriendKakao(r, R, RequestFriend(A(r, acc), friendIDX), friendIDX);
-            stub.DelFriendFromFriendKakao = (r, c, acc, friendIDX) => p.r_DelFriendFromFriendKakao(r, R, RemoveFriend(A(r, acc), friendIDX), friendIDX);
+            // The Kakao calls name a friend by their Kakao user id.
+            stub.AddFriendFromFriendKakao = (r, c, acc, friendIDX) => p.r_AddFriendFromFriendKakao(r, R, RequestFriend(A(r, acc), KakaoPlayer(friendIDX.ToString())?.User.AccountIDX ?? -1), friendIDX);
+            stub.DelFriendFromFriendKakao = (r, c, acc, friendIDX) => p.r_DelFriendFromFriendKakao(r, R, RemoveFriend(A(r, acc), KakaoPlayer(friendIDX.ToString())?.User.AccountIDX ?? -1), friendIDX);
             // Giving points: first a check (1 when the receiver blocks gifts), then the gift itself, once a day per friend.
             stub.SendGiftFriendKakao = (r, c, acc, friendIDX, check) =>
             {
-                Account a = A(r, acc), f = S.Find(friendIDX);
+                Account a = A(r, acc), f = KakaoPlayer(friendIDX.ToString());
                 if (f == null) return p.r_SendGiftFriendKakao(r, R, (short)errorType.NoEnrollUser, friendIDX, check, 0, 0);
                 if (check == 1) return p.r_SendGiftFriendKakao(r, R, f.User.KatokGiftBlocked == 1 ? (short)1 : OK, friendIDX, check, 0, 0);
                 if (a.KakaoGiftSent.ContainsKey(friendIDX) && (DateTime.Now - a.KakaoGiftSent[friendIDX]).TotalDays < 1)

@@ -152,15 +152,21 @@ public class SocialJobsTests
             Tap("btnNewMessageWrite", 2);
             Tap("gridListFriend/FRIEND_0/btnGivePoint");
             Tap("btnYes", 2);
-            Assert.Single(host.Account(100002).Gifts);
+            Assert.Single(host.Read(s => s.ByName("FriendTwo").Gifts));
             Tap("popupCommon(Clone)/btnConfirm");
             Tap("gridListFriend/FRIEND_0/btnAddGameFriend");
             Tap("btnYes", 1);
-            Assert.True(Me(host).Friends.ContainsKey(100002));
+            Assert.True(Me(host).Friends.ContainsKey(host.Read(s => Id(s, "FriendTwo"))));
             Tap("popupCommon(Clone)/btnConfirm");
             Tap("popupKakaoSendagift(Clone)/btnConfirm");
             Tap("btnYes", 1);
             Assert.Equal(1, Server(host).KatokGiftBlocked);
-        }, (a, s) => a.Kakao["100002"] = new KatokFriend { HashedIDX = "100002", NickName = "FriendTwo" });
+        }, (a, s) =>
+        {
+            Account two = s.ByName("FriendTwo");  // a Kakao friend who plays, under a game account id of their own
+            s.Accounts.Remove(two.User.AccountIDX);
+            s.Accounts.Add(two.User.AccountIDX = s.NextAccount++, two);
+            a.Kakao["100002"] = new KatokFriend { HashedIDX = "100002", NickName = "FriendTwo", SendGiftDate = DateTime.Now };  // as the client signs it up
+        });
     }
 }
