@@ -48,7 +48,8 @@ namespace GameServer
                 return p.r_UnLockNewSlot(r, R, OK, u);
             };
 
-            // Summon from a held coin: the coin and the monster's summon gems (SC*) are spent; needs a free slot.
+            // Summon from a held coin: the coin and the monster's summon gems (SC*) are spent; needs a free slot. The client's
+            // slot is the monster's summon order.
             stub.MonsterSummon = (r, c, acc, itemIDX, classID, slot) =>
             {
                 Account a = A(r, acc);
@@ -59,6 +60,7 @@ namespace GameServer
                 if (!S.HasGems(u, m.SCFire, m.SCEarth, m.SCAir, m.SCWater, m.SCSoul)) return p.r_MonsterSummon(r, R, Failed, new Monster(), u);
                 S.PayGems(u, m.SCFire, m.SCEarth, m.SCAir, m.SCWater, m.SCSoul);
                 S.Take(a, classID, 1);
+                m.Slot = slot;
                 a.Monsters.Add(m.MonsterIDX, m);
                 return p.r_MonsterSummon(r, R, OK, S.MonstersOf(a)[m.MonsterIDX], u);
             };

@@ -77,11 +77,12 @@ public class MonsterJobsTests
             Tap("btnMonSummon");
             Assert.NotNull(Top<popupMonsterSummonSuccess>());
             Assert.Equal(monsterDetailInfo.getMonsterName(10003), Label("lblMonName"));
-            Assert.Equal(10003, Mine(host).Monsters.Values.Single().ClassID);
+            Assert.Equal(1, Mine(host).Monsters.Values.Single(m => m.ClassID == 10003).Slot);  // summoned after the one held
             Assert.Equal(1, Mine(host).Count(10003));
-            Assert.Equal(1, UserManager.Instance.monInfo.Count);
+            Assert.Equal(2, UserManager.Instance.monInfo.Count);
         }, (a, s) =>
         {
+            Give(a, s, 0, 10000);
             s.Give(a, 10003, 2);
             a.User.FireGem = a.User.EarthGem = a.User.AirGem = a.User.WaterGem = a.User.SoulGem = 500;
         });
