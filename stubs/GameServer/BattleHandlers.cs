@@ -167,12 +167,12 @@ namespace GameServer
                 return p.r_TowerClear(r, R, OK, token, next);
             };
 
-            // Helpers: the friends, then other players who are not friends yet; in the tutorial its helper, Tiana, alone.
+            // Helpers: the friends, then other players who are not friends yet; none in the tutorial. Tiana is the client's own row.
             stub.GetBattleFriendList = (r, c, acc) =>
             {
                 Account a = A(r, acc);
-                if (a.Prop(Rules.TutorialProp) != -1) return p.r_GetBattleFriendList(r, R, OK, new List<Friend> { S.FriendView(a, S.Find(Rules.TianaAccount)) });
-                IEnumerable<Account> friends = a.Friends.Keys.Select(S.Find).Where(f => f != null);
+                if (a.Prop(Rules.TutorialProp) != -1) return p.r_GetBattleFriendList(r, R, OK, new List<Friend>());
+                IEnumerable<Account> friends = a.Friends.Keys.Where(id => id != Rules.TianaAccount).Select(S.Find).Where(f => f != null);
                 IEnumerable<Account> others = S.Accounts.Values.Where(o => o != a && !a.Friends.ContainsKey(o.User.AccountIDX) && o.User.AccountIDX != Rules.TianaAccount).Take(5);
                 return p.r_GetBattleFriendList(r, R, OK, friends.Concat(others).Where(f => f.Leader() != null).Select(f => S.FriendView(a, f)).ToList());
             };

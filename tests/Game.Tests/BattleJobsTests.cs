@@ -53,6 +53,7 @@ public class BattleJobsTests
             ChooseHelperOnFloorOne();
             Assert.Equal("Tower of Beginnings", Label("txtTowerName"));
             Assert.Equal("Tiana [LV 1]", Label("listBattleFriendList/txtUserName"));
+            Assert.Single(Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>(true), r => r.transform.parent.name == "gridBattleFriendList" && r.GetFriend().ClassID == 29999);
             Assert.Equal("Moss Slime", Label("enemyMonsterInfo/txtMonName"));
             Tap("btnPopupBattle", 0.5);
             Assert.Equal(9, Server(host).Bp);
@@ -60,7 +61,7 @@ public class BattleJobsTests
             Assert.True(Battle.gameObject.activeSelf);
             Assert.Equal("Moss Slime", Label("popupBattleMonster/txtMonName"));
             Assert.Equal("750/750", Label("txtEnemyHP"));
-        }, Party(1));
+        }, (a, s) => { Party(1)(a, s); s.MakeFriends(a, s.Find(Rules.TianaAccount)); });  // her own row lists her, not the friends
     }
 
     [Fact]

@@ -249,6 +249,7 @@ public class MenuJobsTests
             Comments(6);
             Taps("btnSelectFirstFloor", "btnFriendTianaSelect");
             Assert.Equal("Tiana [LV 1]", Label("listBattleFriendList/txtUserName"));
+            Assert.Contains(Text(SkillTableManager.Instance[90360].DescriptionID), Label("listBattleFriendList/txtLeaderSkill"));  // the client's own Tiana
             Taps("btnMonsterSelectConfirm");
             Until("btnBattleGetCoinConfirm", () => { Player.Run("tap largeBtnForBattle"); Player.Wait(0.3); });
             Taps("btnBattleGetCoinConfirm", "btnExpConfirm", "btnFriendInviteYes", "btnFriendInviteConfirm");
