@@ -40,6 +40,13 @@ namespace GameServer
             return t;
         }
 
+        // A figure raised by the world's running server events of a type (MT2.serverEventDataGet's ratio), rounded down.
+        long Raised(long value, ServerEventDataType type)
+        {
+            long now = DateTime.Now.Ticks;
+            return value * (100 + S.ServerEvents.Where(e => e.serverEventType == (byte)type && e.startTime <= now && now < e.endTime).Sum(e => e.percentIncrease)) / 100;
+        }
+
         int FloorCount(int towerID) { return T.Tower.ContainsKey(towerID) ? T.Tower[towerID].Count : 0; }
 
         // Players by the floor reached in an event tower (its property: the next floor), best first.
@@ -100,15 +107,15 @@ namespace GameServer
                 if (t == null) return p.r_BattleResult(r, R, Failed, 0, new Consume(), false, S.Regen(a), 0, 0, new Friend(), Empty<Guid, Monster>(), Empty<int, Consume>());
                 int towerID = t.TowerID, floor = t.Floor, type = EventType(towerID);
                 if (potions < a.Count(150000)) S.Take(a, 150000, a.Count(150000) - Math.Max(0, potions));
-                bool levelUp = S.AddExp(a, t.Exp);
+                bool levelUp = S.AddExp(a, Raised(t.Exp, ServerEventDataType.USER_EXP_UP));
                 string[] row = type == -1 ? T.Tower[towerID][floor - 1] : null;
-                Dictionary<Guid, Monster> monsters = ApplyParty(a, party, row != null ? Table.N(row, 36) : t.Exp);
+                Dictionary<Guid, Monster> monsters = ApplyParty(a, party, Raised(row != null ? Table.N(row, 36) : t.Exp, ServerEventDataType.MONSTER_EXP_UP));
 
                 // The drop: the monster coin by its rate (always in the tutorial's battle, whose next step confirms it), else the first item, else the second.
                 Consume reward = new Consume();
-                if (t.DropMonster > 0 && (a.Prop(Rules.TutorialProp) != -1 || S.Rng.Next(100) < t.MonsterDropRate)) reward = S.Give(a, t.DropMonster, 1);
-                else if (t.DropItem1 > 0 && S.Rng.Next(100) < t.Item1DropRate) reward = S.Give(a, t.DropItem1, 1);
-                else if (t.DropItem2 > 0 && S.Rng.Next(100) < t.Item2DropRate) reward = S.Give(a, t.DropItem2, 1);
+                if (t.DropMonster > 0 && (a.Prop(Rules.TutorialProp) != -1 || S.Rng.Next(100) < Raised(t.MonsterDropRate, ServerEventDataType.ITEM_DROP_UP))) reward = S.Give(a, t.DropMonster, 1);
+                else if (t.DropItem1 > 0 && S.Rng.Next(100) < Raised(t.Item1DropRate, ServerEventDataType.ITEM_DROP_UP)) reward = S.Give(a, t.DropItem1, 1);
+                else if (t.DropItem2 > 0 && S.Rng.Next(100) < Raised(t.Item2DropRate, ServerEventDataType.ITEM_DROP_UP)) reward = S.Give(a, t.DropItem2, 1);
 
                 // Progress: the tower's property is the next floor to clear (-1 once TowerClear has been answered).
                 int progress = a.Prop(towerID);

@@ -90,7 +90,7 @@ namespace GameServer
                         m.Skill1 = NextSkill(m.Skill1); m.Skill2 = NextSkill(m.Skill2); m.Skill3 = NextSkill(m.Skill3); m.LeaderSkill = NextSkill(m.LeaderSkill);
                     }
                 }
-                S.AddMonsterExp(m, exp);
+                S.AddMonsterExp(m, Raised(exp, ServerEventDataType.MONSTER_EXP_UP));
                 return p.r_MonsterTraining(r, R, OK, before, m, coins.Keys.ToDictionary(k => k, k => S.Held(a, k)));
             };
 

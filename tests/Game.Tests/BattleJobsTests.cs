@@ -89,9 +89,15 @@ public class BattleJobsTests
             Player.Wait(4);
             Assert.Equal(2, UserManager.Instance.propDict[1000].Value);
             Assert.Equal(2, host.Account(UserManager.Instance.accountID).Prop(1000));
-            Assert.Equal(13, Server(host).Exp);
+            Assert.Equal(19, Server(host).Exp);  // 13, +50 % by the running server event
+            Assert.Equal(1, host.Account(UserManager.Instance.accountID).Count(10001));  // its 30 % coin drop, x 3.5
             Assert.NotNull(PWManager.Instance.pwm.popupSequenceList[0].GetComponent<popupObtainExp>());
-        }, Party(40));
+        }, (a, s) =>
+        {
+            Party(40)(a, s);
+            s.ServerEvents.Add(new ServerEventData { serverEventType = 1, percentIncrease = 50, endTime = DateTime.MaxValue.Ticks });
+            s.ServerEvents.Add(new ServerEventData { serverEventType = 4, percentIncrease = 250, endTime = DateTime.MaxValue.Ticks });
+        });
     }
 
     [Fact]

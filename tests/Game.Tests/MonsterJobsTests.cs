@@ -157,18 +157,20 @@ public class MonsterJobsTests
             Tap("btnTraining", 1);
             ScrollToItems();
             TapBox<ItemBoxButton>(b => b.itemID == 70002);
-            Assert.Equal(string.Format(Text(810258), 400), Label("txtTrainigExp"));
+            Assert.Equal(string.Format(Text(810258), 600), Label("txtTrainigExp"));  // 400, +50 % by the running server event
             Tap("btnCarryOut");
             Tap("BtnYes", 3);
             Assert.NotNull(Top<popupMonsterTrainingSuccess>());
             Monster m = Mine(host).Monsters.Values.Single();
             Assert.True(m.Level > 1);
+            Assert.Equal(600, m.Exp);
             Assert.Equal(0, Mine(host).Count(70002));
             Assert.Equal(m.Level, UserManager.Instance.monInfo[m.MonsterIDX].Level);
         }, (a, s) =>
         {
             Give(a, s, 1, 10003);
             s.Give(a, 70002, 1);
+            s.ServerEvents.Add(new ServerEventData { serverEventType = 2, percentIncrease = 50, endTime = DateTime.MaxValue.Ticks });
             a.User.FireGem = a.User.EarthGem = a.User.AirGem = a.User.WaterGem = a.User.SoulGem = 500;
         });
     }
