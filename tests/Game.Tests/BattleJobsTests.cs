@@ -53,6 +53,7 @@ public class BattleJobsTests
             ChooseHelperOnFloor();
             Assert.Equal("Tower of Beginnings", Label("txtTowerName"));
             Assert.Equal("Tiana [LV 1]", Label("listBattleFriendList/txtUserName"));
+            Assert.Single(Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>(true), r => r.transform.parent.name == "gridBattleFriendList" && r.GetFriend().ClassID == 29999);
             Assert.Equal("Moss Slime", Label("enemyMonsterInfo/txtMonName"));
             Tap("btnPopupBattle", 0.5);
             Assert.Equal(9, Server(host).Bp);
@@ -60,7 +61,7 @@ public class BattleJobsTests
             Assert.True(Battle.gameObject.activeSelf);
             Assert.Equal("Moss Slime", Label("popupBattleMonster/txtMonName"));
             Assert.Equal("750/750", Label("txtEnemyHP"));
-        }, Party(1));
+        }, (a, s) => { Party(1)(a, s); s.MakeFriends(a, s.Find(Rules.TianaAccount)); });  // her own row lists her, not the friends
     }
 
     [Fact]
@@ -92,9 +93,15 @@ public class BattleJobsTests
             Player.Wait(4);
             Assert.Equal(2, UserManager.Instance.propDict[1000].Value);
             Assert.Equal(2, host.Account(UserManager.Instance.accountID).Prop(1000));
-            Assert.Equal(13, Server(host).Exp);
+            Assert.Equal(19, Server(host).Exp);  // 13, +50 % by the running server event
+            Assert.Equal(1, host.Account(UserManager.Instance.accountID).Count(10001));  // its 30 % coin drop, x 3.5
             Assert.NotNull(PWManager.Instance.pwm.popupSequenceList[0].GetComponent<popupObtainExp>());
-        }, Party(40));
+        }, (a, s) =>
+        {
+            Party(40)(a, s);
+            s.ServerEvents.Add(new ServerEventData { serverEventType = 1, percentIncrease = 50, endTime = DateTime.MaxValue.Ticks });
+            s.ServerEvents.Add(new ServerEventData { serverEventType = 4, percentIncrease = 250, endTime = DateTime.MaxValue.Ticks });
+        });
     }
 
     [Fact]
