@@ -253,8 +253,8 @@ namespace GameServer
             {
                 Account a = A(r, acc);
                 User u = S.Regen(a);
-                if (T.TypeOf(classID) != 41 || u.Bp >= u.MaxBp || !S.Take(a, classID, 1)) return p.r_UseBpPotion(r, R, (short)errorType.UnknownError, u.Bp, S.Held(a, classID));
-                u.Bp = (short)Math.Min(u.MaxBp, u.Bp + Rules.BpPotionBp);
+                if (!Rules.BpPotions.TryGetValue(classID, out int bp) || u.Bp >= u.MaxBp || !S.Take(a, classID, 1)) return p.r_UseBpPotion(r, R, (short)errorType.UnknownError, u.Bp, S.Held(a, classID));
+                u.Bp = (short)Math.Min(u.MaxBp, u.Bp + bp);
                 return p.r_UseBpPotion(r, R, OK, u.Bp, S.Held(a, classID));
             };
         }
