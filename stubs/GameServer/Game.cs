@@ -109,11 +109,12 @@ namespace GameServer
 
         // ---- the operator's pushes to the players online, one command a line (the GameServer's standard input) ----
 
-        public const string Usage = "commands: push message TEXT | push item CLASSID COUNT | push gift CLASSID COUNT TEXT | push event TYPE PERCENT HOURS";
+        public const string Usage = "commands: push message TEXT | push item CLASSID COUNT | push gift CLASSID COUNT TEXT | push event TYPE PERCENT HOURS | push raid RAIDID";
 
         // push message: r_ShortMessage2 (the ticker, Text_Table 909 "{0}"); push item: r_Item (the item credited);
         // push gift: a gift with its r_NewAlert (Text_Table 902 "Reward for {0}: {1}."); push event: r_GetServerEventDataList
-        // (ServerEventDataType TYPE, +PERCENT %, from now for HOURS).
+        // (ServerEventDataType TYPE, +PERCENT %, from now for HOURS); push raid: a guerrilla raid (raid_table raidType 0), owned
+        // by no account, with its r_RaidNotification.
         public string Command(string line)
         {
             string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -138,6 +139,10 @@ namespace GameServer
                     serverEventID = S.ServerEvents.Count + 1, serverEventName = ((ServerEventDataType)int.Parse(arg[0])).ToString(), serverEventType = byte.Parse(arg[0]),
                     percentIncrease = short.Parse(arg[1]), startTime = DateTime.Now.Ticks, endTime = DateTime.Now.AddHours(hours).Ticks,
                 });
+                break;
+            case "raid" when int.TryParse(w[2], out int raidID) && T.Raid.ContainsKey(raidID) && Table.N(T.Raid[raidID], 1) == 0:
+                Raid raid = S.NewRaid(-1, raidID);
+                foreach (Account a in online) p.r_RaidNotification(a.Host, R, OK, new Dictionary<byte, List<int>> { { 0, new List<int> { raid.IDX } } });
                 break;
             default:
                 return Usage;

@@ -8,17 +8,20 @@ namespace GameServer
 {
     public partial class Game
     {
-        // A raid is seen by its owner, the owner's friends and everyone who attacked it.
-        bool Sees(Account a, Raid raid) { return raid.Owner == a.User.AccountIDX || a.Friends.ContainsKey(raid.Owner) || raid.Damage.ContainsKey(a.User.AccountIDX); }
+        // A guerrilla (NORMAL) raid, raid_table raidType 0, is the operator's: everyone sees it.
+        bool Guerrilla(Raid raid) { return Table.N(T.Raid[raid.RaidID], 1) == 0; }
 
-        // RaidType 1 = own (personal) raid, 2 = a friend's; state 0 running (EndTime = seconds left), 1 over.
+        // A raid is seen by its owner, the owner's friends and everyone who attacked it.
+        bool Sees(Account a, Raid raid) { return Guerrilla(raid) || raid.Owner == a.User.AccountIDX || a.Friends.ContainsKey(raid.Owner) || raid.Damage.ContainsKey(a.User.AccountIDX); }
+
+        // RaidType 0 = guerrilla, 1 = own (personal) raid, 2 = a friend's; state 0 running (EndTime = seconds left), 1 over.
         RaidList RaidView(Account a, Raid raid)
         {
             Account owner = S.Find(raid.Owner);
             return new RaidList
             {
                 RaidIDX = raid.IDX, RaidID = raid.RaidID, MonsterID = raid.MonsterID, Grade = (byte)Table.N(T.Raid[raid.RaidID], 3),
-                Name = owner?.User.NickName ?? string.Empty, RaidType = (byte)(raid.Owner == a.User.AccountIDX ? 1 : 2),
+                Name = owner?.User.NickName ?? string.Empty, RaidType = (byte)(Guerrilla(raid) ? 0 : raid.Owner == a.User.AccountIDX ? 1 : 2),
                 CurrentHp = raid.PartHp.Values.Sum(), TotalHp = T.RaidPart.Where(x => Table.N(x, 0) == raid.RaidID).Sum(x => (long)Table.N(x, 3)),
                 CreateTime = (int)(DateTime.Now - raid.Created).TotalSeconds, EndTime = Math.Max(0, (int)(raid.Ends - DateTime.Now).TotalSeconds),
                 state = (byte)(raid.Over ? 1 : 0),
@@ -37,7 +40,13 @@ namespace GameServer
             };
         }
 
-        List<Parts> PartsView(Account a, Raid raid) { return T.RaidParts(raid.RaidID, raid.Phase).Select(x => PartView(a, raid, raid.Phase, Table.N(x, 2))).ToList(); }
+        // PopupRaid gives a guerrilla raid's parts its part buttons; a personal or friend's raid has one target, the last
+        // part listed: the phase's first part still standing.
+        List<Parts> PartsView(Account a, Raid raid)
+        {
+            List<Parts> parts = T.RaidParts(raid.RaidID, raid.Phase).Select(x => PartView(a, raid, raid.Phase, Table.N(x, 2))).ToList();
+            return Guerrilla(raid) ? parts : parts.Where(x => x.HP > 0).Take(1).ToList();
+        }
 
         List<long> Ranking(Raid raid) { return raid.Damage.OrderByDescending(d => d.Value).ThenBy(d => d.Key).Select(d => d.Key).ToList(); }
 

@@ -58,7 +58,7 @@ namespace GameServer
 
     public class Raid
     {
-        public int IDX, RaidID, MonsterID, Phase = 1;
+        public int IDX, RaidID, MonsterID, Phase;      // phases from 0, as PopupBattleResultRaid opens a new raid
         public long Owner;
         public DateTime Created, Ends;
         public bool Killed;
@@ -361,7 +361,7 @@ namespace GameServer
                 Raid raid = NewRaid(ragnar.User.AccountIDX, raidID);
                 raid.Damage[ragnar.User.AccountIDX] = 12000;
                 raid.Damage[two.User.AccountIDX] = 5000;
-                raid.PartHp["1_0"] -= 17000;
+                raid.PartHp["0_0"] -= 17000;
                 raid.Log.Add(ragnar.User.NickName + " 12000");
                 raid.Log.Add(two.User.NickName + " 5000");
             }

@@ -55,6 +55,12 @@ public class RaidJobsTests
             Assert.Equal(raidID, raid.RaidID);
             Assert.Equal(monsterDetailInfo.getMonsterName(raid.MonsterID), Label("labelMonsterName"));
             Assert.NotNull(GameObject.Find("spritesCaption1"));
+
+            // It opens at its first phase, 0: its first part is the target, and an attack lands on it.
+            Assert.Equal(Text(RaidManager.Instance[raidID].GetPartInfo(0, 0).nameID), Label("uiRaidTargetPart/labelName"));
+            Tap("buttonAttack");
+            Until(() => host.Read(s => s.Raids.Values.Last().Damage.Count) > 0);
+            Assert.True(host.Read(s => s.Raids.Values.Last().PartHp["0_0"]) < RaidManager.Instance[raidID].GetPartInfo(0, 0).hp);
         }, (a, s) =>
         {
             a.SetProp(1000, 10);
@@ -80,8 +86,21 @@ public class RaidJobsTests
             Assert.NotNull(GameObject.Find("item_000/spriteNew"));
             Tap("item_000", 1);
             Assert.Equal(monsterDetailInfo.getMonsterName(host.Read(s => s.Raids[1].MonsterID)), Label("labelMonsterName"));
+            // The operator's guerrilla raid, announced while the friend's raid is open, is listed (new) when it closes; its four
+            // parts are PopupRaid's four part buttons, each tapped to be the target.
+            host.Command("push raid 2");
             Tap("buttonClose", 1);
             Assert.Null(GameObject.Find("item_000/spriteNew"));
+            Assert.Equal(Text(810534), Label("item_001/labelRank"));
+            Assert.NotNull(GameObject.Find("item_001/spriteNew"));
+            Tap("item_001", 1);
+            for (int part = 0; part < 4; part++)
+            {
+                string name = Text(RaidManager.Instance[2].GetPartInfo(0, part).nameID);
+                Tap("uiRaidPart" + part, 0);
+                Until(() => Label("uiRaidTargetPart/labelName") == name);
+                Assert.Equal(name, Label("uiRaidTargetPart/labelName"));
+            }
         }, FriendOfRagnar);
     }
 
@@ -96,15 +115,40 @@ public class RaidJobsTests
             long damage = host.Read(s => s.Raids.Values.Last().Damage[UserManager.Instance.accountID]);
             Assert.True(damage > 0);
             Assert.Equal(damage.ToString(), Label("uiRaidAttackResult/labelDamage"));
-            Assert.Equal(string.Format("+{0}", Server(host).Exp), Label("uiRaidAttackResult/labelExp"));
-            Assert.Equal(string.Format(Text(810145), 90000 - damage, 90000), Label("uiRaidTargetPart/labelHP"));
+            Assert.Equal(string.Format("+{0}", Server(host).Exp - 1600), Label("uiRaidAttackResult/labelExp"));
+            Assert.Equal(string.Format(Text(810145), 150 - damage, 40000), Label("uiRaidTargetPart/labelHP"));
             Tap("buttonLog", 1);
             Assert.Equal(damage.ToString(), Label("gridRaidLog/item_000/labelLog"));
             Tap("btnDlgClose");
             Tap("buttonRewardInfo");
             RaidManager.RaidInfo info = RaidManager.Instance[host.Read(s => s.Raids.Values.Last().RaidID)];
             Assert.Equal(Text(((RewardManager.RewardInfo)RewardManager.Instance.rewardInfoDict[info.rewardTableID0][0]).rewardTextID), Label("gridReward/item_000/labelName"));
-        }, (a, s) => { a.SetProp(1000, -1); s.NewRaid(a.User.AccountIDX, s.T.Raid.Keys.First()); });
+
+            // The right arm falls and its phase with it; the raid reopened, its one target is the core, whose fall is the kill.
+            Tap("btnDlgClose", 0.1);
+            Tap("buttonAttack", 0);
+            Until(() => GameObject.Find("popupCommon(Clone)/btnConfirm") != null);
+            Tap("popupCommon(Clone)/btnConfirm", 0.1);
+            Tap("PopupRaid(Clone)/buttonClose");
+            Tap("item_000", 0);
+            Until(() => Label("uiRaidTargetPart/labelName") != "");
+            Assert.Equal(Text(info.GetPartInfo(1, 0).nameID), Label("uiRaidTargetPart/labelName"));
+            Tap("buttonAttack", 0);
+            Until(() => GameObject.Find("popupCommon(Clone)/btnConfirm") != null);
+            Assert.True(host.Read(s => s.Raids.Values.Last().Killed));
+            Assert.Equal(Text(810134), Top<popupCommon>().txtMessage.text);
+        }, (a, s) =>
+        {
+            // At level 5, so that the raid's EXP brings no level-up; the left arm and the body (listed last) already broken,
+            // the right arm is the target. The party-less player hits for 90-110: the arm falls to the second hit, the core
+            // to the first.
+            a.SetProp(1000, -1);
+            s.AddExp(a, 1600);
+            Raid raid = s.NewRaid(a.User.AccountIDX, s.T.Raid.Keys.First());
+            raid.PartHp["0_0"] = raid.PartHp["0_2"] = 0;
+            raid.PartHp["0_1"] = 150;
+            raid.PartHp["1_0"] = 90;
+        });
     }
 
     [Fact]
