@@ -82,10 +82,11 @@ namespace GameServer
             stub.GetRaidList = (r, c, acc) =>
             {
                 Account a = A(r, acc);
-                // The player's standing over all raids by total damage: rank as a percent (0 unranked), position and players.
+                // The player's standing over all raids by total damage: rank in hundredths of a percent as the raid rows read it
+                // (0 unranked), position and players.
                 List<long> all = S.Raids.Values.SelectMany(x => x.Damage).GroupBy(d => d.Key).OrderByDescending(g => g.Sum(d => d.Value)).Select(g => g.Key).ToList();
                 int pos = all.IndexOf(a.User.AccountIDX) + 1;
-                short rank = (short)(pos == 0 ? 0 : (pos * 100 + all.Count - 1) / all.Count);
+                short rank = (short)(pos == 0 ? 0 : (pos * 10000 + all.Count - 1) / all.Count);
                 return p.r_GetRaidList(r, R, OK, rank, S.Raids.Values.Where(x => Sees(a, x)).Select(x => RaidView(a, x)).ToList(), pos == 0 ? -1 : pos, all.Count);
             };
             // The running raids the player sees and has not attacked yet, by raid type.

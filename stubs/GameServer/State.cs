@@ -360,11 +360,11 @@ namespace GameServer
             foreach (int raidID in T.Raid.Keys.Take(1))
             {
                 Raid raid = NewRaid(ragnar.User.AccountIDX, raidID);
-                raid.Damage[ragnar.User.AccountIDX] = 12000;
-                raid.Damage[two.User.AccountIDX] = 5000;
-                raid.PartHp["0_0"] -= 17000;
-                raid.Log.Add(ragnar.User.NickName + " 12000");
-                raid.Log.Add(two.User.NickName + " 5000");
+                raid.Damage[ragnar.User.AccountIDX] = 1200;
+                raid.Damage[two.User.AccountIDX] = 500;
+                raid.PartHp["0_0"] -= 1700;
+                raid.Log.Add(ragnar.User.NickName + " 1200");
+                raid.Log.Add(two.User.NickName + " 500");
             }
         }
 

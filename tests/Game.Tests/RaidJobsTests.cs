@@ -116,7 +116,7 @@ public class RaidJobsTests
             Assert.True(damage > 0);
             Assert.Equal(damage.ToString(), Label("uiRaidAttackResult/labelDamage"));
             Assert.Equal(string.Format("+{0}", Server(host).Exp - 1600), Label("uiRaidAttackResult/labelExp"));
-            Assert.Equal(string.Format(Text(810145), 150 - damage, 40000), Label("uiRaidTargetPart/labelHP"));
+            Assert.Equal(string.Format(Text(810145), 150 - damage, 4000), Label("uiRaidTargetPart/labelHP"));
             Tap("buttonLog", 1);
             Assert.Equal(damage.ToString(), Label("gridRaidLog/item_000/labelLog"));
             Tap("btnDlgClose");
@@ -160,7 +160,7 @@ public class RaidJobsTests
             Tap("item_000", 1);
             Tap("buttonRanking", 1);
             Assert.Equal("Ragnar [LV 20]", Label("item_00000/txtUserName"));
-            Assert.Equal("12000", Label("item_00000/txtLastConnectTime"));
+            Assert.Equal("1200", Label("item_00000/txtLastConnectTime"));
             Assert.Equal("FriendTwo [LV 12]", Label("item_00001/txtUserName"));
             Tap("popupRaidRanking(Clone)/buttonRanking", 1);
             Assert.Equal(Label("labelMonsterName"), Label("gridRaidRankList/2/labelName"));

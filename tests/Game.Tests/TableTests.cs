@@ -74,7 +74,7 @@ public class TableTests : ShippedTables
         Assert.All(towers[1000], f => Assert.NotNull(MonsterInfoManager.Instance[f.MonID]));
 
         RaidManager.RaidInfo raid = RaidManager.Instance[towers[1000].First(f => f.RaidID != 0).RaidID];
-        Assert.Equal(40000, raid.GetPartInfo(0, 0).hp);
+        Assert.Equal(4000, raid.GetPartInfo(0, 0).hp);
         Assert.Null(raid.GetPartInfo(1, 1));
         Assert.NotNull(MonsterInfoManager.Instance[raid.monsterID]);
         Assert.Equal(3, RewardManager.Instance.rewardInfoDict[raid.rewardTableID0].Count);
