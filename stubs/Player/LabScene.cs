@@ -191,6 +191,8 @@ public static class LabScene
             ListItemListBPButtons row = Template<ListItemListBPButtons>();
             row.gameObject.AddComponent<UIImageButton>();
             Ref(c, "prefListItemBPButtons", row.gameObject);
+            // The grid's first child, a hidden placeholder that each rebuild keeps.
+            Child<Transform>((UIGrid)Field(c, "uiGridListBPButtons").GetValue(c), "placeholder").gameObject.SetActive(false);
         };
 
         Player.Setups[typeof(AdView)] = c =>

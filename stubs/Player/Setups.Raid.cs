@@ -1,5 +1,5 @@
 // Stand-in for what the raid prefabs hold beyond blank children: PopupRaid's part buttons and captions, the rows of
-// the raid list, the raid rankings and the past raids.
+// the raid list, the raid and event tower rankings and the past raids and events.
 using UnityEngine;
 
 public static partial class Player
@@ -34,5 +34,11 @@ public static partial class Player
             Ref(c, "prefListItemRaidListReward", row);
         });
         Setup<PopupRaidRankList>(c => Ref(c, "prefListItemRaidRankList", Template<ListItemRaidRankList>()));
+        Setup<PopupEventRanking>(c =>
+        {
+            Ref(c, "prefListItemEventRanking", Template<ListItemEventRanking>().gameObject);
+            Ref(c, "ListBtnNext", Template<ListbtnNext>().gameObject);
+        });
+        Setup<PopupEventRankList>(c => Ref(c, "prefListItemEventRankList", Template<ListItemEventRankList>().gameObject));
     }
 }

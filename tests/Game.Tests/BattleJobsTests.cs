@@ -5,7 +5,8 @@ using UnityEngine;
 using Xunit;
 using static LabPlay;
 
-// Jobs 24-27: a tower floor's battle, from the helper and formation through the turns to the result; the material tower.
+// Jobs 24-28: a tower floor's battle, from the helper and formation through the turns to the result; the material tower;
+// the event tower and its ranking.
 public class BattleJobsTests
 {
     // The party the server holds: two monsters of the given level in the main slots.
@@ -102,6 +103,9 @@ public class BattleJobsTests
             Tap("BannerList(Clone)", 1);
             Assert.Equal(6001, PWManager.Instance.pwm.TowerMainScript().currentTowerID);
             Assert.Equal("1", Label("lblFloor"));
+            Tap("btnRanking", 1);
+            Assert.Equal("1", Label("txtRanking"));
+            Tap("buttonClose");
             Tap("btnBattle", 1);
             Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject.SendMessage("OnClick");
             Player.Wait(0.5);

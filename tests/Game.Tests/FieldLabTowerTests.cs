@@ -104,6 +104,7 @@ public class FieldLabTowerTests
             Tap("1");
             Tap("btnYes");
             Assert.Equal(7, Server(host).Bp);
+            Assert.Equal(3, GameObject.Find("uiGridListBPButtons").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
             Tap("buttonChargeEntireBP");
             Tap("btnYes");
             Assert.Equal("10/10", Label("txtBattlePoint"));
