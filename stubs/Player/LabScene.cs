@@ -21,7 +21,6 @@ public static class LabScene
         dlg.mainCamera.gameObject.AddComponent<UICamera>();  // NGUI's camera: the one touches come through
         var battle = new GameObject("popupBattleMonster").AddComponent<popupBattleMonster>();
         var update = new GameObject("PopupUpdate").AddComponent<PopupUpdate>();
-        new GameObject("SoundManager").AddComponent<SoundManager>();
 
         // The three panels side by side under PanelRoot (field right of the lab, tower left); the lab's own
         // widgets go into the lab panel, the screenshot backdrop stays outside PanelRoot.
@@ -150,15 +149,6 @@ public static class LabScene
             Ref(t, "Z_TowerBottom", Template<TowerBottom>().gameObject);
             Ref(t, "prefPanelTowerInfinit", Template<PanelInfinitTower>().gameObject);
             Ref(t, "panelInfinitTower", null);
-        };
-
-        Player.Setups[typeof(SoundManager)] = c =>
-        {
-            foreach (string clips in new[] { "audioClipsBGM", "audioClipsSFXUI", "audioClipsSFXAttack" })
-            {
-                var array = (AudioClip[])Field(c, clips).GetValue(c);
-                for (int i = 0; i < array.Length; i++) array[i] = new AudioClip { name = clips + i };
-            }
         };
 
         Player.Setups[typeof(popupBattleMonster)] = c =>

@@ -43,6 +43,8 @@ public static partial class Player
             foreach (FieldInfo f in typeof(TutorialBlackBoard).GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
                 if (f.Name.StartsWith("btn") && f.FieldType == typeof(GameObject)) ((GameObject)f.GetValue(b)).SetActive(false);
         });
+        // The three password fields are inputs on their labels.
+        Setup<PopupPassword>(p => Inputs(p, "lblOldPasswordInput", "lblNewPasswordInput", "lblNew2PasswordInput"));
         Setup<PopupHelp>(h => Ref(h, "prefListItemHelpCategory", Template<ListItemHelpCategory>().gameObject));
     }
 }

@@ -5,10 +5,17 @@ using UnityEngine;
 
 public static class StartScenes
 {
-    // The patch scene: patchMain with its title art, labels and buttons (the engine makes them); Reconnect starts hidden;
-    // its text table is the one the game ships.
+    // The patch scene: the sound manager with the clips its Inspector holds (the game keeps it from then on, and the
+    // later scenes find it); patchMain with its title art, labels and buttons (the engine makes them); Reconnect starts
+    // hidden; its text table is the one the game ships.
     public static void Patch()
     {
+        var sound = new GameObject("SoundManager").AddComponent<SoundManager>();
+        foreach (string clips in new[] { "audioClipsBGM", "audioClipsSFXUI", "audioClipsSFXAttack" })
+        {
+            var array = (AudioClip[])Player.Field(sound, clips).GetValue(sound);
+            for (int i = 0; i < array.Length; i++) array[i] = new AudioClip { name = clips + i };
+        }
         var patch = new GameObject("patchMain").AddComponent<patchMain>();
         patch.transform.Find("btnReconnect").gameObject.SetActive(false);
         Set(patch, "TextTableCSVFile", new TextAsset(System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "AssetBundles", "Text_Table.csv"))));

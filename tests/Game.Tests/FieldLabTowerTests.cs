@@ -211,7 +211,7 @@ public class FieldLabTowerTests
     }
 
     [Fact]
-    public void LabMusicPlaysAndTheOptionMutesIt()
+    public void LabMusicPlaysAndTheOptionMutesItForTheNextStart()
     {
         InLab(host =>
         {
@@ -222,6 +222,8 @@ public class FieldLabTowerTests
             Tap("btnOption");
             Tap("btnBackgroundNotiOff");
             Assert.False(bgm.isPlaying);
+            ToLab();  // the next start keeps the mute
+            Assert.True(SoundManager.Instance.isMuteBGM);
         });
     }
 

@@ -34,20 +34,27 @@ public static class LabPlay
             host.Change(s => { Account a = s.Accounts.Values.FirstOrDefault(x => x.LoginKey == KakaoUserId) ?? s.NewAccount(KakaoUserId); a.SetProp(9991, -1); prepare?.Invoke(a, s); });
             Directory.CreateDirectory(Data);
             foreach (string file in new[] { "UserEnv.txt", "NewMark.txt", "KakaoTokenCache.txt" }) File.Delete(Path.Combine(Data, file));
-            Player.Load("Patch", Data);
-            var clock = Stopwatch.StartNew();
-            while (Application.loadedLevelName != "FieldLabTower" || Label("lblMonsterCount") == "")
-            {
-                Assert.True(clock.Elapsed.TotalSeconds < 60, "the lab did not open");
-                foreach (string button in new[] { "ButtonServerKakao", "btnAgreementOK", "btnInformationOK", "buttonKakaoStart" })
-                    if (GameObject.Find(button) != null) Player.Run("tap " + button);
-                Player.Wait(0.1);
-            }
-            Player.Wait(0.5);
+            ToLab();
             test(host);
             Assert.Empty(EngineHost.Errors);
         }
         finally { host.Stop(); MT2.Instance.serverInfo = saved; }
+    }
+
+    // Starts the game from the patch scene with the data folder as it is (a later start keeps what the last one saved)
+    // and plays to the lab.
+    public static void ToLab()
+    {
+        Player.Load("Patch", Data);
+        var clock = Stopwatch.StartNew();
+        while (Application.loadedLevelName != "FieldLabTower" || Label("lblMonsterCount") == "")
+        {
+            Assert.True(clock.Elapsed.TotalSeconds < 60, "the lab did not open");
+            foreach (string button in new[] { "ButtonServerKakao", "btnAgreementOK", "btnInformationOK", "buttonKakaoStart" })
+                if (GameObject.Find(button) != null) Player.Run("tap " + button);
+            Player.Wait(0.1);
+        }
+        Player.Wait(0.5);
     }
 
     public static string Label(string name) => GameObject.Find(name)?.GetComponent<UILabel>().text ?? "";

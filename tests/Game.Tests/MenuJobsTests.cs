@@ -62,7 +62,7 @@ public class MenuJobsTests
     }
 
     [Fact]
-    public void OptionsReadAndSetThePushBlock()
+    public void OptionsReadAndSetThePushBlockAndReadTheTypedPasswords()
     {
         InLab(host =>
         {
@@ -73,6 +73,10 @@ public class MenuJobsTests
             Assert.Equal(0, host.Account(UserManager.Instance.accountID).PushBlocked);
             Tap("btnPushRaidOff");
             Assert.Equal(2, host.Account(UserManager.Instance.accountID).PushBlocked);
+            Tap("btnPassword_tstore");
+            foreach (string typed in new[] { "lblOldPasswordInput old", "lblNewPasswordInput new", "lblNew2PasswordInput newer" }) Player.Run("type " + typed);
+            Tap("btnDlgOk");
+            Assert.Equal(Text(810411), Label("txtMessage"));
         }, (a, s) => a.PushBlocked = 1);
     }
 
