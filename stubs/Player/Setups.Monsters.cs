@@ -102,7 +102,10 @@ public static partial class Player
         Setup<CoinBoxButton>(c =>
         {
             ((GameObject)Field(c, "icon_dark").GetValue(c)).AddComponent<UISprite>();
-            Set(c, "spritesActivated", Children<UISprite>(c, "spritesActivated", 3));
+            UISprite[] marks = Children<UISprite>(c, "spritesActivated", 3);
+            Set(c, "spritesActivated", marks);
+            // The New mark and the activated marks start off; Init turns on those a coin has.
+            foreach (UISprite mark in marks.Append(c.spriteNew)) mark.gameObject.SetActive(false);
         });
     }
 }

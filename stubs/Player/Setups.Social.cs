@@ -5,7 +5,16 @@ public static partial class Player
 {
     static void SocialSetups()
     {
-        Setup<popupFriend>(c => Buttons(c, "btnFriendlist", "btnMessagebox", "btnNewMessageWrite"));
+        // The Kakao invite and gift buttons start hidden (Start shows them for the other services); each button's
+        // caption sits on it.
+        Setup<popupFriend>(c =>
+        {
+            Buttons(c, "btnFriendlist", "btnMessagebox", "btnNewMessageWrite");
+            foreach (string b in new[] { "btnInvitation", "btnSendAGift" }) ((GameObject)Field(c, b).GetValue(c)).SetActive(false);
+            foreach (string[] p in new[] { new[] { "lblInvitation", "btnInvitation" }, new[] { "lblSendAGift", "btnSendAGift" },
+                new[] { "lblMessageBox", "btnMessagebox" }, new[] { "lblMessageWrite", "btnNewMessageWrite" } })
+                c.transform.Find(p[0]).parent = c.transform.Find(p[1]);
+        });
         Setup<popupFriendSearch>(c => Inputs(c, "txtToken"));
         Setup<popupFriendList>(c => Ref(c, "objListFriendList", Template<ListFriendList>().gameObject));
         Setup<popupInviteAccept>(c => { Ref(c, "ListInvitingFriendListPrefab", Template<listInvitingFriendList>().gameObject); Deeper(c, "gridFriendList"); });

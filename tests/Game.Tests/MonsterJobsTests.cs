@@ -55,6 +55,7 @@ public class MonsterJobsTests
         {
             Tap("btnSummon", 1);
             Assert.Equal(Text(810153), Label("lblTitle"));
+            Assert.Single(PWManager.Instance.pwm.PanelDlgRoot.GetComponentsInChildren<CoinBoxButton>(), b => b.spriteNew.gameObject.activeSelf);
             TapBox<CoinBoxButton>(b => b.monsterCoinID == 10005, 1);
             Assert.Equal("3", Label("lblCoinCount"));
             Assert.False(GameObject.Find("btnMonSummon")?.activeSelf ?? false);

@@ -21,6 +21,7 @@ public class SocialJobsTests
             Assert.Equal("2/" + Server(host).MaxFriend, Label("txtFriendCount"));
             Assert.Equal("1", Label("txtInvitingCount"));
             Assert.Equal("1", Label("txtMessegeCount"));
+            Assert.Null(GameObject.Find("btnInvitation"));  // shown for the other services only
             Tap("btnClose", 1);
             Assert.Null(GameObject.Find("popupFriend(Clone)"));
             Assert.Equal(0, NewManager.Instance.CountNew(NewManager.NewType.Invite));
