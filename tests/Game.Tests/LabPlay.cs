@@ -11,16 +11,17 @@ using Xunit;
 public static class LabPlay
 {
     static readonly string Data = Path.Combine(Path.GetTempPath(), "lab-tests-data");
-    // The local player's Kakao id (stubs/Sdk/LocalPlayer.txt), the key its login is found by.
-    const string KakaoUserId = "100001";
+    // The key the local player's login is found by (stubs/Sdk/LocalPlayer.txt): its Kakao id, or in the USA service its
+    // Facebook access token.
+    static string LoginKey(string service) => service == "Kakao" ? "100001" : "local-access-token";
 
     // The server's options with the world the stand-in ships (stubs/GameServer/World.json) and no state file.
     public static Options ShippedWorld => new Options { World = Path.Combine(AppContext.BaseDirectory, "World.json") };
 
     // Starts the servers (with options, else an empty world and no file), lets prepare set up the player's account
-    // (made before the login under the Kakao id the local player logs in with, unless the world holds it), plays to
-    // the lab, runs the test and stops the servers.
-    public static void InLab(Action<ServerHost> test, Action<Account, State> prepare = null, Options options = null)
+    // (made before the login under the key the local player logs in with, unless the world holds it), plays to the lab
+    // (in the Kakao service, unless another is named), runs the test and stops the servers.
+    public static void InLab(Action<ServerHost> test, Action<Account, State> prepare = null, Options options = null, string service = "Kakao")
     {
         var host = new ServerHost(options ?? new Options());
         host.Start();
@@ -31,10 +32,10 @@ public static class LabPlay
         try
         {
             // A player who has finished the tutorial (property 9991 = -1), unless prepare says otherwise.
-            host.Change(s => { Account a = s.Accounts.Values.FirstOrDefault(x => x.LoginKey == KakaoUserId) ?? s.NewAccount(KakaoUserId); a.SetProp(9991, -1); prepare?.Invoke(a, s); });
+            host.Change(s => { Account a = s.Accounts.Values.FirstOrDefault(x => x.LoginKey == LoginKey(service)) ?? s.NewAccount(LoginKey(service)); a.SetProp(9991, -1); prepare?.Invoke(a, s); });
             Directory.CreateDirectory(Data);
             foreach (string file in new[] { "UserEnv.txt", "NewMark.txt", "KakaoTokenCache.txt" }) File.Delete(Path.Combine(Data, file));
-            ToLab();
+            ToLab(service);
             test(host);
             Assert.Empty(EngineHost.Errors);
         }
@@ -43,14 +44,14 @@ public static class LabPlay
 
     // Starts the game from the patch scene with the data folder as it is (a later start keeps what the last one saved)
     // and plays to the lab.
-    public static void ToLab()
+    public static void ToLab(string service = "Kakao")
     {
         Player.Load("Patch", Data);
         var clock = Stopwatch.StartNew();
         while (Application.loadedLevelName != "FieldLabTower" || Label("lblMonsterCount") == "")
         {
             Assert.True(clock.Elapsed.TotalSeconds < 60, "the lab did not open");
-            foreach (string button in new[] { "ButtonServerKakao", "btnAgreementOK", "btnInformationOK", "buttonKakaoStart" })
+            foreach (string button in new[] { "ButtonServer" + service, "btnAgreementOK", "btnInformationOK", service == "Kakao" ? "buttonKakaoStart" : "buttonFacebookStart" })
                 if (GameObject.Find(button) != null) Player.Run("tap " + button);
             Player.Wait(0.1);
         }

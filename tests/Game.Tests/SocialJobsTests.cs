@@ -74,6 +74,7 @@ public class SocialJobsTests
         }, (a, s) => { a.FriendRequests.Add(Id(s, "Sol")); a.FriendRequests.Add(Id(s, "Ragnar")); });
     }
 
+    // A player of the USA service (Facebook): the hub's message box is for the services other than Kakao.
     [Fact]
     public void MessagesAreReadRepliedToAndDeleted()
     {
@@ -94,7 +95,7 @@ public class SocialJobsTests
             Tap("btnMsgDelete");
             Tap("btnYes", 1);
             Assert.Empty(Me(host).Mail);
-        }, (a, s) => { Befriend(a, s, "Mina"); s.AddMail(a, s.ByName("Mina"), "Hi there"); });
+        }, (a, s) => { Befriend(a, s, "Mina"); s.AddMail(a, s.ByName("Mina"), "Hi there"); }, null, "USA");
     }
 
     [Fact]
