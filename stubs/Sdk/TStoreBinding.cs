@@ -1,5 +1,7 @@
-// Stand-in for the TStore billing SDK's TStoreBinding: a purchase answers unpaid (the failed callback) on the next frame.
+// Stand-in for the TStore billing SDK's TStoreBinding: records the calls and tells them to the host; a purchase answers
+// unpaid (the failed callback) on the next frame.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class TStoreBinding : MonoBehaviour
@@ -9,6 +11,7 @@ public class TStoreBinding : MonoBehaviour
 	/// (a purchase then completes with a test receipt); nothing in the game or the Player sets it.
 	/// </summary>
 	public static bool PayForTests;
+	public static readonly List<string> Calls = new List<string>();
 	static int purchaseCount;
 
 	Action<string> onComplete;
@@ -18,10 +21,12 @@ public class TStoreBinding : MonoBehaviour
 	{
 		this.onComplete = onComplete;
 		this.onFailed = onFailed;
+		EngineHost.RecordPhoneCall(Calls, "TStoreBinding", "Init");
 	}
 
 	public void RequestPurchase(string productId)
 	{
+		EngineHost.RecordPhoneCall(Calls, "TStoreBinding", "RequestPurchase," + productId);
 		if (PayForTests)
 		{
 			string receipt = "test-receipt-" + (++purchaseCount) + "," + productId;

@@ -80,6 +80,7 @@ public class ShopJobsTests
             Assert.Equal(10, Server(host).Token);
             Assert.Equal("x 10", Label("labelCurrentToken"));
             Assert.Contains(EEAFManager.Calls, c => c.StartsWith("CPA,4,"));  // the purchase told to the analytics
+            Assert.Contains(GoogleIAB.Calls, c => c.StartsWith("purchaseProduct,"));  // and asked of Google Play
         });
     }
 
