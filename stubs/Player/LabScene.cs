@@ -134,9 +134,10 @@ public static class LabScene
             t.txtMonLevel = Player.Children<UILabel>(t, "txtMonLevel", 3);
             t.TowerMonRecovery = Player.Children<Transform>(t, "TowerMonRecovery", 3).Select(x => x.gameObject).ToArray();
             Set(t, "txtPartyMonstersHP", Player.Children<UILabel>(t, "txtPartyMonstersHP", 3));
-            // The recovery labels sit in their slot's recovery image.
+            // The recovery labels sit in their slot's recovery image, which starts hidden.
             foreach (string labels in new[] { "lblRecoveryTime", "txtRecoveryTime" })
                 Set(t, labels, Enumerable.Range(0, 3).Select(i => Player.Child<UILabel>(t.TowerMonRecovery[i].transform, labels + i)).ToArray());
+            foreach (GameObject mark in t.TowerMonRecovery) mark.SetActive(false);
             t.btnMaterialTower.AddComponent<UIImageButton>();
             t.btnEventTower.AddComponent<UIImageButton>();
             t.txtExpString.transform.parent = t.expTextGroup.transform;

@@ -1,4 +1,4 @@
-// Stand-in for the tower battle prefabs (helper list, formation confirm, results): their arrays, rows and parts.
+// Stand-in for the tower battle prefabs (helper list, formation confirm, results, tower clear): their arrays, rows and parts.
 using UnityEngine;
 
 public static partial class Player
@@ -15,6 +15,13 @@ public static partial class Player
         {
             Set(f, "selectMonsterSlots", Children<SelectMonster_Slot>(f, "selectMonsterSlots", 3));
             Set(f, "subMonsterSlots", Children<SubMonster_Slot>(f, "subMonsterSlots", 3));
+        });
+        // A slot's recovery mark holds its labels and starts hidden; Update shows it for a recovering monster.
+        Setup<SelectMonster_Slot>(s =>
+        {
+            var mark = (GameObject)Field(s, "MonRecovery").GetValue(s);
+            foreach (string label in new[] { "lblRecoveryTime", "txtRecoveryTime" }) ((UILabel)Field(s, label).GetValue(s)).transform.parent = mark.transform;
+            mark.SetActive(false);
         });
         // The damage numbers: one label per colour, shown a moment and faded.
         Setup<FxAttackDamage>(f =>
@@ -33,6 +40,7 @@ public static partial class Player
         });
         Setup<popupOnlyMonsterExp>(MonsterExpRows);
         Setup<popupUserAndMonsterExp>(MonsterExpRows);
+        Setup<popupTowerClear>(t => Ref(t, "prefTiana", Template<PanelTianaBody>().gameObject));
         Setup<EnemyMonsterInfo>(e => Set(e, "spritesIconJako", Children<UISprite>(e, "spritesIconJako", EnemyMonsterInfo.MaxJakoMonster)));
     }
 

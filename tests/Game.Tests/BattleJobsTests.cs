@@ -55,6 +55,8 @@ public class BattleJobsTests
             Assert.Equal("Tower of Beginnings", Label("txtTowerName"));
             Assert.Equal("Tiana [LV 1]", Label("listBattleFriendList/txtUserName"));
             Assert.Equal("Moss Slime", Label("enemyMonsterInfo/txtMonName"));
+            Assert.Null(GameObject.Find("lblRecoveryTime"));  // no slot recovering, in the formation
+            Assert.Null(GameObject.Find("TowerMonRecovery2"));  // nor the tower's empty third
             Tap("btnPopupBattle", 0.5);
             Assert.Equal(9, Server(host).Bp);
             Assert.Equal(1, Server(host).LastFloor);
@@ -92,6 +94,23 @@ public class BattleJobsTests
             Assert.Equal(13, Server(host).Exp);
             Assert.NotNull(PWManager.Instance.pwm.popupSequenceList[0].GetComponent<popupObtainExp>());
         }, Party(40));
+    }
+
+    [Fact]
+    public void AWinOnTheLastFloorClearsTheTowerAndQueuesItsClear()
+    {
+        InLab(host =>
+        {
+            Tap("btnLabToTower");
+            Tap("TowerRoof(Clone)", 1);
+            Tap(Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().First().gameObject);
+            Tap("btnPopupBattle");
+            for (int i = 0; i < 100 && !Battle.gameObject.activeSelf; i++) Player.Wait(0.1);  // the boss's cutscene first
+            TapInWindow();
+            for (int i = 0; i < 80 && !PWManager.Instance.pwm.popupSequenceList.Exists(p => p.GetComponent<popupTowerClear>() != null); i++) Player.Wait(0.1);
+            Assert.Equal(-1, host.Account(UserManager.Instance.accountID).Prop(1000));
+            Assert.Contains(PWManager.Instance.pwm.popupSequenceList, p => p.GetComponent<popupTowerClear>() != null);
+        }, (a, s) => { Party(40)(a, s); foreach (Monster m in a.Monsters.Values) m.Atk = 9000; a.SetProp(1000, 20); });
     }
 
     [Fact]
