@@ -21,7 +21,6 @@ public static class LabScene
         dlg.mainCamera.gameObject.AddComponent<UICamera>();  // NGUI's camera: the one touches come through
         var battle = new GameObject("popupBattleMonster").AddComponent<popupBattleMonster>();
         var update = new GameObject("PopupUpdate").AddComponent<PopupUpdate>();
-        new GameObject("SoundManager").AddComponent<SoundManager>();
 
         // The three panels side by side under PanelRoot (field right of the lab, tower left); the lab's own
         // widgets go into the lab panel, the screenshot backdrop stays outside PanelRoot.
@@ -135,9 +134,10 @@ public static class LabScene
             t.txtMonLevel = Player.Children<UILabel>(t, "txtMonLevel", 3);
             t.TowerMonRecovery = Player.Children<Transform>(t, "TowerMonRecovery", 3).Select(x => x.gameObject).ToArray();
             Set(t, "txtPartyMonstersHP", Player.Children<UILabel>(t, "txtPartyMonstersHP", 3));
-            // The recovery labels sit in their slot's recovery image.
+            // The recovery labels sit in their slot's recovery image, which starts hidden.
             foreach (string labels in new[] { "lblRecoveryTime", "txtRecoveryTime" })
                 Set(t, labels, Enumerable.Range(0, 3).Select(i => Player.Child<UILabel>(t.TowerMonRecovery[i].transform, labels + i)).ToArray());
+            foreach (GameObject mark in t.TowerMonRecovery) mark.SetActive(false);
             t.btnMaterialTower.AddComponent<UIImageButton>();
             t.btnEventTower.AddComponent<UIImageButton>();
             t.txtExpString.transform.parent = t.expTextGroup.transform;
@@ -150,15 +150,6 @@ public static class LabScene
             Ref(t, "Z_TowerBottom", Template<TowerBottom>().gameObject);
             Ref(t, "prefPanelTowerInfinit", Template<PanelInfinitTower>().gameObject);
             Ref(t, "panelInfinitTower", null);
-        };
-
-        Player.Setups[typeof(SoundManager)] = c =>
-        {
-            foreach (string clips in new[] { "audioClipsBGM", "audioClipsSFXUI", "audioClipsSFXAttack" })
-            {
-                var array = (AudioClip[])Field(c, clips).GetValue(c);
-                for (int i = 0; i < array.Length; i++) array[i] = new AudioClip { name = clips + i };
-            }
         };
 
         Player.Setups[typeof(popupBattleMonster)] = c =>
@@ -191,6 +182,8 @@ public static class LabScene
             ListItemListBPButtons row = Template<ListItemListBPButtons>();
             row.gameObject.AddComponent<UIImageButton>();
             Ref(c, "prefListItemBPButtons", row.gameObject);
+            // The grid's first child, a hidden placeholder that each rebuild keeps.
+            Child<Transform>((UIGrid)Field(c, "uiGridListBPButtons").GetValue(c), "placeholder").gameObject.SetActive(false);
         };
 
         Player.Setups[typeof(AdView)] = c =>

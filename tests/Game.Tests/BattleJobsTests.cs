@@ -5,7 +5,8 @@ using UnityEngine;
 using Xunit;
 using static LabPlay;
 
-// Jobs 24-27: a tower floor's battle, from the helper and formation through the turns to the result; the material tower.
+// Jobs 24-28: a tower floor's battle, from the helper and formation through the turns to the result; the material tower;
+// the event tower and its ranking.
 public class BattleJobsTests
 {
     // The party the server holds: two monsters of the given level in the main slots.
@@ -55,6 +56,8 @@ public class BattleJobsTests
             Assert.Equal("Tiana [LV 1]", Label("listBattleFriendList/txtUserName"));
             Assert.Single(Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>(true), r => r.transform.parent.name == "gridBattleFriendList" && r.GetFriend().ClassID == 29999);
             Assert.Equal("Moss Slime", Label("enemyMonsterInfo/txtMonName"));
+            Assert.Null(GameObject.Find("lblRecoveryTime"));  // no slot recovering, in the formation
+            Assert.Null(GameObject.Find("TowerMonRecovery2"));  // nor the tower's empty third
             Tap("btnPopupBattle", 0.5);
             Assert.Equal(9, Server(host).Bp);
             Assert.Equal(1, Server(host).LastFloor);
@@ -105,6 +108,23 @@ public class BattleJobsTests
     }
 
     [Fact]
+    public void AWinOnTheLastFloorClearsTheTowerAndQueuesItsClear()
+    {
+        InLab(host =>
+        {
+            Tap("btnLabToTower");
+            Tap("TowerRoof(Clone)", 1);
+            Tap(Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().First().gameObject);
+            Tap("btnPopupBattle");
+            for (int i = 0; i < 100 && !Battle.gameObject.activeSelf; i++) Player.Wait(0.1);  // the boss's cutscene first
+            TapInWindow();
+            for (int i = 0; i < 80 && !PWManager.Instance.pwm.popupSequenceList.Exists(p => p.GetComponent<popupTowerClear>() != null); i++) Player.Wait(0.1);
+            Assert.Equal(-1, host.Account(UserManager.Instance.accountID).Prop(1000));
+            Assert.Contains(PWManager.Instance.pwm.popupSequenceList, p => p.GetComponent<popupTowerClear>() != null);
+        }, (a, s) => { Party(40)(a, s); foreach (Monster m in a.Monsters.Values) m.Atk = 9000; a.SetProp(1000, 20); });
+    }
+
+    [Fact]
     public void TheShippedEventTowerOpensFromItsBannerAndItsFloorJoinsABattle()
     {
         InLab(host =>
@@ -114,6 +134,9 @@ public class BattleJobsTests
             Assert.Equal(6001, PWManager.Instance.pwm.TowerMainScript().currentTowerID);
             Assert.Equal("3", Label("lblFloor"));
             Assert.Equal("4 / 5 (80.00%)", Label("lblRank"));  // 4th of the 5 on the ranking: ptg comes in hundredths of a percent
+            Tap("btnRanking", 1);
+            Assert.Equal("1", Label("txtRanking"));
+            Tap("buttonClose");
             Tap("btnBattle", 1);
             Top<PopupMonsterSelect>().GetComponentsInChildren<ListBattleFriendList>().Last().gameObject.SendMessage("OnClick");
             Player.Wait(0.5);

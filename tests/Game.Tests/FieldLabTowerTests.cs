@@ -105,6 +105,7 @@ public class FieldLabTowerTests
             Tap("1");
             Tap("btnYes");
             Assert.Equal(7, Server(host).Bp);
+            Assert.Equal(3, GameObject.Find("uiGridListBPButtons").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
             Tap("buttonChargeEntireBP");
             Tap("btnYes");
             Assert.Equal("10/10", Label("txtBattlePoint"));
@@ -214,7 +215,7 @@ public class FieldLabTowerTests
     }
 
     [Fact]
-    public void LabMusicPlaysAndTheOptionMutesIt()
+    public void LabMusicPlaysAndTheOptionMutesItForTheNextStart()
     {
         InLab(host =>
         {
@@ -225,6 +226,8 @@ public class FieldLabTowerTests
             Tap("btnOption");
             Tap("btnBackgroundNotiOff");
             Assert.False(bgm.isPlaying);
+            ToLab();  // the next start keeps the mute
+            Assert.True(SoundManager.Instance.isMuteBGM);
         });
     }
 

@@ -21,6 +21,7 @@ public class SocialJobsTests
             Assert.Equal("2/" + Server(host).MaxFriend, Label("txtFriendCount"));
             Assert.Equal("1", Label("txtInvitingCount"));
             Assert.Equal("1", Label("txtMessegeCount"));
+            Assert.Null(GameObject.Find("btnInvitation"));  // shown for the other services only
             Tap("btnClose", 1);
             Assert.Null(GameObject.Find("popupFriend(Clone)"));
             Assert.Equal(0, NewManager.Instance.CountNew(NewManager.NewType.Invite));
@@ -73,6 +74,7 @@ public class SocialJobsTests
         }, (a, s) => { a.FriendRequests.Add(Id(s, "Sol")); a.FriendRequests.Add(Id(s, "Ragnar")); });
     }
 
+    // A player of the USA service (Facebook): the hub's message box is for the services other than Kakao.
     [Fact]
     public void MessagesAreReadRepliedToAndDeleted()
     {
@@ -98,7 +100,7 @@ public class SocialJobsTests
             Tap("btnMsgDelete");
             Tap("btnYes", 1);
             Assert.Empty(Me(host).Mail);
-        }, (a, s) => { Befriend(a, s, "Mina"); s.AddMail(a, s.ByName("Mina"), "Hi there"); });
+        }, (a, s) => { Befriend(a, s, "Mina"); s.AddMail(a, s.ByName("Mina"), "Hi there"); }, null, "USA");
     }
 
     [Fact]
