@@ -102,20 +102,21 @@ public class FieldLabTowerTests
             Assert.Matches(@"^ 0\d:\d\d $", Label("txtBattlePointRegenTime"));  // the countdown to the next BP
 
             Tap("btnBPPanel");
-            Tap("1");
+            Tap("2");  // the 10 BP potion
             Tap("btnYes");
-            Assert.Equal(7, Server(host).Bp);
+            Assert.Equal(12, Server(host).Bp);
             Assert.Equal(3, GameObject.Find("uiGridListBPButtons").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
             Tap("buttonChargeEntireBP");
             Tap("btnYes");
-            Assert.Equal("10/10", Label("txtBattlePoint"));
+            Assert.Equal("20/20", Label("txtBattlePoint"));
             Assert.Equal(10, Server(host).Token);
         }, (a, s) =>
         {
             a.User.Token = 20;
             a.User.Bp = 2;
+            a.User.MaxBp = 20;
             a.SetProp(1000, -1);
-            s.Give(a, 150002, 1);
+            s.Give(a, 150003, 1);
         });
     }
 
