@@ -78,12 +78,12 @@ namespace GameServer
         public const int HelperCooldownMinutes = 30, HelperFreeLevel = 10; // BattleFriendList
         // Item_Table's BP potions and friend point items, by the amounts the client pairs with them (PopupBattlePoint, UserManager.SetConsume).
         public static readonly Dictionary<int, int> BpPotions = new Dictionary<int, int> { { 150002, 5 }, { 150003, 10 }, { 150004, 20 } };
+        public static readonly Dictionary<int, int> FriendPointItems = new Dictionary<int, int> { { 150006, 50 }, { 150007, 100 }, { 150008, 200 }, { 150009, 500 }, { 150010, 1000 }, { 150011, 5 }, { 150012, 10 }, { 150013, 20 } };
         public const int TutorialTokens = 50, TutorialCoin = 10000;     // TutorialBlackBoard's grants, given once
         public const int TowerClearTokens = 10, HelperFp = 10, KakaoGiftItem = 150006;
         public const int GachaFp = 8000, GachaToken = 8001, GachaTicket = 8002, MileageStep = 10;
         public const int TutorialProp = 9991, MileageProp = 9992;      // property ids (9992: UserManager's gacha mileage)
         public const long TianaAccount = 0;                             // the tutorial's helper: the client's own Tiana rows carry account 0
-        public static readonly Dictionary<int, int> FriendPointItems = new Dictionary<int, int> { { 150006, 50 }, { 150007, 100 }, { 150008, 200 }, { 150009, 500 }, { 150010, 1000 }, { 150011, 5 }, { 150012, 10 }, { 150013, 20 } };
         public static int RebornTokens(Monster.e_rarity r) { return r == Monster.e_rarity.RARE ? 3 : r == Monster.e_rarity.LEGEND ? 5 : r == Monster.e_rarity.UNIQUE ? 10 : 0; }
     }
 
