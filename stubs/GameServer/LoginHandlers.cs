@@ -10,10 +10,10 @@ namespace GameServer
     public partial class Game
     {
         // The login found or made: by the account id it names (0, Tiana's, names none), else by its login key; a first login makes a new player.
-        Account Login(HostID remote, long accountIDX, string key, bool create)
+        Account Login(HostID remote, long accountIDX, string key, bool create, string kakaoId = null)
         {
             Account a = (accountIDX == Rules.TianaAccount ? null : S.Find(accountIDX)) ?? (string.IsNullOrEmpty(key) ? null : S.Accounts.Values.FirstOrDefault(x => x.LoginKey == key));
-            if (a == null && create) a = S.NewAccount(key);
+            if (a == null && create) a = S.NewAccount(key, kakaoId);
             if (a == null) return null;
             foreach (Account other in S.Accounts.Values.Where(x => x.Host == remote)) other.Host = HostID.HostID_None;
             a.Host = remote;
@@ -52,8 +52,8 @@ namespace GameServer
 
             stub.Login2 = (r, c, token, internalToken, acc, device) =>
             {
-                Account a = Login(r, acc, token, true);
-                a.KakaoUserId = a.KakaoUserId ?? token;
+                // A Kakao login names its Kakao user id (a number); a guest's is this launch's token.
+                Account a = Login(r, acc, token, true, long.TryParse(token, out _) ? token : null);
                 return p.r_Login2(r, R, OK, S.Notice, a.User, S.MonstersOf(a), a.Collection, Evolutions(a), S.HeldAll(a), a.Props, Quests, FpWhileAway(a));
             };
             stub.Relogin = (r, c, token, internalToken, acc, device) =>

@@ -77,20 +77,20 @@ namespace GameServer
                 if (!S.HasGems(u, m.TCFire, m.TCEarth, m.TCAir, m.TCWater, m.TCSoul)) return p.r_MonsterTraining(r, R, Failed, m, m, Empty<int, Consume>());
                 Monster before = Clone(m);
                 S.PayGems(u, m.TCFire, m.TCEarth, m.TCAir, m.TCWater, m.TCSoul);
-                long exp = 0;
+                double exp = 0;   // summed as the client's popup sums it, then rounded down once
                 foreach (var k in coins)
                 {
                     S.Take(a, k.Key, k.Value);
                     if (T.Material.TryGetValue(k.Key, out string[] mat))
-                        exp += k.Value * Table.N(mat, Table.N(mat, 6) == (int)m.Species || Table.N(mat, 5) == (int)m.Alignment ? 12 : 11);
+                        exp += k.Value * Table.F(mat, Table.N(mat, 6) == (int)m.Species || Table.N(mat, 5) == (int)m.Alignment ? 12 : 11);
                     else if (T.Monster.ContainsKey(k.Key))
-                        exp += k.Value * Table.N(T.Monster[k.Key], 58);
+                        exp += k.Value * Table.F(T.Monster[k.Key], 58);
                     if (k.Key == m.ClassID)
                     {
                         m.Skill1 = NextSkill(m.Skill1); m.Skill2 = NextSkill(m.Skill2); m.Skill3 = NextSkill(m.Skill3); m.LeaderSkill = NextSkill(m.LeaderSkill);
                     }
                 }
-                S.AddMonsterExp(m, Raised(exp, ServerEventDataType.MONSTER_EXP_UP));
+                S.AddMonsterExp(m, Raised((long)exp, ServerEventDataType.MONSTER_EXP_UP));
                 return p.r_MonsterTraining(r, R, OK, before, m, coins.Keys.ToDictionary(k => k, k => S.Held(a, k)));
             };
 

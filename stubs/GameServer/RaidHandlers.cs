@@ -203,7 +203,7 @@ namespace GameServer
                     Damage = (int)raid.Damage[x.User.AccountIDX],
                 }).Take(10).ToList();
                 int pos = a == null ? 0 : rank.IndexOf(a.User.AccountIDX) + 1;
-                long mine = pos == 0 ? 0 : raid.Damage[a.User.AccountIDX];
+                long mine = pos == 0 ? -1 : raid.Damage[a.User.AccountIDX];   // negative: no entry, the client's "-"
                 return p.r_GetWorldRaidRanking2(r, R, OK, pos == 0 ? -1 : pos, mine, page, pages, items);
             };
             // Past raids: those seen that are over (RaidState 1 killed, 2 time out).

@@ -121,10 +121,11 @@ namespace GameServer
 
         // ---- accounts ----
 
-        public Account NewAccount(string loginKey)
+        // A Kakao player's account is known by its Kakao user id (the client matches KatokFriend.FriendAccountIDX to both).
+        public Account NewAccount(string loginKey, string kakaoId = null)
         {
-            var a = new Account { LoginKey = loginKey };
-            a.User.AccountIDX = NextAccount++;
+            var a = new Account { LoginKey = loginKey, KakaoUserId = kakaoId };
+            a.User.AccountIDX = kakaoId != null ? long.Parse(kakaoId) : NextAccount++;
             a.User.NickName = string.Empty;
             a.User.Lv = 1;
             a.User.Slot = Rules.StartSlots;
@@ -218,7 +219,7 @@ namespace GameServer
         public Dictionary<int, short> Collected(Account a)
         {
             var d = new Dictionary<int, short>();
-            foreach (int id in a.Collection.Values.SelectMany(l => l)) d[id] = 1;
+            foreach (int id in a.Collection.Values.SelectMany(l => l)) d[id] = 0;
             return d;
         }
 
@@ -370,11 +371,8 @@ namespace GameServer
 
         Account Other(string name, short level, string kakaoId, int[] monsters, int monsterLevel, int lastTower, int eventFloor)
         {
-            Account a = NewAccount("other:" + name);
+            Account a = NewAccount("other:" + name, kakaoId);
             a.IsOtherPlayer = true;
-            a.KakaoUserId = kakaoId;
-            // A Kakao player's account is known by its Kakao user id (the client matches KatokFriend.FriendAccountIDX to both).
-            if (kakaoId != null) { Accounts.Remove(a.User.AccountIDX); a.User.AccountIDX = long.Parse(kakaoId); Accounts.Add(a.User.AccountIDX, a); }
             a.User.NickName = name;
             a.User.Lv = level;
             a.User.Exp = level > 1 ? Table.N(T.Level[level - 1], 5) : 0;

@@ -55,6 +55,10 @@ public class MonsterJobsTests
             Tap("btnSummon", 1);
             Assert.Equal(Text(810153), Label("lblTitle"));
             Assert.Single(PWManager.Instance.pwm.PanelDlgRoot.GetComponentsInChildren<CoinBoxButton>(), b => b.spriteNew.gameObject.activeSelf);
+            // A class collected and never evolved lights its Normal mark alone.
+            Transform cell = Box<CoinBoxButton>(b => b.monsterCoinID == 10005).transform;
+            Assert.True(cell.Find("spritesActivated0").gameObject.activeSelf);
+            Assert.False(cell.Find("spritesActivated1").gameObject.activeSelf);
             TapBox<CoinBoxButton>(b => b.monsterCoinID == 10005, 1);
             Assert.Equal("3", Label("lblCoinCount"));
             Assert.False(GameObject.Find("btnMonSummon")?.activeSelf ?? false);
@@ -158,20 +162,24 @@ public class MonsterJobsTests
         {
             Tap("MonsterSlot0");
             Tap("btnTraining", 1);
+            TapBox<CoinBoxButton>(b => b.monsterCoinID == 10004);
+            TapBox<CoinBoxButton>(b => b.monsterCoinID == 10004);
             ScrollToItems();
             TapBox<ItemBoxButton>(b => b.itemID == 70002);
-            Assert.Equal(string.Format(Text(810258), 600), Label("txtTrainigExp"));  // 400, +50 % by the running server event
+            // Two coins of SAEXP 240.5 and 400: 881, +50 % by the running server event, rounded down once.
+            Assert.Equal(string.Format(Text(810258), 1321), Label("txtTrainigExp"));
             Tap("btnCarryOut");
             Tap("BtnYes", 3);
             Assert.NotNull(Top<popupMonsterTrainingSuccess>());
             Monster m = Mine(host).Monsters.Values.Single();
             Assert.True(m.Level > 1);
-            Assert.Equal(600, m.Exp);
+            Assert.Equal(1321, m.Exp);
             Assert.Equal(0, Mine(host).Count(70002));
             Assert.Equal(m.Level, UserManager.Instance.monInfo[m.MonsterIDX].Level);
         }, (a, s) =>
         {
             Give(a, s, 1, 10003);
+            s.Give(a, 10004, 2);
             s.Give(a, 70002, 1);
             s.ServerEvents.Add(new ServerEventData { serverEventType = 2, percentIncrease = 50, endTime = DateTime.MaxValue.Ticks });
             a.User.FireGem = a.User.EarthGem = a.User.AirGem = a.User.WaterGem = a.User.SoulGem = 500;

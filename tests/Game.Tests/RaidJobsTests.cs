@@ -94,12 +94,14 @@ public class RaidJobsTests
             Assert.Equal(Text(810534), Label("item_001/labelRank"));
             Assert.NotNull(GameObject.Find("item_001/spriteNew"));
             Tap("item_001", 1);
+            Assert.Null(GameObject.Find("spritePressed"));  // no part chosen yet
             for (int part = 0; part < 4; part++)
             {
                 string name = Text(RaidManager.Instance[2].GetPartInfo(0, part).nameID);
                 Tap("uiRaidPart" + part, 0);
                 Until(() => Label("uiRaidTargetPart/labelName") == name);
                 Assert.Equal(name, Label("uiRaidTargetPart/labelName"));
+                Assert.Equal("uiRaidPart" + part, GameObject.Find("spritePressed").transform.parent.name);
             }
         }, FriendOfRagnar);
     }
@@ -133,6 +135,7 @@ public class RaidJobsTests
             Tap("item_000", 0);
             Until(() => Label("uiRaidTargetPart/labelName") != "");
             Assert.Equal(Text(info.GetPartInfo(1, 0).nameID), Label("uiRaidTargetPart/labelName"));
+            Assert.Null(GameObject.Find("labelFreeAttack"));  // only the first attack is free
             Tap("buttonAttack", 0);
             Until(() => GameObject.Find("popupCommon(Clone)/btnConfirm") != null);
             Assert.True(host.Read(s => s.Raids.Values.Last().Killed));
@@ -159,6 +162,7 @@ public class RaidJobsTests
             Tap("btnRaid", 1);
             Tap("item_000", 1);
             Tap("buttonRanking", 1);
+            Assert.Equal("-", Label("txtTotalDamage"));  // no hit yet
             Assert.Equal("Ragnar [LV 20]", Label("item_00000/txtUserName"));
             Assert.Equal("1200", Label("item_00000/txtLastConnectTime"));
             Assert.Equal("FriendTwo [LV 12]", Label("item_00001/txtUserName"));

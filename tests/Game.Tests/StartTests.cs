@@ -87,6 +87,7 @@ public class StartTests : IDisposable
         Choose("Kakao", "buttonKakaoStart");
         Assert.True(InScene("LoadingFieldlabTowerFromTitle"));
         long id = UserManager.Instance.accountID;
+        Assert.Equal(100001, id);  // a Kakao sign-up's account id is its Kakao user id, as the Kakao friend lists match it
         Assert.Equal("100001", server.Account(id).KakaoUserId);
         Assert.Equal(id, UserManager.Instance.userInfo.AccountIDX);
     }
