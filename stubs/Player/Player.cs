@@ -197,6 +197,10 @@ public static partial class Player
         sb.Append(' ', depth * 2).Append(go.name);
         var label = go.GetComponent<UILabel>();
         if (label != null && label.enabled) sb.Append(" \"" + label.text + "\"");
+        var sprite = go.GetComponent<UISprite>();
+        if (sprite != null && sprite.enabled && sprite.spriteName != "") sb.Append(" sprite=" + sprite.spriteName);
+        var texture = go.GetComponent<UITexture>();
+        if (texture != null && texture.enabled && texture.mainTexture != null && !string.IsNullOrEmpty(texture.mainTexture.name)) sb.Append(" texture=" + texture.mainTexture.name);
         sb.Append('\n');
         for (int i = 0; i < go.transform.childCount; i++) ShowTree(go.transform.GetChild(i).gameObject, depth + 1, sb);
     }

@@ -46,5 +46,11 @@ public static partial class Player
         // The three password fields are inputs on their labels.
         Setup<PopupPassword>(p => Inputs(p, "lblOldPasswordInput", "lblNewPasswordInput", "lblNew2PasswordInput"));
         Setup<PopupHelp>(h => Ref(h, "prefListItemHelpCategory", Template<ListItemHelpCategory>().gameObject));
+        // The option switches show their on or off sprite on the button itself.
+        Setup<PopupOption>(o =>
+        {
+            foreach (FieldInfo f in typeof(PopupOption).GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+                if (f.FieldType == typeof(UIImageButton)) ((UIImageButton)f.GetValue(o)).gameObject.AddComponent<UISprite>();
+        });
     }
 }

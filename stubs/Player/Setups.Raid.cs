@@ -18,8 +18,12 @@ public static partial class Player
         });
         Setup<PopupRaid>(c =>
         {
-            Set(c, "uiRaidPart", Children<UIRaidPart>((UIRaidParts)Field(c, "uiRaidParts").GetValue(c), "uiRaidPart", 4));
+            UIRaidPart[] parts = Children<UIRaidPart>((UIRaidParts)Field(c, "uiRaidParts").GetValue(c), "uiRaidPart", 4);
+            Set(c, "uiRaidPart", parts);
             Set(c, "spritesCaption", Children<UISprite>(c, "spritesCaption", 3));
+            // The free attack caption and the parts' pressed marks start hidden; PopupRaid only switches them on.
+            c.transform.Find("labelFreeAttack").gameObject.SetActive(false);
+            foreach (UIRaidPart part in parts) part.transform.Find("spritePressed").gameObject.SetActive(false);
         });
         Setup<PopupRaidRanking>(c =>
         {

@@ -227,6 +227,7 @@ public class FieldLabTowerTests
             Tap("btnOption");
             Tap("btnBackgroundNotiOff");
             Assert.False(bgm.isPlaying);
+            Assert.Contains("btnBackgroundNotiOff sprite=button_play", Player.Run("show PopupOption(Clone)"));  // the switch shows its new side
             ToLab();  // the next start keeps the mute
             Assert.True(SoundManager.Instance.isMuteBGM);
         });

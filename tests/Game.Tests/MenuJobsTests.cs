@@ -42,6 +42,10 @@ public class MenuJobsTests
             Assert.Equal(151005, Server(host).TianaCostume);
             Assert.Equal(151005, MT2.Instance.selectedCostume);
             Assert.NotNull(Top<PopupTianaRoom>());
+            ToLab();  // the next start dresses her in it
+            Menu();
+            Tap("btnTiana");
+            Assert.Equal("scene FieldLabTower\ntextureBody texture=tiana_process_151005\n", Player.Run("show textureBody"));
         }, (a, s) => { s.Give(a, 151005, 1); a.User.TianaCostume = 151000; });
     }
 

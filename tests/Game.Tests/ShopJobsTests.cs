@@ -115,6 +115,8 @@ public class ShopJobsTests
             Tap("btnItemEvent");
             Assert.Equal("20", Label("labelCurrentToken"));
             Assert.Equal("300", Label("labelCurrentFriendshipPoint"));
+            Assert.Equal(GlobalConst.GACHA_TOKEN_PRICE.ToString(), Label("labelReqToken"));
+            Assert.Equal(Text(810499), Label("lblCashGachaBtn"));
             Tap("buttonGachaToken", 1);
             int coin = host.Account(UserManager.Instance.accountID).Consumes.Values.Single(c => c.Type < ConsumeType.ItemDummy).ClassID;
             Assert.Equal(monsterDetailInfo.getMonsterName(coin), Label("labelObtain"));
