@@ -156,6 +156,7 @@ public class SocialJobsTests
             Tap("btnYes", 2);
             Assert.Single(host.Read(s => s.ByName("FriendTwo").Gifts));
             Tap("popupCommon(Clone)/btnConfirm");
+            Assert.Equal(Text(810737), Label("gridListFriend/FRIEND_0/txtAddGameFriend"));  // not yet a game friend
             Tap("gridListFriend/FRIEND_0/btnAddGameFriend");
             Tap("btnYes", 1);
             Assert.True(Me(host).Friends.ContainsKey(host.Read(s => Id(s, "FriendTwo"))));
@@ -163,12 +164,6 @@ public class SocialJobsTests
             Tap("popupKakaoSendagift(Clone)/btnConfirm");
             Tap("btnYes", 1);
             Assert.Equal(1, Server(host).KatokGiftBlocked);
-        }, (a, s) =>
-        {
-            Account two = s.ByName("FriendTwo");  // a Kakao friend who plays, under a game account id of their own
-            s.Accounts.Remove(two.User.AccountIDX);
-            s.Accounts.Add(two.User.AccountIDX = s.NextAccount++, two);
-            a.Kakao["100002"] = new KatokFriend { HashedIDX = "100002", NickName = "FriendTwo", SendGiftDate = DateTime.Now };  // as the client signs it up
-        });
+        }, (a, s) => a.Kakao["100002"] = new KatokFriend { HashedIDX = "100002", NickName = "FriendTwo", SendGiftDate = DateTime.Now });  // as the client signs it up
     }
 }
