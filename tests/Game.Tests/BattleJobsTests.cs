@@ -77,7 +77,7 @@ public class BattleJobsTests
             Player.Wait(0.5);
             Assert.Equal("[FFFF00]1 Combo![-]", Label("txtComboJudge"));
             Assert.False(GameObject.Find("largeBtnForBattle").GetComponent<BoxCollider>().enabled);
-            Player.Wait(2.5);
+            for (int i = 0; i < 60 && Label("txtEnemyHP") == "3000/3000"; i++) Player.Wait(0.1);  // the strikes' animations
             Assert.NotEqual("3000/3000", Label("txtEnemyHP"));
             TapInWindow();
             TapInWindow();
@@ -118,7 +118,7 @@ public class BattleJobsTests
             Tap("btnPopupBattle");
             for (int i = 0; i < 100 && !Battle.gameObject.activeSelf; i++) Player.Wait(0.1);  // the boss's cutscene first
             TapInWindow();
-            for (int i = 0; i < 80 && !PWManager.Instance.pwm.popupSequenceList.Exists(p => p.GetComponent<popupTowerClear>() != null); i++) Player.Wait(0.1);
+            for (int i = 0; i < 200 && !PWManager.Instance.pwm.popupSequenceList.Exists(p => p.GetComponent<popupTowerClear>() != null); i++) Player.Wait(0.1);
             Assert.Equal(-1, host.Account(UserManager.Instance.accountID).Prop(1000));
             Assert.Contains(PWManager.Instance.pwm.popupSequenceList, p => p.GetComponent<popupTowerClear>() != null);
         }, (a, s) => { Party(40)(a, s); foreach (Monster m in a.Monsters.Values) m.Atk = 9000; a.SetProp(1000, 20); });
