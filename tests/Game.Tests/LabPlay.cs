@@ -31,8 +31,9 @@ public static class LabPlay
         MT2.Instance.uiLastTower = 1000;  // as a new run of the game starts: the last tower shown is kept in memory only
         try
         {
-            // A player who has finished the tutorial (property 9991 = -1), unless prepare says otherwise.
-            host.Change(s => { Account a = s.Accounts.Values.FirstOrDefault(x => x.LoginKey == LoginKey(service)) ?? s.NewAccount(LoginKey(service)); a.SetProp(9991, -1); prepare?.Invoke(a, s); });
+            // A player who has finished the tutorial (property 9991 = -1), unless prepare says otherwise; a Kakao player's
+            // account id is their Kakao user id, as their sign-up made it.
+            host.Change(s => { Account a = s.Accounts.Values.FirstOrDefault(x => x.LoginKey == LoginKey(service)) ?? s.NewAccount(LoginKey(service), service == "Kakao" ? LoginKey(service) : null); a.SetProp(9991, -1); prepare?.Invoke(a, s); });
             Directory.CreateDirectory(Data);
             foreach (string file in new[] { "UserEnv.txt", "NewMark.txt", "KakaoTokenCache.txt" }) File.Delete(Path.Combine(Data, file));
             ToLab(service);
