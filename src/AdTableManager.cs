@@ -209,11 +209,11 @@ public class AdTableManager : MonoBehaviour
 				// 날짜로 변경
 				try
 				{
-					// "hh" is a 12-hour field with no AM/PM, so "13:00:00" fails and the banner
-					// becomes not valid instead of throwing. A null provider means the current
+					// "HH" is a 24-hour field, so "13:00:00" parses. A malformed value makes the
+					// banner not valid instead of throwing. A null provider means the current
 					// culture is used.
-					banInfo.BanStartTime = DateTime.ParseExact(banInfo.BanStart, "MM/dd/yyyy hh:mm:ss", null);
-					banInfo.BanEndTime = DateTime.ParseExact(banInfo.BanEnd, "MM/dd/yyyy hh:mm:ss", null);
+					banInfo.BanStartTime = DateTime.ParseExact(banInfo.BanStart, "MM/dd/yyyy HH:mm:ss", null);
+					banInfo.BanEndTime = DateTime.ParseExact(banInfo.BanEnd, "MM/dd/yyyy HH:mm:ss", null);
 				}
 				catch (Exception)
 				{
