@@ -204,6 +204,7 @@ public class AdView : MonoBehaviour {
 		// The panel slides 0.2 seconds to the new page.
 		TweenPosition.Begin( gameObject, 0.2f, new Vector3( movPos, gameObject.GetComponent< UIPanel >().transform.localPosition.y, 0.0f) );
 
+		StopAllCoroutines();
 		StartCoroutine( panelClipRangeMove() );
 		
 	}
