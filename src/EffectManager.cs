@@ -75,7 +75,7 @@ public class EffectManager : MonoBehaviour
         LoadBattleEffectsCommon();
 
         LoadEffect(1, 90010, 0);    //Critical
-        LoadEffect(1, 90010, 0);    //Critical
+        LoadEffect(1, 90010, 1);    //Critical
 
         if (partyMonsters != null)
         {
@@ -130,12 +130,12 @@ public class EffectManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Every result goes into the Skill category whatever the category argument is, so fxSkillID
-    /// and fxEffectID share one key space per side.
+    /// Each result goes into the category given by the category argument, so fxSkillID and
+    /// fxEffectID keep separate key spaces per side.
     /// </summary>
     void LoadEffect(int category, int key, int side)
     {
-        if (!effectsBattle[side, (int)CategoryBattle.Skill].ContainsKey(key))
+        if (!effectsBattle[side, category].ContainsKey(key))
         {
             // Path example: category 1, key 90010, side 0 gives
             // "Effects/BattleSkill/fx_01_90010_0".
@@ -144,7 +144,7 @@ public class EffectManager : MonoBehaviour
             // load.
             if (effect != null)
             {
-                effectsBattle[side, (int)CategoryBattle.Skill].Add(key, (GameObject)effect);
+                effectsBattle[side, category].Add(key, (GameObject)effect);
             }
         }
     }
