@@ -169,7 +169,7 @@ public class externalPlatform : MonoBehaviour
 		{
 			switch(ExternalPlatformManager.Instance.curPlatformKind)
 			{
-			case ExternalPlatformManager.eExternalPlatformKind.Kakao:
+			case ExternalPlatformManager.PlatformKind.KAKAOTALK:
 				extPlatformImp = new kakaoTalkPlatformImp();				
 				break;
 			default:

@@ -18,11 +18,6 @@ public class ExternalPlatformManager : MonoBehaviour
         MAX
     };
     public PlatformKind curPlatformKind { get; set; }
-    /// <summary>The platform kinds as externalPlatform names them.</summary>
-    public static class eExternalPlatformKind
-    {
-        public const PlatformKind Kakao = PlatformKind.KAKAOTALK;
-    }
     /// <summary>isGuestMode: NotGuest plays with the Kakao account, Guest without one.</summary>
     public enum GuestMode
     {
