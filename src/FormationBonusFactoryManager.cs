@@ -696,7 +696,7 @@ public class FormationBonusFactoryManager : MonoBehaviour {
 				// free slot.
 				case 26:
 					//same level
-					if(slot0MonInfo[i] != null &&  slot0MonInfo[i].Level == slot0MonInfo[0].Level)
+					if(slot0MonInfo[0] != null && slot0MonInfo[i] != null &&  slot0MonInfo[i].Level == slot0MonInfo[0].Level)
 					{
 						check_Condition[i] = true;
 					}
