@@ -258,14 +258,16 @@ public class ListKakaoSendAgift : MonoBehaviour
 			isThumbnailLoaded = true;
 
 			if (kakaoFriend_ != null)
+			{
 				tempWWW = new WWW(kakaoFriend_.profileImageUrl);
 
-			while (tempWWW.isDone == false && tempWWW.error == null)
-			{
-				yield return null;
-			}
+				while (tempWWW.isDone == false && tempWWW.error == null)
+				{
+					yield return null;
+				}
 
-			userProfileImage.mainTexture = tempWWW.texture;
+				userProfileImage.mainTexture = tempWWW.texture;
+			}
 		}
 
 		if (del != null)
