@@ -102,7 +102,7 @@ public class ListProcessAfterDrag : MonoBehaviour {
 			for(int i = startIndex; i < endIndex; ++i)
 			{
 				// Rows past the end of the list are skipped, so a short list returns fewer items.
-				if(i >= count)
+				if(i < 0 || i >= count)
 					continue;
 
 				visibleListItems.Add((GameObject)listListItem.GetByIndex(i));
