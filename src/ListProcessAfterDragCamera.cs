@@ -95,7 +95,7 @@ public class ListProcessAfterDragCamera : MonoBehaviour {
 			
 			for(int i = startIndex; i < endIndex; ++i)
 			{
-				if(i >= count)
+				if(i < 0 || i >= count)
 					continue;
 				
 				visibleListItems.Add((GameObject)listListItem.GetByIndex(i));
