@@ -5,8 +5,8 @@ using System.Collections.Generic;
 [AddComponentMenu("Valvotix/MTAssetLoading")]
 public class MTAssetLoading : MonoBehaviour {
 	/// <summary>
-	/// Retry cap for the path where the bundle comes back null. The WWW error paths increase
-	/// retryCount and restart without checking this cap.
+	/// Retry cap for the path where the bundle comes back null. The WWW error paths use the
+	/// same cap.
 	/// </summary>
 	public const int RETRY_COUNT_TOTAL_SIZE = 3;
     /// <summary>
@@ -129,8 +129,8 @@ public class MTAssetLoading : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        // startedFlag is never cleared, so a component that is not destroyed keeps being restarted
-        // every 300 ms with no yield.
+        // startedFlag is cleared when a run completes, so only an unfinished run is restarted
+        // after 300 ms with no yield.
         if(startedFlag) {
             System.DateTime newTime = System.DateTime.Now;
             if((newTime - lastCoroutineTime).TotalMilliseconds > RECHECK_ASSET_LOADING_TIME) {
@@ -190,6 +190,7 @@ public class MTAssetLoading : MonoBehaviour {
 		
 		//Validation Check
 		if(tempFileInfo.atlasName == null || tempFileInfo.atlasName.Equals(string.Empty)){
+			startedFlag = false;
 			//Post Valid Callback
 			if(del != null) {
 				del();
@@ -225,16 +226,20 @@ public class MTAssetLoading : MonoBehaviour {
                 yield return null;
 			}
 			
-			// The entry stays registered after an error, so the retry goes through the
-			// shared-entry branch below and waits on this same WWW object.
+			// The entry is unregistered after an error, so a retry starts a new download.
 			if(tempMTLoadingInfo.www.error != null) {
-				retryCount ++;
-				startCheck = true;
-				yield break;
+				if(AssetBundleManager.Instance.wwwDict2.ContainsKey(tempFileInfo.atlasName) && AssetBundleManager.Instance.wwwDict2[tempFileInfo.atlasName] == tempMTLoadingInfo) {
+					AssetBundleManager.Instance.wwwDict2.Remove(tempFileInfo.atlasName);
+				}
+				if(retryCount < RETRY_COUNT_TOTAL_SIZE) {
+					retryCount ++;
+					startCheck = true;
+					yield break;
+				}
 			}
 
 			//Atlas Memory
-			if(tempMTLoadingInfo.assetBundle == null) {
+			if(tempMTLoadingInfo.assetBundle == null && tempMTLoadingInfo.www.error == null) {
 				tempMTLoadingInfo.assetBundle = tempMTLoadingInfo.www.assetBundle;
                 newFlag = true;
 			}
@@ -258,13 +263,18 @@ public class MTAssetLoading : MonoBehaviour {
             }
 			
 			if(tempMTLoadingInfo.www.error != null) {
-				retryCount ++;
-				startCheck = true;
-				yield break;
+				if(AssetBundleManager.Instance.wwwDict2.ContainsKey(tempFileInfo.atlasName) && AssetBundleManager.Instance.wwwDict2[tempFileInfo.atlasName] == tempMTLoadingInfo) {
+					AssetBundleManager.Instance.wwwDict2.Remove(tempFileInfo.atlasName);
+				}
+				if(retryCount < RETRY_COUNT_TOTAL_SIZE) {
+					retryCount ++;
+					startCheck = true;
+					yield break;
+				}
 			}
 
 			//Atlas Memory
-			if(tempMTLoadingInfo.assetBundle == null) {
+			if(tempMTLoadingInfo.assetBundle == null && tempMTLoadingInfo.www.error == null) {
 				tempMTLoadingInfo.assetBundle = tempMTLoadingInfo.www.assetBundle;
 			}
 		}
@@ -329,6 +339,7 @@ public class MTAssetLoading : MonoBehaviour {
 		    }
 		}
 
+		startedFlag = false;
 		// A missing bundle is retried up to RETRY_COUNT_TOTAL_SIZE times. After that the callbacks
 		// still fire and the component destroys itself.
 		if(tempMTLoadingInfo.assetBundle == null) {
