@@ -95,14 +95,16 @@ public class MTHttpImageSet : MonoBehaviour {
 
 		//WWW lookup
         WWW tempWWW = new WWW(targetImageUrl);
-        // The loop also ends as soon as an error appears. The texture below is assigned whether or
-        // not the download failed.
+        // The loop also ends as soon as an error appears. The texture below is assigned only when
+        // the download succeeded.
         while(!tempWWW.isDone && tempWWW.error == null) {
             yield return null;
         }
 
 		#endregion
-        targetUITexture.mainTexture = tempWWW.texture;
+        if(tempWWW.error == null) {
+            targetUITexture.mainTexture = tempWWW.texture;
+        }
 
         //Post Valid Callback
         if(del != null) {
