@@ -221,9 +221,9 @@ public class MonsterInfoManager : MonoBehaviour {
 			monInfo.EVMElder 			= int.Parse( grid[(int)(MInfo.EVMElder),i]);
 			monInfo.EVMMaster 			= int.Parse( grid[(int)(MInfo.EVMMaster),i]);
 			monInfo.EvolutionTime 		= int.Parse( grid[(int)(MInfo.EvolutionTime),i]);
-			// float.Parse uses the current culture, so a comma decimal locale can read "1.5"
-			// differently.
-			monInfo.SAEXP 				= float.Parse( grid[(int)(MInfo.SAEXP),i]);
+			// float.Parse uses the invariant culture, so "1.5" reads the same in every
+			// locale.
+			monInfo.SAEXP 				= float.Parse( grid[(int)(MInfo.SAEXP),i], System.Globalization.CultureInfo.InvariantCulture);
 			monInfo.EXPTYPE 			= int.Parse( grid[(int)(MInfo.EXPTYPE),i]);
 			monInfo.RewardWhenDeleted 	= int.Parse( grid[(int)(MInfo.RewardWhenDeleted),i]);
 			monInfo.MonNameTextID 		= int.Parse( grid[(int)(MInfo.MonNameTextID),i]);
