@@ -158,8 +158,8 @@ public class PopupGacha : popupGameObject
 			{
 				PWManager.Instance.pwm.AddPopupObtainItem( consume );
 			}
-			// The animation is queued after the prize popups, and its finish callback is the only
-			// place resultWaitFlag is cleared.
+			// The animation is queued after the prize popups, and its finish callback clears
+			// resultWaitFlag, as an error reply does.
 			PWManager.Instance.pwm.AddpopupGachaAnimation( consume, (GachaType)gachaID, OnFinishedGachaAnimation );
 			PWManager.Instance.pwm.executePopupSequence();
 
@@ -203,6 +203,7 @@ public class PopupGacha : popupGameObject
 		}
 		else
 		{
+			resultWaitFlag = false;
 			PWManager.Instance.pwm.AddPopupCommonConfirm( TextTableManager.Instance.getText( 810018 ) );
 			PWManager.Instance.pwm.executePopupSequence();
 		}
@@ -294,6 +295,7 @@ public class PopupGacha : popupGameObject
 		}
 		else
 		{
+			resultWaitFlag = false;
 			PWManager.Instance.pwm.AddPopupCommonConfirm( TextTableManager.Instance.getText( 810018 ) );
 			PWManager.Instance.pwm.executePopupSequence();
 		}
@@ -421,6 +423,7 @@ public class PopupGacha : popupGameObject
 		}
 		else
 		{
+			resultWaitFlag = false;
 			PWManager.Instance.pwm.AddPopupCommonConfirm( TextTableManager.Instance.getText( 810018 ) );
 			PWManager.Instance.pwm.executePopupSequence();
 		}
@@ -565,7 +568,8 @@ public class PopupGacha : popupGameObject
 		}
 		if ( UserManager.Instance.userInfo.FP >= GlobalConst.GACHA_FRIENDSHIP_PRICE )
 		{
-			// The flag is set before any request, and is only cleared when the animation finishes.
+			// The flag is set before any request, and is cleared when the animation finishes or
+			// the reply is an error.
 			resultWaitFlag = true;
 			currentGachaID = (int)GachaType.FriendShip;
 			if ( MT2.Instance.specs.SYSTEM_REPEATGACHA_001 )
