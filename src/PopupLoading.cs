@@ -72,7 +72,7 @@ public class PopupLoading : popupGameObject
     private bool isGetEventListDelegated;
     /// <summary>
     /// Set either by the tower info reply or directly by the event list reply when no type-3 event
-    /// exists.
+    /// exists or the event list reply failed.
     /// </summary>
     private bool isGetEventTowerInfoDelegated;
     private bool isGetOnTimeEventInfoDelegated;
@@ -456,6 +456,10 @@ public class PopupLoading : popupGameObject
             {
                 isGetEventTowerInfoDelegated = true;
             }
+        }
+        else
+        {
+            isGetEventTowerInfoDelegated = true;
         }
 
         isGetEventListDelegated = true;
