@@ -345,7 +345,7 @@ public class PopupMonsterSelect : popupGameObject
 				if (this.SelectedSupportMonsters[i] != null && this.SelectedSupportMonsters[i].ClassID == monInfo.ClassID)
 				{
 					this.SelectedSupportMonsters[i] = null;
-					this.sms.changeSlotInfo(monInfo, i);
+					this.sms.changeSlotInfo(null, i);
 					this.mms.changeSlotInfo(i, null);
 				}
 			}
@@ -2408,9 +2408,9 @@ public class PopupMonsterSelect : popupGameObject
 				{
 					return true;
 				}
-				// Slot keys here run from 0 to MonsterPerDeck - 1, while UpdateCurrentDeck writes
-				// 1-based keys, so the highest slot key is not compared.
-				for (int j = 0; j < MT2.MonsterPerDeck; j++)
+				// Slot keys here run from 1 to MonsterPerDeck, matching the 1-based keys that
+				// UpdateCurrentDeck writes.
+				for (int j = 1; j <= MT2.MonsterPerDeck; j++)
 				{
 					if (deck[(byte)i].ContainsKey((byte)j))
 					{
