@@ -298,6 +298,10 @@ public class PopupQuestList : popupGameObject {
 			UpdateQuestList();
 			showPopupBecauseAllPacketDelegated();
 		}
+		else {
+			UpdateQuestList();
+			showPopupBecauseAllPacketDelegated();
+		}
 
 		return true;
 	}
