@@ -116,7 +116,7 @@ public class PopupQuestProcess : popupGameObject
 
 		private bool isCallFromPopupQuestList;
 		/// <summary>
-		/// Set by a button press and cleared only by an abandon reply, so after any other action
+		/// Set by a button press and cleared only by an abandon reply or a declined abandon, so after any other action
 		/// every further press is ignored until the popup is gone.
 		/// </summary>
 		private bool buttonPressWaitFlag = false;
@@ -514,6 +514,8 @@ public class PopupQuestProcess : popupGameObject
 		else 
 		{
 			// 서버 오류! 
+			PWManager.Instance.pwm.TowerMainScript().RefreshQuestIndicator();
+			CloseQuestProcessPopup();
 		}
 		return true;
 	}
@@ -590,11 +592,17 @@ public class PopupQuestProcess : popupGameObject
 		}
 		buttonPressWaitFlag = true;
 
-		PWManager.Instance.pwm.AddPopupCommon(false, TextTableManager.Instance.getText(810528), OnDlgAbandonWithYes, null);
+		PWManager.Instance.pwm.AddPopupCommon(false, TextTableManager.Instance.getText(810528), OnDlgAbandonWithYes, OnDlgAbandonWithNo);
 		// Only shows the confirm dialog if it was actually queued.
 		if (PWManager.Instance.pwm.popupSequenceList.Count > 0) {
 			PWManager.Instance.pwm.executePopupSequence();
 		}
+	}
+
+	private void OnDlgAbandonWithNo()
+	{
+		PWManager.Instance.pwm.clearToppestPopup();
+		buttonPressWaitFlag = false;
 	}
 
 	void OnDlgAbandonWithYes()

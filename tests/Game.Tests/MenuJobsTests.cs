@@ -131,6 +131,9 @@ public class MenuJobsTests
             Assert.Equal(0, host.Account(UserManager.Instance.accountID).Prop(31001));
             Tap("01_31001", 1.5);
             Tap("btnAbandon");
+            Tap("btnNo");                 // declined: the quest stays and abandon can be pressed again
+            Assert.Equal(0, host.Account(UserManager.Instance.accountID).Prop(31001));
+            Tap("btnAbandon");
             Tap("btnYes", 1.5);
             Assert.False(host.Account(UserManager.Instance.accountID).Props.ContainsKey(31001));
             Assert.Null(GameObject.Find("01_31001"));
