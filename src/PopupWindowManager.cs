@@ -1276,11 +1276,19 @@ public class PopupWindowManager : MonoBehaviour {
 	{
 		if (currentPopupLoading != null)
 		{
-			// Destroying the loading popup and then clearToppestPopup assumes it is still the top
-			// entry; if another popup was added after it, that other popup is the one removed.
-			Destroy(currentPopupLoading.gameObject);
+			// If the loading popup is still the top entry it is closed through clearToppestPopup;
+			// otherwise only its own entry is taken out of the list.
+			GameObject loadingGo = currentPopupLoading.gameObject;
+			Destroy(loadingGo);
 			currentPopupLoading = null;
-			clearToppestPopup();
+			if (popupSequenceList.Count > 0 && popupSequenceList[popupSequenceList.Count - 1] == loadingGo)
+			{
+				clearToppestPopup();
+			}
+			else if (popupSequenceList.Remove(loadingGo))
+			{
+				currentPopupDepth--; // 팝업이 지워지므로 depth 값을 조정해 줌.
+			}
 		}
 	}
 	#endregion
