@@ -198,6 +198,9 @@ public class SelectMonster_Slot : MonoBehaviour {
 			sprite_Rarity.gameObject.SetActive(false);
 			sprite_species.gameObject.SetActive(false);
 			
+			BattleBuffManager.Instance.clearFriendBuffSkill();
+			UserManager.Instance.battleSelectedFriendInfo = null;
+			
 			commonFuction.SetMonsterBox(true, monInfo, Sprite_monsterbox, null, sprite_MonsterBG, Sprite_monsterFrame, sprite_Alignment, sprite_Rarity, sprite_species);
 			
 			return;
