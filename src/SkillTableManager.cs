@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Loads the skill table and hands out a built-in normal attack and defence entry for IDs that have
@@ -122,7 +123,7 @@ public class SkillTableManager : MonoBehaviour {
 	private void SetCsvData(string[,] grid)
 	{
 		// Description, SkillUpgradeRate and LeaderSkill are not read and keep their defaults.
-		// float.Parse uses the current culture, so a comma decimal locale can fail on "1.5".
+		// float.Parse uses the invariant culture, so "1.5" reads the same in every locale.
 		for(int i = 1; i < grid.GetUpperBound(1);i++)
 		{
 			SkillTableInfo SkillTableInfo = new SkillTableInfo();
@@ -131,8 +132,8 @@ public class SkillTableManager : MonoBehaviour {
 			SkillTableInfo.Condition1     = int.Parse(grid[(int)SInfo.Condition1,i]);
 			SkillTableInfo.Condition2     = int.Parse(grid[(int)SInfo.Condition2,i]);
 			SkillTableInfo.SkillType      = int.Parse(grid[(int)SInfo.SkillType,i]);
-			SkillTableInfo.Moderator      = float.Parse(grid[(int)SInfo.Moderator,i]);
-			SkillTableInfo.Moderator2      = float.Parse(grid[(int)SInfo.Moderator2,i]);
+			SkillTableInfo.Moderator      = float.Parse(grid[(int)SInfo.Moderator,i], CultureInfo.InvariantCulture);
+			SkillTableInfo.Moderator2      = float.Parse(grid[(int)SInfo.Moderator2,i], CultureInfo.InvariantCulture);
 			SkillTableInfo.Passive      = int.Parse(grid[(int)SInfo.Passive,i]);
 			SkillTableInfo.EffectType      = int.Parse(grid[(int)SInfo.EffectType,i]);
 			SkillTableInfo.NameID      = int.Parse(grid[(int)SInfo.NameID,i]);
