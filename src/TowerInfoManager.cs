@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Singleton holding tower floor tables: regular towers in towerInfoDict, event towers in
@@ -231,7 +232,7 @@ public class TowerInfoManager : MonoBehaviour
 			info.Skill4ID = int.Parse(grid[(int)TInfo.Skill4ID, i]);
 			info.EXP = int.Parse(grid[(int)TInfo.EXP, i]);
 			info.BPCost = int.Parse(grid[(int)TInfo.BPCost, i]);
-			info.BarSpeed = float.Parse(grid[(int)TInfo.BarSpeed, i]);
+			info.BarSpeed = float.Parse(grid[(int)TInfo.BarSpeed, i], CultureInfo.InvariantCulture);
 			info.BarWidth = int.Parse(grid[(int)TInfo.BarWidth, i]);
             info.RaidRate = int.Parse(grid[(int)TInfo.RaidRate, i]);
             info.RaidID = int.Parse(grid[(int)TInfo.RaidID, i]);
@@ -310,9 +311,9 @@ public class TowerInfoManager : MonoBehaviour
 	        index++;// reference
 	        // ATK, DEF and HP may hold decimals here; the cast truncates toward zero, so 12.9
 	        // becomes 12.
-	        info.ATK = (int)float.Parse(grid[index++, i]);
-	        info.DEF = (int)float.Parse(grid[index++, i]);
-	        info.HP = (int)float.Parse(grid[index++, i]);
+	        info.ATK = (int)float.Parse(grid[index++, i], CultureInfo.InvariantCulture);
+	        info.DEF = (int)float.Parse(grid[index++, i], CultureInfo.InvariantCulture);
+	        info.HP = (int)float.Parse(grid[index++, i], CultureInfo.InvariantCulture);
 	        info.DropMonID = int.Parse(grid[index++, i]);
 	        info.MonDropRate = int.Parse(grid[index++, i]);
 	        info.DropItem1ID = int.Parse(grid[index++, i]);
@@ -334,7 +335,7 @@ public class TowerInfoManager : MonoBehaviour
 	        info.Skill4ID = int.Parse(grid[index++, i]);
 	        info.EXP = int.Parse(grid[index++, i]);
 	        info.BPCost = int.Parse(grid[index++, i]);
-	        info.BarSpeed = float.Parse(grid[index++, i]);
+	        info.BarSpeed = float.Parse(grid[index++, i], CultureInfo.InvariantCulture);
 	        info.BarWidth = int.Parse(grid[index++, i]);
             // Raid columns are skipped and forced to 0 for event towers.
             info.RaidRate = 0;
