@@ -196,6 +196,7 @@ public class commonFuction {
 				}
 				if( mbTexture_ != null ) {
 					AssetBundleManager.Instance.ResourcesLocaleLoadTextureWithSchedule(mbTexture_, texName, texPath, null);
+					mbTexture_.gameObject.SetActive(true);
 				}
 			}
 			if( mbBG != null )
