@@ -176,6 +176,10 @@ public class floorBtn : MonoBehaviour
 				this.EnableFloorBtn();
 			}
 		}
+		else
+		{
+			this.EnableFloorBtn();
+		}
 	}
 
 	/// <summary>
@@ -237,6 +241,7 @@ public class floorBtn : MonoBehaviour
 			this.spriteQuestAvaliable.gameObject.SetActive(false);
 		if (this.spriteLock != null)
 		{
+			this.spriteLock.gameObject.SetActive(true);
 			this.spriteLock.enabled = true;
 		}
 		if (this.lblBP != null)

@@ -70,6 +70,9 @@ public class FieldLabTowerTests
             Tap("btnLabToTower");
             Assert.Null(GameObject.Find("LabPanel"));
             Assert.Equal(Text(TowerInfoManager.Instance.towerDict[MT2.Instance.uiLastTower]), Label("labelTowerName"));
+            floorBtn[] floors = PWManager.Instance.pwm.TowerMainScript().towerFloorGrid.GetComponent<towerFloorGrid>().floorBtns;
+            Assert.False(floors[0].transform.Find("spriteLock").gameObject.activeSelf);  // the first floor is open,
+            Assert.True(floors[1].transform.Find("spriteLock").gameObject.activeSelf);   // the next shows its lock
             Tap("btnTowerToLab");
             Assert.Null(GameObject.Find("towerMain"));
             Tap("btnLabToField");
