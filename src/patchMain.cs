@@ -348,8 +348,9 @@ public class patchMain : MonoBehaviour
 			_FileStream.Close();
 			return true;
 		}
-		catch 
+		catch (Exception e)
 		{
+			Debug.LogError(e.Message);
 		}
 
 		return false;
@@ -518,8 +519,8 @@ public class patchMain : MonoBehaviour
 				patchedFilesCount++;
 				
 				makeAssetBundleDirectory(pair.Value.fileDirectoryName);
-				ByteArrayToFile(Application.persistentDataPath + "/" + pair.Value.fileFullName, www.bytes);
-				if(!myPatchSaveDict.ContainsKey(pair.Key))
+				bool written = ByteArrayToFile(Application.persistentDataPath + "/" + pair.Value.fileFullName, www.bytes);
+				if(written && !myPatchSaveDict.ContainsKey(pair.Key))
 				{
 					myPatchSaveDict.Add(pair.Key, pair.Value);
 				}
