@@ -1017,7 +1017,7 @@ public class popupBattleMonster : popupGameObject {
 		
 		for (int i = 0; i < 3; i++)
 		{
-			monSkills[i].SkillID = getUserMonSkillID(partySlotNum, i);
+			monSkills[i].SkillID = (i <= UserManager.Instance.getPartySlotMonsterInfo(partySlotNum).Evolution) ? getUserMonSkillID(partySlotNum, i) : 0;
 			monSkills[i].skillActivateMoment = (MonsterSkill.SkillActivateMoment)SkillTableManager.Instance[monSkills[i].SkillID].Condition2;
 			monSkills[i].partySlot = partySlotNum;
 			
@@ -1353,6 +1353,7 @@ public class popupBattleMonster : popupGameObject {
 			} else {
 				yield return StartCoroutine(turnOver());
 			}
+			yield break;
 		}
 		
 		MonsterSkill enemyAttackSkill = null;
@@ -1435,7 +1436,8 @@ public class popupBattleMonster : popupGameObject {
 			userDefaultDefSkill[defenceUserMonSlot].init(UserManager.Instance.getPartySlotMonsterInfo(defenceUserMonSlot), selectedFloorInfo, isFirstAttack, defenceUserMonSlot);
 			userDefenceSkill = userDefaultDefSkill[defenceUserMonSlot];
 		} else if (!isAccelMode) {
-			userDefenceSkill = GetUserDefenceSkill(isFirstAttack);
+			BattleBuffManager.Instance.lastedEnemyAttackedUserSlot = defenceUserMonSlot;
+			userDefenceSkill = GetUserDefenceSkill(isFirstAttack, defenceUserMonSlot);
 		} else {
 			// A repeated hit goes to the slot chosen for the first hit, which GetUserDefenceSkill
 			// recorded.
@@ -1584,6 +1586,8 @@ public class popupBattleMonster : popupGameObject {
 		return -1;
 	}
 	
+	private static System.Random attackedSlotRandom = new System.Random();
+	
 	public int normalGetSelectedDefenceUserMonSlot () {
 		int totalPercent = 0;
 		int userMonSlotNum = 3;
@@ -1596,8 +1600,7 @@ public class popupBattleMonster : popupGameObject {
 		// is taken half the time. Otherwise slot 1 is skipped and slot 2 is certain. If all
 		// weights are 0, no slot passes and -1 is returned.
 		for(int i=0; i < userMonSlotNum; i++) {
-			System.Random rnd = new System.Random();
-			int rndNum = rnd.Next(0, totalPercent);
+			int rndNum = attackedSlotRandom.Next(0, totalPercent);
 			
 			if(userMonsterAttackedProbablity[i] > rndNum) {
 				return i;
