@@ -136,12 +136,13 @@ public class popupFriendInvitation : popupGameObject
 		//현재 친구수와 최대 친구수 비교해서 가능할때만.
 		//넘었을 경우 메시지 창 호출하고 종료 시킨다.
 		if(UserManager.Instance.userInfo.CurrentFriend == UserManager.Instance.userInfo.MaxFriend){
-			// Unlike the invitation path, this popup is queued but executePopupSequence is not
+			// As in the invitation path, this popup is queued and then executePopupSequence is
 			// called here.
 			PWManager.Instance.pwm.AddPopupCommon(true, 
 			                                      TextTableManager.Instance.getText(810141) , 
 			                                      OnClickCommonPopupConfirmBtn , 
 			                                      null);
+			PWManager.Instance.pwm.executePopupSequence();
 			return;
 		}
 		else if(UserManager.Instance.userInfo.CurrentFriend > UserManager.Instance.userInfo.MaxFriend)
