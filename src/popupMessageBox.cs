@@ -125,6 +125,9 @@ public class popupMessageBox : popupGameObject
 				msgList.Clear();
 				showPopupBecauseAllPacketDelegated();
 				break;
+			default:
+				showPopupBecauseAllPacketDelegated();
+				break;
 		}
 
 		return true;
