@@ -288,7 +288,7 @@ public class towerMain : MonoBehaviour
 	void OnClickBtnTowerUpScroll(GameObject go)
 	{
 		// The string form stops only coroutines started by name. panelClipRangeMove is started by
-		// reference below, so this call does not stop it.
+		// name below, so this call stops it.
 		StopCoroutine("panelClipRangeMove");
 		
 		isScrollingToUp = true;
@@ -316,7 +316,7 @@ public class towerMain : MonoBehaviour
 		towerMovingTP.method = UITweener.Method.EaseOut;
 		towerMovingTP.onFinished = this.towerMovingOnFinished;
 
-		StartCoroutine(panelClipRangeMove());
+		StartCoroutine("panelClipRangeMove");
 
 		if(TutorialManager.Instance.isAfterTutorialMode)
 		{
@@ -354,7 +354,7 @@ public class towerMain : MonoBehaviour
 		towerMovingTP.method = UITweener.Method.EaseOut;
 		towerMovingTP.onFinished = this.towerMovingOnFinished;
 		
-		StartCoroutine(panelClipRangeMove());
+		StartCoroutine("panelClipRangeMove");
 
 		if(TutorialManager.Instance.isAfterTutorialMode)
 		{
@@ -389,6 +389,8 @@ public class towerMain : MonoBehaviour
 		}
 		towerMovingTP.onFinished = this.towerMovingOnFinished;
 		
+		StartCoroutine("panelClipRangeMove");
+		
 		btnTowerScrolling.SetActive(false);
 
 		
@@ -397,10 +399,12 @@ public class towerMain : MonoBehaviour
 	IEnumerator panelClipRangeMove() //towerFloorPanel 이동 중 towerClippingPanel의 clipRange 고정 시키기
 	{
 			// Once per frame, this re-centres the clip range on the panel's y position minus 90,
-			// so the visible window follows the tween. It recurses without an end condition.
+			// so the visible window follows the tween. It loops until it is stopped by name.
+			while(true)
+			{
 			yield return null;
 			PWManager.Instance.pwm.TowerMainScript().panelTower.GetComponent<UIPanel>().clipRange = new Vector4(0, -(PWManager.Instance.pwm.TowerMainScript().panelTower.gameObject.transform.localPosition.y - 90) , PWManager.Instance.pwm.TowerMainScript().panelTower.GetComponent<UIPanel>().clipRange.z, PWManager.Instance.pwm.TowerMainScript().panelTower.GetComponent<UIPanel>().clipRange.w);		
-			yield return StartCoroutine(panelClipRangeMove());
+			}
 	}
 	
 	void towerMovingOnFinished(UITweener tween)
