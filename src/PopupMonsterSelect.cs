@@ -188,16 +188,16 @@ public class PopupMonsterSelect : popupGameObject
 
 	public int notNullCountSelectedMainMonster()
 	{
-		int num = 0;
+		int filledSlotCount = 0;
 		Monster[] selectedMainMonsters = this.SelectedMainMonsters;
 		foreach (Monster monster in selectedMainMonsters)
 		{
 			if (monster != null)
 			{
-				num++;
+				filledSlotCount++;
 			}
 		}
-		return num;
+		return filledSlotCount;
 	}
 
 	public bool isSelectedMainMonsterExist(int ClassID)
@@ -288,16 +288,16 @@ public class PopupMonsterSelect : popupGameObject
 
 	public int notNullCountSelectedSupportMonster()
 	{
-		int num = 0;
+		int filledSlotCount = 0;
 		Monster[] selectedSupportMonsters = this.SelectedSupportMonsters;
 		foreach (Monster monster in selectedSupportMonsters)
 		{
 			if (monster != null)
 			{
-				num++;
+				filledSlotCount++;
 			}
 		}
-		return num;
+		return filledSlotCount;
 	}
 
 	public bool isSelectedSupportMonsterExist(int ClassID)
@@ -478,8 +478,8 @@ public class PopupMonsterSelect : popupGameObject
 
 	public void startAllMixing()
 	{
-		MTTextureMix[] components = base.gameObject.GetComponents<MTTextureMix>();
-		foreach (MTTextureMix mttextureMix in components)
+		MTTextureMix[] textureMixes = base.gameObject.GetComponents<MTTextureMix>();
+		foreach (MTTextureMix mttextureMix in textureMixes)
 		{
 			if (mttextureMix.runType == MTTextureMix.ATTATCHTYPE.MANAGER && !mttextureMix.startCheck)
 			{
@@ -558,55 +558,55 @@ public class PopupMonsterSelect : popupGameObject
 	/// </summary>
 	private List<Monster> sortMonInfoList(MT2.SortType sortType)
 	{
-		List<Monster> list = new List<Monster>();
-		foreach (KeyValuePair<Guid, Monster> keyValuePair in UserManager.Instance.monInfo)
+		List<Monster> monsters = new List<Monster>();
+		foreach (KeyValuePair<Guid, Monster> monInfoEntry in UserManager.Instance.monInfo)
 		{
-			list.Add(keyValuePair.Value);
+			monsters.Add(monInfoEntry.Value);
 		}
 		switch (sortType)
 		{
 		case MT2.SortType.Attack:
-			list.Sort((Monster x, Monster y) => y.Atk.CompareTo(x.Atk));
+			monsters.Sort((Monster x, Monster y) => y.Atk.CompareTo(x.Atk));
 			break;
 		case MT2.SortType.Defence:
-			list.Sort((Monster x, Monster y) => y.Def.CompareTo(x.Def));
+			monsters.Sort((Monster x, Monster y) => y.Def.CompareTo(x.Def));
 			break;
 		case MT2.SortType.HP:
-			list.Sort((Monster x, Monster y) => y.Hp.CompareTo(x.Hp));
+			monsters.Sort((Monster x, Monster y) => y.Hp.CompareTo(x.Hp));
 			break;
 		case MT2.SortType.Rarity:
-			list.Sort((Monster x, Monster y) => (y.Rarity.CompareTo(x.Rarity) != 0) ? y.Rarity.CompareTo(x.Rarity) : y.Level.CompareTo(x.Level));
+			monsters.Sort((Monster x, Monster y) => (y.Rarity.CompareTo(x.Rarity) != 0) ? y.Rarity.CompareTo(x.Rarity) : y.Level.CompareTo(x.Level));
 			break;
 		case MT2.SortType.Alignment:
-			list.Sort((Monster x, Monster y) => (x.Alignment.CompareTo(y.Alignment) != 0) ? x.Alignment.CompareTo(y.Alignment) : y.Level.CompareTo(x.Level));
+			monsters.Sort((Monster x, Monster y) => (x.Alignment.CompareTo(y.Alignment) != 0) ? x.Alignment.CompareTo(y.Alignment) : y.Level.CompareTo(x.Level));
 			break;
 		case MT2.SortType.Species:
-			list.Sort((Monster x, Monster y) => (x.Species.CompareTo(y.Species) != 0) ? x.Species.CompareTo(y.Species) : y.Level.CompareTo(x.Level));
+			monsters.Sort((Monster x, Monster y) => (x.Species.CompareTo(y.Species) != 0) ? x.Species.CompareTo(y.Species) : y.Level.CompareTo(x.Level));
 			break;
 		case MT2.SortType.Summon:
-			list.Sort((Monster x, Monster y) => y.Slot.CompareTo(x.Slot));
+			monsters.Sort((Monster x, Monster y) => y.Slot.CompareTo(x.Slot));
 			break;
 		case MT2.SortType.Level:
-			list.Sort((Monster x, Monster y) => y.Level.CompareTo(x.Level));
+			monsters.Sort((Monster x, Monster y) => y.Level.CompareTo(x.Level));
 			break;
 		case MT2.SortType.CoinBox:
-			list.Sort((Monster x, Monster y) => x.ClassID.CompareTo(y.ClassID));
+			monsters.Sort((Monster x, Monster y) => x.ClassID.CompareTo(y.ClassID));
 			break;
 		}
-		return list;
+		return monsters;
 	}
 
 	/// <summary>
-	/// Fills the grid four boxes per bundle, creating a new bundle each time num returns to 0. Its
+	/// Fills the grid four boxes per bundle, creating a new bundle each time boxPosition returns to 0. Its
 	/// return value is the number of boxes filled. In support mode, monsters already chosen as main
 	/// are left out.
 	/// </summary>
 	private int setMonBtnBundle(bool isSupportMonBtnBundle, MT2.SortType sorttype, bool mixStartFlag_)
 	{
-		int num = 0;
-		int num2 = 0;
+		int boxPosition = 0;
+		int filledBoxCount = 0;
 		this.isSupportMonSelectMode = isSupportMonBtnBundle;
-		GameObject[] array = null;
+		GameObject[] bundleBoxes = null;
 		MTTextureMix mttextureMix;
 		if (mixStartFlag_)
 		{
@@ -623,64 +623,64 @@ public class PopupMonsterSelect : popupGameObject
 		{
 			sorttype = MT2.SortType.CoinBox;
 		}
-		List<Monster> list = this.sortMonInfoList(sorttype);
+		List<Monster> sortedMonsters = this.sortMonInfoList(sorttype);
 		for (int i = 0; i < UserManager.Instance.userInfo.Slot; i++)
 		{
 			// Rows beyond the owned list still produce closed boxes, so the grid always has
 			// userInfo.Slot cells minus the excluded monsters.
-			if (!isSupportMonBtnBundle || i >= list.Count || this.isMonsterSelectedASMainMonster(list[i]) <= -1)
+			if (!isSupportMonBtnBundle || i >= sortedMonsters.Count || this.isMonsterSelectedASMainMonster(sortedMonsters[i]) <= -1)
 			{
-				if (num == 0)
+				if (boxPosition == 0)
 				{
-					GameObject gameObject = NGUITools.AddChild(this.monBtnBundleGrid.gameObject, this.monBtnBundle);
-					gameObject.GetComponent<MonBtnBundle>().popupCamera = UICamera.mainCamera;
-					gameObject.GetComponent<MonBtnBundle>().popupMain = this;
-					array = gameObject.GetComponent<MonBtnBundle>().BtnMonBoxs;
-					num = 0;
+					GameObject bundleObject = NGUITools.AddChild(this.monBtnBundleGrid.gameObject, this.monBtnBundle);
+					bundleObject.GetComponent<MonBtnBundle>().popupCamera = UICamera.mainCamera;
+					bundleObject.GetComponent<MonBtnBundle>().popupMain = this;
+					bundleBoxes = bundleObject.GetComponent<MonBtnBundle>().BtnMonBoxs;
+					boxPosition = 0;
 				}
-				if (i < list.Count)
+				if (i < sortedMonsters.Count)
 				{
 					if (!isSupportMonBtnBundle)
 					{
-						string atlasKey = string.Format("mb_{0}_{1}", list[i].ClassID, list[i].Evolution);
-						string adress = string.Format("{0}mb_{1}_{2}", "monsterBox/monsterBox_Image/", list[i].ClassID, list[i].Evolution);
+						string atlasKey = string.Format("mb_{0}_{1}", sortedMonsters[i].ClassID, sortedMonsters[i].Evolution);
+						string adress = string.Format("{0}mb_{1}_{2}", "monsterBox/monsterBox_Image/", sortedMonsters[i].ClassID, sortedMonsters[i].Evolution);
 						mttextureMix.addTextureCustomer(atlasKey, adress);
-						array[num].GetComponent<BtnMonBox>().Init(list[i], sorttype);
-						this.setPreSelectedMonsterReselect(PopupMonsterSelect.MonSelectState.MainMon, list[i], array[num]);
+						bundleBoxes[boxPosition].GetComponent<BtnMonBox>().Init(sortedMonsters[i], sorttype);
+						this.setPreSelectedMonsterReselect(PopupMonsterSelect.MonSelectState.MainMon, sortedMonsters[i], bundleBoxes[boxPosition]);
 					}
-					else if (this.isMonsterSelectedASMainMonster(list[i]) == -1)
+					else if (this.isMonsterSelectedASMainMonster(sortedMonsters[i]) == -1)
 					{
-						string atlasKey2 = string.Format("mb_{0}_{1}", list[i].ClassID, list[i].Evolution);
-						string adress2 = string.Format("{0}mb_{1}_{2}", "monsterBox/monsterBox_Image/", list[i].ClassID, list[i].Evolution);
-						mttextureMix.addTextureCustomer(atlasKey2, adress2);
-						array[num].GetComponent<BtnMonBox>().Init(list[i], sorttype);
-						this.setPreSelectedMonsterReselect(PopupMonsterSelect.MonSelectState.SupportMon, list[i], array[num]);
+						string atlasKey = string.Format("mb_{0}_{1}", sortedMonsters[i].ClassID, sortedMonsters[i].Evolution);
+						string adress = string.Format("{0}mb_{1}_{2}", "monsterBox/monsterBox_Image/", sortedMonsters[i].ClassID, sortedMonsters[i].Evolution);
+						mttextureMix.addTextureCustomer(atlasKey, adress);
+						bundleBoxes[boxPosition].GetComponent<BtnMonBox>().Init(sortedMonsters[i], sorttype);
+						this.setPreSelectedMonsterReselect(PopupMonsterSelect.MonSelectState.SupportMon, sortedMonsters[i], bundleBoxes[boxPosition]);
 					}
 					else
 					{
-						string atlasKey3 = "monster_close";
-						string adress3 = string.Format("{0}monster_close", "monsterBox_/monsterBox_Image/");
-						mttextureMix.addTextureCustomer(atlasKey3, adress3);
-						array[num].GetComponent<BtnMonBox>().Init(null, sorttype);
+						string closedAtlasKey = "monster_close";
+						string closedAdress = string.Format("{0}monster_close", "monsterBox_/monsterBox_Image/");
+						mttextureMix.addTextureCustomer(closedAtlasKey, closedAdress);
+						bundleBoxes[boxPosition].GetComponent<BtnMonBox>().Init(null, sorttype);
 					}
 				}
 				else
 				{
-					string atlasKey4 = "monster_close";
-					string adress4 = string.Format("{0}monster_close", "monsterBox_/monsterBox_Image/");
-					mttextureMix.addTextureCustomer(atlasKey4, adress4);
-					array[num].GetComponent<BtnMonBox>().Init(null, sorttype);
+					string closedAtlasKey = "monster_close";
+					string closedAdress = string.Format("{0}monster_close", "monsterBox_/monsterBox_Image/");
+					mttextureMix.addTextureCustomer(closedAtlasKey, closedAdress);
+					bundleBoxes[boxPosition].GetComponent<BtnMonBox>().Init(null, sorttype);
 				}
-				array[num].gameObject.SetActive(true);
-				if (num == 3)
+				bundleBoxes[boxPosition].gameObject.SetActive(true);
+				if (boxPosition == 3)
 				{
-					num = 0;
+					boxPosition = 0;
 				}
 				else
 				{
-					num++;
+					boxPosition++;
 				}
-				num2++;
+				filledBoxCount++;
 			}
 		}
 		if (mixStartFlag_)
@@ -692,17 +692,17 @@ public class PopupMonsterSelect : popupGameObject
 			mttextureMix.resettingMixing();
 		}
 		this.monBtnBundleGrid.repositionNow = true;
-		return num2;
+		return filledBoxCount;
 	}
 
 	/// <summary>
 	/// This variant reuses the bundles that makeDefaultBtnBundle already built. Cell i is placed at
-	/// bundle i / 4, position num, where num cycles from 0 to 3.
+	/// bundle i / 4, position boxPosition, where boxPosition cycles from 0 to 3.
 	/// </summary>
 	private int setMonBtnBundle2(bool isSupportMonBtnBundle, MT2.SortType sorttype, bool mixStartFlag_)
 	{
-		int num = 0;
-		int num2 = 0;
+		int boxPosition = 0;
+		int filledBoxCount = 0;
 		this.isSupportMonSelectMode = isSupportMonBtnBundle;
 		MTTextureMix mttextureMix;
 		if (mixStartFlag_)
@@ -719,64 +719,64 @@ public class PopupMonsterSelect : popupGameObject
 		{
 			sorttype = MT2.SortType.CoinBox;
 		}
-		List<Monster> list = this.sortMonInfoList(sorttype);
+		List<Monster> sortedMonsters = this.sortMonInfoList(sorttype);
 		int i = 0;
 		for (int j = 0; j < UserManager.Instance.userInfo.Slot; j++)
 		{
-			if (!isSupportMonBtnBundle || j >= list.Count || this.isMonsterSelectedASMainMonster(list[j]) <= -1)
+			if (!isSupportMonBtnBundle || j >= sortedMonsters.Count || this.isMonsterSelectedASMainMonster(sortedMonsters[j]) <= -1)
 			{
-				if (j < list.Count)
+				if (j < sortedMonsters.Count)
 				{
 					if (!isSupportMonBtnBundle)
 					{
-						string atlasKey = string.Format("mb_{0}_{1}", list[j].ClassID, list[j].Evolution);
-						string adress = string.Format("{0}mb_{1}_{2}", "monsterBox/monsterBox_Image/", list[j].ClassID, list[j].Evolution);
+						string atlasKey = string.Format("mb_{0}_{1}", sortedMonsters[j].ClassID, sortedMonsters[j].Evolution);
+						string adress = string.Format("{0}mb_{1}_{2}", "monsterBox/monsterBox_Image/", sortedMonsters[j].ClassID, sortedMonsters[j].Evolution);
 						mttextureMix.addTextureCustomer(atlasKey, adress);
-						this.monsterInfoGridArray[i / 4].BtnMonBoxs[num].GetComponent<BtnMonBox>().Init(list[j], sorttype);
-						this.setPreSelectedMonsterReselect(PopupMonsterSelect.MonSelectState.MainMon, list[j], this.monsterInfoGridArray[i / 4].BtnMonBoxs[num]);
+						this.monsterInfoGridArray[i / 4].BtnMonBoxs[boxPosition].GetComponent<BtnMonBox>().Init(sortedMonsters[j], sorttype);
+						this.setPreSelectedMonsterReselect(PopupMonsterSelect.MonSelectState.MainMon, sortedMonsters[j], this.monsterInfoGridArray[i / 4].BtnMonBoxs[boxPosition]);
 					}
-					else if (this.isMonsterSelectedASMainMonster(list[j]) == -1)
+					else if (this.isMonsterSelectedASMainMonster(sortedMonsters[j]) == -1)
 					{
-						string atlasKey2 = string.Format("mb_{0}_{1}", list[j].ClassID, list[j].Evolution);
-						string adress2 = string.Format("{0}mb_{1}_{2}", "monsterBox/monsterBox_Image/", list[j].ClassID, list[j].Evolution);
-						mttextureMix.addTextureCustomer(atlasKey2, adress2);
-						this.monsterInfoGridArray[i / 4].BtnMonBoxs[num].GetComponent<BtnMonBox>().Init(list[j], sorttype);
-						this.setPreSelectedMonsterReselect(PopupMonsterSelect.MonSelectState.SupportMon, list[j], this.monsterInfoGridArray[i / 4].BtnMonBoxs[num]);
+						string atlasKey = string.Format("mb_{0}_{1}", sortedMonsters[j].ClassID, sortedMonsters[j].Evolution);
+						string adress = string.Format("{0}mb_{1}_{2}", "monsterBox/monsterBox_Image/", sortedMonsters[j].ClassID, sortedMonsters[j].Evolution);
+						mttextureMix.addTextureCustomer(atlasKey, adress);
+						this.monsterInfoGridArray[i / 4].BtnMonBoxs[boxPosition].GetComponent<BtnMonBox>().Init(sortedMonsters[j], sorttype);
+						this.setPreSelectedMonsterReselect(PopupMonsterSelect.MonSelectState.SupportMon, sortedMonsters[j], this.monsterInfoGridArray[i / 4].BtnMonBoxs[boxPosition]);
 					}
 					else
 					{
-						string atlasKey3 = "monster_close";
-						string adress3 = string.Format("{0}monster_close", "monsterBox_/monsterBox_Image/");
-						mttextureMix.addTextureCustomer(atlasKey3, adress3);
-						this.monsterInfoGridArray[i / 4].BtnMonBoxs[num].GetComponent<BtnMonBox>().Init(null, sorttype);
+						string closedAtlasKey = "monster_close";
+						string closedAdress = string.Format("{0}monster_close", "monsterBox_/monsterBox_Image/");
+						mttextureMix.addTextureCustomer(closedAtlasKey, closedAdress);
+						this.monsterInfoGridArray[i / 4].BtnMonBoxs[boxPosition].GetComponent<BtnMonBox>().Init(null, sorttype);
 					}
 				}
 				else
 				{
-					string atlasKey4 = "monster_close";
-					string adress4 = string.Format("{0}monster_close", "monsterBox_/monsterBox_Image/");
-					mttextureMix.addTextureCustomer(atlasKey4, adress4);
-					this.monsterInfoGridArray[i / 4].BtnMonBoxs[num].GetComponent<BtnMonBox>().Init(null, sorttype);
+					string closedAtlasKey = "monster_close";
+					string closedAdress = string.Format("{0}monster_close", "monsterBox_/monsterBox_Image/");
+					mttextureMix.addTextureCustomer(closedAtlasKey, closedAdress);
+					this.monsterInfoGridArray[i / 4].BtnMonBoxs[boxPosition].GetComponent<BtnMonBox>().Init(null, sorttype);
 				}
-				if (num == 3)
+				if (boxPosition == 3)
 				{
-					num = 0;
+					boxPosition = 0;
 				}
 				else
 				{
-					num++;
+					boxPosition++;
 				}
 				i++;
-				num2++;
+				filledBoxCount++;
 			}
 		}
 		// Cells left over after the skipped monsters are reset to the closed image. For example,
 		// with 10 slots and 7 cells filled, cells 7..9 are reset at bundle k / 4, position k % 4.
 		for (int k = i; k < UserManager.Instance.userInfo.Slot; k++)
 		{
-			string atlasKey5 = "monster_close";
-			string adress5 = string.Format("{0}monster_close", "monsterBox_/monsterBox_Image/");
-			mttextureMix.addTextureCustomer(atlasKey5, adress5);
+			string closedAtlasKey = "monster_close";
+			string closedAdress = string.Format("{0}monster_close", "monsterBox_/monsterBox_Image/");
+			mttextureMix.addTextureCustomer(closedAtlasKey, closedAdress);
 			this.monsterInfoGridArray[k / 4].BtnMonBoxs[k % 4].GetComponent<BtnMonBox>().Init(null, sorttype);
 		}
 		if (mixStartFlag_)
@@ -788,42 +788,42 @@ public class PopupMonsterSelect : popupGameObject
 			mttextureMix.resettingMixing();
 		}
 		this.monBtnBundleGrid.repositionNow = true;
-		return num2;
+		return filledBoxCount;
 	}
 
 	private void makeDefaultBtnBundle(bool createFlag)
 	{
-		GameObject[] array = null;
+		GameObject[] bundleBoxes = null;
 		int slot = UserManager.Instance.userInfo.Slot;
 		// This is ceiling division into bundles of four. For example, 10 slots gives (9 / 4) + 1 =
 		// 3 bundles.
-		int num = (slot - 1) / 4 + 1;
+		int bundleCount = (slot - 1) / 4 + 1;
 		if (createFlag)
 		{
-			this.monsterInfoGridArray = new MonBtnBundle[num];
+			this.monsterInfoGridArray = new MonBtnBundle[bundleCount];
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < bundleCount; i++)
 		{
 			if (createFlag)
 			{
-				GameObject gameObject = NGUITools.AddChild(this.monBtnBundleGrid.gameObject, this.monBtnBundle);
-				gameObject.GetComponent<MonBtnBundle>().popupCamera = UICamera.mainCamera;
-				gameObject.GetComponent<MonBtnBundle>().popupMain = this;
-				this.monsterInfoGridArray[i] = gameObject.GetComponent<MonBtnBundle>();
-				array = gameObject.GetComponent<MonBtnBundle>().BtnMonBoxs;
+				GameObject bundleObject = NGUITools.AddChild(this.monBtnBundleGrid.gameObject, this.monBtnBundle);
+				bundleObject.GetComponent<MonBtnBundle>().popupCamera = UICamera.mainCamera;
+				bundleObject.GetComponent<MonBtnBundle>().popupMain = this;
+				this.monsterInfoGridArray[i] = bundleObject.GetComponent<MonBtnBundle>();
+				bundleBoxes = bundleObject.GetComponent<MonBtnBundle>().BtnMonBoxs;
 			}
 			else
 			{
-				array = this.monsterInfoGridArray[i].BtnMonBoxs;
+				bundleBoxes = this.monsterInfoGridArray[i].BtnMonBoxs;
 			}
-			for (int j = 0; j < array.GetLength(0); j++)
+			for (int j = 0; j < bundleBoxes.GetLength(0); j++)
 			{
 				// Only boxes inside the slot count are activated, so the spare boxes in the last
 				// bundle stay hidden.
 				if (i * 4 + j < slot)
 				{
-					array[j].gameObject.SetActive(true);
-					array[j].GetComponent<BtnMonBox>().setMonsterSelectedFrame(false, 0);
+					bundleBoxes[j].gameObject.SetActive(true);
+					bundleBoxes[j].GetComponent<BtnMonBox>().setMonsterSelectedFrame(false, 0);
 				}
 			}
 		}
@@ -869,21 +869,21 @@ public class PopupMonsterSelect : popupGameObject
 		{
 		case PopupMonsterSelect.MonSelectState.MainMon:
 		{
-			int num = this.isMonsterSelectedASMainMonster(btnMonInfo);
-			if (num >= 0 && num <= 2)
+			int mainSlotIndex = this.isMonsterSelectedASMainMonster(btnMonInfo);
+			if (mainSlotIndex >= 0 && mainSlotIndex <= 2)
 			{
-				btnMonBox.GetComponent<BtnMonBox>().setMonsterSelectedFrame(true, num);
-				this.addSelectedMainMonster(btnMonInfo, num, null);
+				btnMonBox.GetComponent<BtnMonBox>().setMonsterSelectedFrame(true, mainSlotIndex);
+				this.addSelectedMainMonster(btnMonInfo, mainSlotIndex, null);
 			}
 			break;
 		}
 		case PopupMonsterSelect.MonSelectState.SupportMon:
 		{
-			int num2 = this.isMonsterSelectedASSupportMonster(btnMonInfo);
-			if (num2 >= 0 && num2 <= 2)
+			int supportSlotIndex = this.isMonsterSelectedASSupportMonster(btnMonInfo);
+			if (supportSlotIndex >= 0 && supportSlotIndex <= 2)
 			{
-				btnMonBox.GetComponent<BtnMonBox>().setMonsterSelectedFrame(true, num2);
-				this.addSelectedSupportMonster(btnMonInfo, num2);
+				btnMonBox.GetComponent<BtnMonBox>().setMonsterSelectedFrame(true, supportSlotIndex);
+				this.addSelectedSupportMonster(btnMonInfo, supportSlotIndex);
 			}
 			break;
 		}
@@ -911,7 +911,7 @@ public class PopupMonsterSelect : popupGameObject
 	private void Update()
 	{
 		DateTime now = DateTime.Now;
-		TimeSpan timeSpan = now - this.eyesStartTime;
+		TimeSpan elapsed = now - this.eyesStartTime;
 		switch (this.currentMonSelectState)
 		{
 		// Each state cycles wait, fade in, fade out, then back to wait, with each phase lasting
@@ -920,7 +920,7 @@ public class PopupMonsterSelect : popupGameObject
 			switch (this.shownStatus)
 			{
 			case PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_WAIT:
-				if (timeSpan >= TimeSpan.FromSeconds(0.5))
+				if (elapsed >= TimeSpan.FromSeconds(0.5))
 				{
 					this.eyesStartTime = DateTime.Now;
 					this.shownStatus = PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_FADEIN;
@@ -958,7 +958,7 @@ public class PopupMonsterSelect : popupGameObject
 				this.setTxtFormationInfo(this.fbList, "00FF00", this.currentMonSelectState);
 				break;
 			case PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_FADEIN:
-				if (timeSpan >= TimeSpan.FromSeconds(0.5))
+				if (elapsed >= TimeSpan.FromSeconds(0.5))
 				{
 					this.eyesStartTime = DateTime.Now;
 					this.shownStatus = PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_FADEOUT;
@@ -967,50 +967,50 @@ public class PopupMonsterSelect : popupGameObject
 				{
 					// Alpha rises from 0 to 255 over the 0.5 s fade. For example, 250 ms elapsed
 					// gives 255*250/1000/0.5 = 127, which is "7F".
-					int num = (int)(255 * (timeSpan.Seconds * 1000 + timeSpan.Milliseconds) / 1000 / 0.5f);
-					string text = string.Format("{0}", num.ToString("X"));
+					int fadeInAlpha = (int)(255 * (elapsed.Seconds * 1000 + elapsed.Milliseconds) / 1000 / 0.5f);
+					string fadeInAlphaHex = string.Format("{0}", fadeInAlpha.ToString("X"));
 					// Single-digit hex values are zero-padded so the colour code stays two
 					// characters per channel.
-					if (num < 16)
+					if (fadeInAlpha < 16)
 					{
-						text = string.Format("0{0}", num.ToString("X"));
+						fadeInAlphaHex = string.Format("0{0}", fadeInAlpha.ToString("X"));
 					}
-					string colorString_ = string.Format("{0}FF00", text);
+					string fadeInColor = string.Format("{0}FF00", fadeInAlphaHex);
 					for (int j = 0; j < 3; j++)
 					{
 						if (this.SelectedMainMonsters[j] != null)
 						{
 							if (this.shownAtkArray[j] >= 0)
 							{
-								this.mms.selectMainMonster[j].txt_Attack_Plus.text = string.Format("[{0}FF00](+{1})[-]", text, this.shownAtkArray[j]);
+								this.mms.selectMainMonster[j].txt_Attack_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeInAlphaHex, this.shownAtkArray[j]);
 							}
 							else
 							{
-								this.mms.selectMainMonster[j].txt_Attack_Plus.text = string.Format("[FF{0}00]({1})[-]", text, this.shownAtkArray[j]);
+								this.mms.selectMainMonster[j].txt_Attack_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeInAlphaHex, this.shownAtkArray[j]);
 							}
 							if (this.shownDefArray[j] >= 0)
 							{
-								this.mms.selectMainMonster[j].txt_Defence_Plus.text = string.Format("[{0}FF00](+{1})[-]", text, this.shownDefArray[j]);
+								this.mms.selectMainMonster[j].txt_Defence_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeInAlphaHex, this.shownDefArray[j]);
 							}
 							else
 							{
-								this.mms.selectMainMonster[j].txt_Defence_Plus.text = string.Format("[FF{0}00]({1})[-]", text, this.shownDefArray[j]);
+								this.mms.selectMainMonster[j].txt_Defence_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeInAlphaHex, this.shownDefArray[j]);
 							}
 							if (this.shownHPArray[j] >= 0)
 							{
-								this.mms.selectMainMonster[j].txt_Life_Plus.text = string.Format("[{0}FF00](+{1})[-]", text, this.shownHPArray[j]);
+								this.mms.selectMainMonster[j].txt_Life_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeInAlphaHex, this.shownHPArray[j]);
 							}
 							else
 							{
-								this.mms.selectMainMonster[j].txt_Life_Plus.text = string.Format("[FF{0}00]({1})[-]", text, this.shownHPArray[j]);
+								this.mms.selectMainMonster[j].txt_Life_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeInAlphaHex, this.shownHPArray[j]);
 							}
 						}
 					}
-					this.setTxtFormationInfo(this.fbList, colorString_, this.currentMonSelectState);
+					this.setTxtFormationInfo(this.fbList, fadeInColor, this.currentMonSelectState);
 				}
 				break;
 			case PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_FADEOUT:
-				if (timeSpan >= TimeSpan.FromSeconds(0.5))
+				if (elapsed >= TimeSpan.FromSeconds(0.5))
 				{
 					this.eyesStartTime = DateTime.Now;
 					this.shownStatus = PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_WAIT;
@@ -1019,44 +1019,44 @@ public class PopupMonsterSelect : popupGameObject
 				{
 					// This is the reverse ramp. For example, 100 ms elapsed gives 255*400/1000/0.5
 					// = 204, which is "CC".
-					int num2 = (int)(255f * (500f - (float)(timeSpan.Seconds * 1000 + timeSpan.Milliseconds)) / 1000f / 0.5f);
-					string text2 = string.Format("{0}", num2.ToString("X"));
-					if (num2 < 16)
+					int fadeOutAlpha = (int)(255f * (500f - (float)(elapsed.Seconds * 1000 + elapsed.Milliseconds)) / 1000f / 0.5f);
+					string fadeOutAlphaHex = string.Format("{0}", fadeOutAlpha.ToString("X"));
+					if (fadeOutAlpha < 16)
 					{
-						text2 = string.Format("0{0}", num2.ToString("X"));
+						fadeOutAlphaHex = string.Format("0{0}", fadeOutAlpha.ToString("X"));
 					}
-					string colorString_2 = string.Format("{0}FF00", text2);
+					string fadeOutColor = string.Format("{0}FF00", fadeOutAlphaHex);
 					for (int k = 0; k < 3; k++)
 					{
 						if (this.SelectedMainMonsters[k] != null)
 						{
 							if (this.shownAtkArray[k] >= 0)
 							{
-								this.mms.selectMainMonster[k].txt_Attack_Plus.text = string.Format("[{0}FF00](+{1})[-]", text2, this.shownAtkArray[k]);
+								this.mms.selectMainMonster[k].txt_Attack_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeOutAlphaHex, this.shownAtkArray[k]);
 							}
 							else
 							{
-								this.mms.selectMainMonster[k].txt_Attack_Plus.text = string.Format("[FF{0}00]({1})[-]", text2, this.shownAtkArray[k]);
+								this.mms.selectMainMonster[k].txt_Attack_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeOutAlphaHex, this.shownAtkArray[k]);
 							}
 							if (this.shownDefArray[k] >= 0)
 							{
-								this.mms.selectMainMonster[k].txt_Defence_Plus.text = string.Format("[{0}FF00](+{1})[-]", text2, this.shownDefArray[k]);
+								this.mms.selectMainMonster[k].txt_Defence_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeOutAlphaHex, this.shownDefArray[k]);
 							}
 							else
 							{
-								this.mms.selectMainMonster[k].txt_Defence_Plus.text = string.Format("[FF{0}00]({1})[-]", text2, this.shownDefArray[k]);
+								this.mms.selectMainMonster[k].txt_Defence_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeOutAlphaHex, this.shownDefArray[k]);
 							}
 							if (this.shownHPArray[k] >= 0)
 							{
-								this.mms.selectMainMonster[k].txt_Life_Plus.text = string.Format("[{0}FF00](+{1})[-]", text2, this.shownHPArray[k]);
+								this.mms.selectMainMonster[k].txt_Life_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeOutAlphaHex, this.shownHPArray[k]);
 							}
 							else
 							{
-								this.mms.selectMainMonster[k].txt_Life_Plus.text = string.Format("[FF{0}00]({1})[-]", text2, this.shownHPArray[k]);
+								this.mms.selectMainMonster[k].txt_Life_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeOutAlphaHex, this.shownHPArray[k]);
 							}
 						}
 					}
-					this.setTxtFormationInfo(this.fbList, colorString_2, this.currentMonSelectState);
+					this.setTxtFormationInfo(this.fbList, fadeOutColor, this.currentMonSelectState);
 				}
 				break;
 			}
@@ -1068,7 +1068,7 @@ public class PopupMonsterSelect : popupGameObject
 			switch (this.shownStatus)
 			{
 			case PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_WAIT:
-				if (timeSpan >= TimeSpan.FromSeconds(0.5))
+				if (elapsed >= TimeSpan.FromSeconds(0.5))
 				{
 					this.eyesStartTime = DateTime.Now;
 					this.shownStatus = PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_FADEIN;
@@ -1112,47 +1112,47 @@ public class PopupMonsterSelect : popupGameObject
 				this.setTxtFormationInfo(this.fbList, "00FF00", this.currentMonSelectState);
 				break;
 			case PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_FADEIN:
-				if (timeSpan >= TimeSpan.FromSeconds(0.5))
+				if (elapsed >= TimeSpan.FromSeconds(0.5))
 				{
 					this.eyesStartTime = DateTime.Now;
 					this.shownStatus = PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_FADEOUT;
 				}
 				else
 				{
-					int num3 = (int)(255 * (timeSpan.Seconds * 1000 + timeSpan.Milliseconds) / 1000 / 0.5f);
-					string text3 = string.Format("{0}", num3.ToString("X"));
-					if (num3 < 16)
+					int fadeInAlpha = (int)(255 * (elapsed.Seconds * 1000 + elapsed.Milliseconds) / 1000 / 0.5f);
+					string fadeInAlphaHex = string.Format("{0}", fadeInAlpha.ToString("X"));
+					if (fadeInAlpha < 16)
 					{
-						text3 = string.Format("0{0}", num3.ToString("X"));
+						fadeInAlphaHex = string.Format("0{0}", fadeInAlpha.ToString("X"));
 					}
-					string colorString_3 = string.Format("{0}FF00", text3);
+					string fadeInColor = string.Format("{0}FF00", fadeInAlphaHex);
 					for (int m = 0; m < 3; m++)
 					{
 						if (this.SelectedSupportMonsters[m] != null)
 						{
 							if (this.shownAtkArray[m] >= 0)
 							{
-								this.mms.selectMainMonster[m].txt_Attack_Plus.text = string.Format("[{0}FF00](+{1})[-]", text3, this.shownAtkArray[m]);
+								this.mms.selectMainMonster[m].txt_Attack_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeInAlphaHex, this.shownAtkArray[m]);
 							}
 							else
 							{
-								this.mms.selectMainMonster[m].txt_Attack_Plus.text = string.Format("[FF{0}00]({1})[-]", text3, this.shownAtkArray[m]);
+								this.mms.selectMainMonster[m].txt_Attack_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeInAlphaHex, this.shownAtkArray[m]);
 							}
 							if (this.shownDefArray[m] >= 0)
 							{
-								this.mms.selectMainMonster[m].txt_Defence_Plus.text = string.Format("[{0}FF00](+{1})[-]", text3, this.shownDefArray[m]);
+								this.mms.selectMainMonster[m].txt_Defence_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeInAlphaHex, this.shownDefArray[m]);
 							}
 							else
 							{
-								this.mms.selectMainMonster[m].txt_Defence_Plus.text = string.Format("[FF{0}00]({1})[-]", text3, this.shownDefArray[m]);
+								this.mms.selectMainMonster[m].txt_Defence_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeInAlphaHex, this.shownDefArray[m]);
 							}
 							if (this.shownHPArray[m] >= 0)
 							{
-								this.mms.selectMainMonster[m].txt_Life_Plus.text = string.Format("[{0}FF00](+{1})[-]", text3, this.shownHPArray[m]);
+								this.mms.selectMainMonster[m].txt_Life_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeInAlphaHex, this.shownHPArray[m]);
 							}
 							else
 							{
-								this.mms.selectMainMonster[m].txt_Life_Plus.text = string.Format("[FF{0}00]({1})[-]", text3, this.shownHPArray[m]);
+								this.mms.selectMainMonster[m].txt_Life_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeInAlphaHex, this.shownHPArray[m]);
 							}
 						}
 						else
@@ -1162,51 +1162,51 @@ public class PopupMonsterSelect : popupGameObject
 							this.mms.selectMainMonster[m].txt_Life_Plus.text = "[00FF00](+0)";
 						}
 					}
-					this.setTxtFormationInfo(this.fbList, colorString_3, this.currentMonSelectState);
+					this.setTxtFormationInfo(this.fbList, fadeInColor, this.currentMonSelectState);
 				}
 				break;
 			case PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_FADEOUT:
-				if (timeSpan >= TimeSpan.FromSeconds(0.5))
+				if (elapsed >= TimeSpan.FromSeconds(0.5))
 				{
 					this.eyesStartTime = DateTime.Now;
 					this.shownStatus = PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_WAIT;
 				}
 				else
 				{
-					int num4 = (int)(255f * (500f - (float)(timeSpan.Seconds * 1000 + timeSpan.Milliseconds)) / 1000f / 0.5f);
-					string text4 = string.Format("{0}", num4.ToString("X"));
-					if (num4 < 16)
+					int fadeOutAlpha = (int)(255f * (500f - (float)(elapsed.Seconds * 1000 + elapsed.Milliseconds)) / 1000f / 0.5f);
+					string fadeOutAlphaHex = string.Format("{0}", fadeOutAlpha.ToString("X"));
+					if (fadeOutAlpha < 16)
 					{
-						text4 = string.Format("0{0}", num4.ToString("X"));
+						fadeOutAlphaHex = string.Format("0{0}", fadeOutAlpha.ToString("X"));
 					}
-					string colorString_4 = string.Format("{0}FF00", text4);
+					string fadeOutColor = string.Format("{0}FF00", fadeOutAlphaHex);
 					for (int n = 0; n < 3; n++)
 					{
 						if (this.SelectedSupportMonsters[n] != null)
 						{
 							if (this.shownAtkArray[n] >= 0)
 							{
-								this.mms.selectMainMonster[n].txt_Attack_Plus.text = string.Format("[{0}FF00](+{1})[-]", text4, this.shownAtkArray[n]);
+								this.mms.selectMainMonster[n].txt_Attack_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeOutAlphaHex, this.shownAtkArray[n]);
 							}
 							else
 							{
-								this.mms.selectMainMonster[n].txt_Attack_Plus.text = string.Format("[FF{0}00]({1})[-]", text4, this.shownAtkArray[n]);
+								this.mms.selectMainMonster[n].txt_Attack_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeOutAlphaHex, this.shownAtkArray[n]);
 							}
 							if (this.shownDefArray[n] >= 0)
 							{
-								this.mms.selectMainMonster[n].txt_Defence_Plus.text = string.Format("[{0}FF00](+{1})[-]", text4, this.shownDefArray[n]);
+								this.mms.selectMainMonster[n].txt_Defence_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeOutAlphaHex, this.shownDefArray[n]);
 							}
 							else
 							{
-								this.mms.selectMainMonster[n].txt_Defence_Plus.text = string.Format("[FF{0}00]({1})[-]", text4, this.shownDefArray[n]);
+								this.mms.selectMainMonster[n].txt_Defence_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeOutAlphaHex, this.shownDefArray[n]);
 							}
 							if (this.shownHPArray[n] >= 0)
 							{
-								this.mms.selectMainMonster[n].txt_Life_Plus.text = string.Format("[{0}FF00](+{1})[-]", text4, this.shownHPArray[n]);
+								this.mms.selectMainMonster[n].txt_Life_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeOutAlphaHex, this.shownHPArray[n]);
 							}
 							else
 							{
-								this.mms.selectMainMonster[n].txt_Life_Plus.text = string.Format("[FF{0}00]({1})[-]", text4, this.shownHPArray[n]);
+								this.mms.selectMainMonster[n].txt_Life_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeOutAlphaHex, this.shownHPArray[n]);
 							}
 						}
 						else
@@ -1216,7 +1216,7 @@ public class PopupMonsterSelect : popupGameObject
 							this.mms.selectMainMonster[n].txt_Life_Plus.text = "[00FF00](+0)";
 						}
 					}
-					this.setTxtFormationInfo(this.fbList, colorString_4, this.currentMonSelectState);
+					this.setTxtFormationInfo(this.fbList, fadeOutColor, this.currentMonSelectState);
 				}
 				break;
 			}
@@ -1225,128 +1225,128 @@ public class PopupMonsterSelect : popupGameObject
 			switch (this.shownStatus)
 			{
 			case PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_WAIT:
-				if (timeSpan >= TimeSpan.FromSeconds(0.5))
+				if (elapsed >= TimeSpan.FromSeconds(0.5))
 				{
 					this.eyesStartTime = DateTime.Now;
 					this.shownStatus = PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_FADEIN;
-					for (int num5 = 0; num5 < 3; num5++)
+					for (int slotIndex = 0; slotIndex < 3; slotIndex++)
 					{
-						if (this.SelectedMainMonsters[num5] != null)
+						if (this.SelectedMainMonsters[slotIndex] != null)
 						{
-							if (this.shownAtkArray[num5] >= 0)
+							if (this.shownAtkArray[slotIndex] >= 0)
 							{
-								this.cmf.selectMonsterSlots[num5].txt_Attack_Plus.text = string.Format("[FFFF00](+{0})[-]", this.shownAtkArray[num5]);
+								this.cmf.selectMonsterSlots[slotIndex].txt_Attack_Plus.text = string.Format("[FFFF00](+{0})[-]", this.shownAtkArray[slotIndex]);
 							}
 							else
 							{
-								this.cmf.selectMonsterSlots[num5].txt_Attack_Plus.text = string.Format("[FF0000]({0})[-]", this.shownAtkArray[num5]);
+								this.cmf.selectMonsterSlots[slotIndex].txt_Attack_Plus.text = string.Format("[FF0000]({0})[-]", this.shownAtkArray[slotIndex]);
 							}
-							if (this.shownDefArray[num5] >= 0)
+							if (this.shownDefArray[slotIndex] >= 0)
 							{
-								this.cmf.selectMonsterSlots[num5].txt_Defence_Plus.text = string.Format("[FFFF00](+{0})[-]", this.shownDefArray[num5]);
-							}
-							else
-							{
-								this.cmf.selectMonsterSlots[num5].txt_Defence_Plus.text = string.Format("[FF0000]({0})[-]", this.shownDefArray[num5]);
-							}
-							if (this.shownHPArray[num5] >= 0)
-							{
-								this.cmf.selectMonsterSlots[num5].txt_Life_Plus.text = string.Format("[FFFF00](+{0})[-]", this.shownHPArray[num5]);
+								this.cmf.selectMonsterSlots[slotIndex].txt_Defence_Plus.text = string.Format("[FFFF00](+{0})[-]", this.shownDefArray[slotIndex]);
 							}
 							else
 							{
-								this.cmf.selectMonsterSlots[num5].txt_Life_Plus.text = string.Format("[FF0000]({0})[-]", this.shownHPArray[num5]);
+								this.cmf.selectMonsterSlots[slotIndex].txt_Defence_Plus.text = string.Format("[FF0000]({0})[-]", this.shownDefArray[slotIndex]);
+							}
+							if (this.shownHPArray[slotIndex] >= 0)
+							{
+								this.cmf.selectMonsterSlots[slotIndex].txt_Life_Plus.text = string.Format("[FFFF00](+{0})[-]", this.shownHPArray[slotIndex]);
+							}
+							else
+							{
+								this.cmf.selectMonsterSlots[slotIndex].txt_Life_Plus.text = string.Format("[FF0000]({0})[-]", this.shownHPArray[slotIndex]);
 							}
 						}
 					}
 				}
 				break;
 			case PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_FADEIN:
-				if (timeSpan >= TimeSpan.FromSeconds(0.5))
+				if (elapsed >= TimeSpan.FromSeconds(0.5))
 				{
 					this.eyesStartTime = DateTime.Now;
 					this.shownStatus = PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_FADEOUT;
 				}
 				else
 				{
-					int num6 = (int)(255 * (timeSpan.Seconds * 1000 + timeSpan.Milliseconds) / 1000 / 0.5f);
-					string text5 = string.Format("{0}", num6.ToString("X"));
-					if (num6 < 16)
+					int fadeInAlpha = (int)(255 * (elapsed.Seconds * 1000 + elapsed.Milliseconds) / 1000 / 0.5f);
+					string fadeInAlphaHex = string.Format("{0}", fadeInAlpha.ToString("X"));
+					if (fadeInAlpha < 16)
 					{
-						text5 = string.Format("0{0}", num6.ToString("X"));
+						fadeInAlphaHex = string.Format("0{0}", fadeInAlpha.ToString("X"));
 					}
-					for (int num7 = 0; num7 < 3; num7++)
+					for (int slotIndex = 0; slotIndex < 3; slotIndex++)
 					{
-						if (this.shownAtkArray[num7] >= 0)
+						if (this.shownAtkArray[slotIndex] >= 0)
 						{
-							this.cmf.selectMonsterSlots[num7].txt_Attack_Plus.text = string.Format("[{0}FF00](+{1})[-]", text5, this.shownAtkArray[num7]);
+							this.cmf.selectMonsterSlots[slotIndex].txt_Attack_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeInAlphaHex, this.shownAtkArray[slotIndex]);
 						}
 						else
 						{
-							this.cmf.selectMonsterSlots[num7].txt_Attack_Plus.text = string.Format("[FF{0}00]({1})[-]", text5, this.shownAtkArray[num7]);
+							this.cmf.selectMonsterSlots[slotIndex].txt_Attack_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeInAlphaHex, this.shownAtkArray[slotIndex]);
 						}
-						if (this.shownDefArray[num7] >= 0)
+						if (this.shownDefArray[slotIndex] >= 0)
 						{
-							this.cmf.selectMonsterSlots[num7].txt_Defence_Plus.text = string.Format("[{0}FF00](+{1})[-]", text5, this.shownDefArray[num7]);
-						}
-						else
-						{
-							this.cmf.selectMonsterSlots[num7].txt_Defence_Plus.text = string.Format("[FF{0}00]({1})[-]", text5, this.shownDefArray[num7]);
-						}
-						if (this.shownHPArray[num7] >= 0)
-						{
-							this.cmf.selectMonsterSlots[num7].txt_Life_Plus.text = string.Format("[{0}FF00](+{1})[-]", text5, this.shownHPArray[num7]);
+							this.cmf.selectMonsterSlots[slotIndex].txt_Defence_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeInAlphaHex, this.shownDefArray[slotIndex]);
 						}
 						else
 						{
-							this.cmf.selectMonsterSlots[num7].txt_Life_Plus.text = string.Format("[FF{0}00]({1})[-]", text5, this.shownHPArray[num7]);
+							this.cmf.selectMonsterSlots[slotIndex].txt_Defence_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeInAlphaHex, this.shownDefArray[slotIndex]);
+						}
+						if (this.shownHPArray[slotIndex] >= 0)
+						{
+							this.cmf.selectMonsterSlots[slotIndex].txt_Life_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeInAlphaHex, this.shownHPArray[slotIndex]);
+						}
+						else
+						{
+							this.cmf.selectMonsterSlots[slotIndex].txt_Life_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeInAlphaHex, this.shownHPArray[slotIndex]);
 						}
 					}
-					this.cmf.listBattleFriendList.txtLeaderSkill.text = string.Format("[{0}FF00]{1}", text5, this.madeStrFriendFormationInfo);
+					this.cmf.listBattleFriendList.txtLeaderSkill.text = string.Format("[{0}FF00]{1}", fadeInAlphaHex, this.madeStrFriendFormationInfo);
 				}
 				break;
 			case PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_FADEOUT:
-				if (timeSpan >= TimeSpan.FromSeconds(0.5))
+				if (elapsed >= TimeSpan.FromSeconds(0.5))
 				{
 					this.eyesStartTime = DateTime.Now;
 					this.shownStatus = PopupMonsterSelect.TEXT_VIEW_STATUS.VIEW_WAIT;
 				}
 				else
 				{
-					int num8 = (int)(255f * (500f - (float)(timeSpan.Seconds * 1000 + timeSpan.Milliseconds)) / 1000f / 0.5f);
-					string text6 = string.Format("{0}", num8.ToString("X"));
-					if (num8 < 16)
+					int fadeOutAlpha = (int)(255f * (500f - (float)(elapsed.Seconds * 1000 + elapsed.Milliseconds)) / 1000f / 0.5f);
+					string fadeOutAlphaHex = string.Format("{0}", fadeOutAlpha.ToString("X"));
+					if (fadeOutAlpha < 16)
 					{
-						text6 = string.Format("0{0}", num8.ToString("X"));
+						fadeOutAlphaHex = string.Format("0{0}", fadeOutAlpha.ToString("X"));
 					}
-					for (int num9 = 0; num9 < 3; num9++)
+					for (int slotIndex = 0; slotIndex < 3; slotIndex++)
 					{
-						if (this.shownAtkArray[num9] >= 0)
+						if (this.shownAtkArray[slotIndex] >= 0)
 						{
-							this.cmf.selectMonsterSlots[num9].txt_Attack_Plus.text = string.Format("[{0}FF00](+{1})[-]", text6, this.shownAtkArray[num9]);
+							this.cmf.selectMonsterSlots[slotIndex].txt_Attack_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeOutAlphaHex, this.shownAtkArray[slotIndex]);
 						}
 						else
 						{
-							this.cmf.selectMonsterSlots[num9].txt_Attack_Plus.text = string.Format("[FF{0}00]({1})[-]", text6, this.shownAtkArray[num9]);
+							this.cmf.selectMonsterSlots[slotIndex].txt_Attack_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeOutAlphaHex, this.shownAtkArray[slotIndex]);
 						}
-						if (this.shownDefArray[num9] >= 0)
+						if (this.shownDefArray[slotIndex] >= 0)
 						{
-							this.cmf.selectMonsterSlots[num9].txt_Defence_Plus.text = string.Format("[{0}FF00](+{1})[-]", text6, this.shownDefArray[num9]);
-						}
-						else
-						{
-							this.cmf.selectMonsterSlots[num9].txt_Defence_Plus.text = string.Format("[FF{0}00]({1})[-]", text6, this.shownDefArray[num9]);
-						}
-						if (this.shownHPArray[num9] >= 0)
-						{
-							this.cmf.selectMonsterSlots[num9].txt_Life_Plus.text = string.Format("[{0}FF00](+{1})[-]", text6, this.shownHPArray[num9]);
+							this.cmf.selectMonsterSlots[slotIndex].txt_Defence_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeOutAlphaHex, this.shownDefArray[slotIndex]);
 						}
 						else
 						{
-							this.cmf.selectMonsterSlots[num9].txt_Life_Plus.text = string.Format("[FF{0}00]({1})[-]", text6, this.shownHPArray[num9]);
+							this.cmf.selectMonsterSlots[slotIndex].txt_Defence_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeOutAlphaHex, this.shownDefArray[slotIndex]);
+						}
+						if (this.shownHPArray[slotIndex] >= 0)
+						{
+							this.cmf.selectMonsterSlots[slotIndex].txt_Life_Plus.text = string.Format("[{0}FF00](+{1})[-]", fadeOutAlphaHex, this.shownHPArray[slotIndex]);
+						}
+						else
+						{
+							this.cmf.selectMonsterSlots[slotIndex].txt_Life_Plus.text = string.Format("[FF{0}00]({1})[-]", fadeOutAlphaHex, this.shownHPArray[slotIndex]);
 						}
 					}
-					this.cmf.listBattleFriendList.txtLeaderSkill.text = string.Format("[{0}FF00]{1}", text6, this.madeStrFriendFormationInfo);
+					this.cmf.listBattleFriendList.txtLeaderSkill.text = string.Format("[{0}FF00]{1}", fadeOutAlphaHex, this.madeStrFriendFormationInfo);
 				}
 				break;
 			}
@@ -1360,9 +1360,9 @@ public class PopupMonsterSelect : popupGameObject
 			{
 				return;
 			}
-			foreach (bool flag in this.isDelegatedFuncs)
+			foreach (bool isDelegated in this.isDelegatedFuncs)
 			{
-				if (!flag)
+				if (!isDelegated)
 				{
 					return;
 				}
@@ -1380,18 +1380,18 @@ public class PopupMonsterSelect : popupGameObject
 	/// </summary>
 	private void UpdateCurrentDeck()
 	{
-		bool flag = true;
+		bool isMainPartyEmpty = true;
 		// Only the first MonsterPerDeck/2 entries are main slots, so the loop exits early once any
 		// main slot holds a monster.
 		for (int i = 0; i < MT2.MonsterPerDeck; i++)
 		{
 			if (i < MT2.MonsterPerDeck / 2 && this.SelectedMainMonsters[i] != null)
 			{
-				flag = false;
+				isMainPartyEmpty = false;
 				break;
 			}
 		}
-		if (flag)
+		if (isMainPartyEmpty)
 		{
 			if (this.currentEditedDeck.ContainsKey((byte)this.currentEditedDeckIndex))
 			{
@@ -1402,50 +1402,50 @@ public class PopupMonsterSelect : popupGameObject
 		}
 		if (!this.currentEditedDeck.ContainsKey((byte)this.currentEditedDeckIndex))
 		{
-			Dictionary<byte, Guid> dictionary = new Dictionary<byte, Guid>();
-			this.currentEditedDeck.Add((byte)this.currentEditedDeckIndex, dictionary);
+			Dictionary<byte, Guid> deckSlots = new Dictionary<byte, Guid>();
+			this.currentEditedDeck.Add((byte)this.currentEditedDeckIndex, deckSlots);
 		}
 		for (int j = 0; j < MT2.MonsterPerDeck / 2; j++)
 		{
 			// The key is j + 1, so main slot 0 is stored under key 1.
-			int num = j + 1;
+			int mainKey = j + 1;
 			if (this.SelectedMainMonsters[j] != null)
 			{
 				Guid monsterIDX = this.SelectedMainMonsters[j].MonsterIDX;
-				if (this.currentEditedDeck[(byte)this.currentEditedDeckIndex].ContainsKey((byte)num))
+				if (this.currentEditedDeck[(byte)this.currentEditedDeckIndex].ContainsKey((byte)mainKey))
 				{
-					this.currentEditedDeck[(byte)this.currentEditedDeckIndex][(byte)num] = monsterIDX;
+					this.currentEditedDeck[(byte)this.currentEditedDeckIndex][(byte)mainKey] = monsterIDX;
 				}
 				else
 				{
-					this.currentEditedDeck[(byte)this.currentEditedDeckIndex].Add((byte)num, monsterIDX);
+					this.currentEditedDeck[(byte)this.currentEditedDeckIndex].Add((byte)mainKey, monsterIDX);
 				}
 			}
-			else if (this.currentEditedDeck[(byte)this.currentEditedDeckIndex].ContainsKey((byte)num))
+			else if (this.currentEditedDeck[(byte)this.currentEditedDeckIndex].ContainsKey((byte)mainKey))
 			{
-				this.currentEditedDeck[(byte)this.currentEditedDeckIndex].Remove((byte)num);
+				this.currentEditedDeck[(byte)this.currentEditedDeckIndex].Remove((byte)mainKey);
 			}
 		}
 		for (int k = 0; k < MT2.MonsterPerDeck / 2; k++)
 		{
 			// Support keys continue after the main keys. With MonsterPerDeck = 6, support slots
 			// 0..2 map to keys 4..6.
-			int num2 = k + MT2.MonsterPerDeck / 2 + 1;
+			int supportKey = k + MT2.MonsterPerDeck / 2 + 1;
 			if (this.SelectedSupportMonsters[k] != null)
 			{
-				Guid monsterIDX2 = this.SelectedSupportMonsters[k].MonsterIDX;
-				if (this.currentEditedDeck[(byte)this.currentEditedDeckIndex].ContainsKey((byte)num2))
+				Guid supportMonsterIDX = this.SelectedSupportMonsters[k].MonsterIDX;
+				if (this.currentEditedDeck[(byte)this.currentEditedDeckIndex].ContainsKey((byte)supportKey))
 				{
-					this.currentEditedDeck[(byte)this.currentEditedDeckIndex][(byte)num2] = monsterIDX2;
+					this.currentEditedDeck[(byte)this.currentEditedDeckIndex][(byte)supportKey] = supportMonsterIDX;
 				}
 				else
 				{
-					this.currentEditedDeck[(byte)this.currentEditedDeckIndex].Add((byte)num2, monsterIDX2);
+					this.currentEditedDeck[(byte)this.currentEditedDeckIndex].Add((byte)supportKey, supportMonsterIDX);
 				}
 			}
-			else if (this.currentEditedDeck[(byte)this.currentEditedDeckIndex].ContainsKey((byte)num2))
+			else if (this.currentEditedDeck[(byte)this.currentEditedDeckIndex].ContainsKey((byte)supportKey))
 			{
-				this.currentEditedDeck[(byte)this.currentEditedDeckIndex].Remove((byte)num2);
+				this.currentEditedDeck[(byte)this.currentEditedDeckIndex].Remove((byte)supportKey);
 			}
 		}
 	}
@@ -1477,37 +1477,37 @@ public class PopupMonsterSelect : popupGameObject
 				NGUITools.Destroy(component);
 			}
 		}
-		bool flag = false;
+		bool hasMainSlotCallback = false;
 		if (this.currentEditedDeck.ContainsKey((byte)this.currentEditedDeckIndex))
 		{
 			for (int j = 0; j < MT2.MonsterPerDeck; j++)
 			{
-				int num = j + 1;
-				if (this.currentEditedDeck[(byte)this.currentEditedDeckIndex].ContainsKey((byte)num))
+				int slotKey = j + 1;
+				if (this.currentEditedDeck[(byte)this.currentEditedDeckIndex].ContainsKey((byte)slotKey))
 				{
-					Guid guid = this.currentEditedDeck[(byte)this.currentEditedDeckIndex][(byte)num];
+					Guid monsterIDX = this.currentEditedDeck[(byte)this.currentEditedDeckIndex][(byte)slotKey];
 					// An empty Guid in a stored deck slot is treated as "no monster", and the slot
 					// is skipped.
-					if (!(guid == Guid.Empty))
+					if (!(monsterIDX == Guid.Empty))
 					{
 						if (j < MT2.MonsterPerDeck / 2)
 						{
 							// Each main slot is given a completion callback.
 							// OnCompleteLoadSelectedMonsterImage counts three of these calls
 							// before it ends the deck-change animation.
-							this.addSelectedMainMonster(UserManager.Instance.monInfo[guid], j, new MTAssetLoading.DelOnDestroy(this.OnCompleteLoadSelectedMonsterImage));
-							flag = true;
+							this.addSelectedMainMonster(UserManager.Instance.monInfo[monsterIDX], j, new MTAssetLoading.DelOnDestroy(this.OnCompleteLoadSelectedMonsterImage));
+							hasMainSlotCallback = true;
 						}
 						else if (j < MT2.MonsterPerDeck)
 						{
-							this.addSelectedSupportMonster(UserManager.Instance.monInfo[guid], j - MT2.MonsterPerDeck / 2);
+							this.addSelectedSupportMonster(UserManager.Instance.monInfo[monsterIDX], j - MT2.MonsterPerDeck / 2);
 						}
 					}
 				}
 				else if (j < MT2.MonsterPerDeck / 2)
 				{
 					this.addSelectedMainMonster(null, j, new MTAssetLoading.DelOnDestroy(this.OnCompleteLoadSelectedMonsterImage));
-					flag = true;
+					hasMainSlotCallback = true;
 				}
 				else if (j < MT2.MonsterPerDeck)
 				{
@@ -1522,7 +1522,7 @@ public class PopupMonsterSelect : popupGameObject
 				if (k < MT2.MonsterPerDeck / 2)
 				{
 					this.addSelectedMainMonster(null, k, new MTAssetLoading.DelOnDestroy(this.OnCompleteLoadSelectedMonsterImage));
-					flag = true;
+					hasMainSlotCallback = true;
 				}
 				else if (k < MT2.MonsterPerDeck)
 				{
@@ -1537,7 +1537,7 @@ public class PopupMonsterSelect : popupGameObject
 		this.SetNextButtonEnableState();
 		// If no main slot was assigned a callback, nothing will ever clear the animation flag, so
 		// it is cleared here.
-		if (!flag)
+		if (!hasMainSlotCallback)
 		{
 			this.runningDeckChangeAnimation = false;
 		}
@@ -1572,13 +1572,13 @@ public class PopupMonsterSelect : popupGameObject
 			this.currentEditedDeck = null;
 		}
 		this.currentEditedDeck = new Dictionary<byte, Dictionary<byte, Guid>>();
-		foreach (KeyValuePair<byte, Dictionary<byte, Guid>> keyValuePair in source)
+		foreach (KeyValuePair<byte, Dictionary<byte, Guid>> deckEntry in source)
 		{
-			this.currentEditedDeck.Add(keyValuePair.Key, new Dictionary<byte, Guid>());
-			foreach (KeyValuePair<byte, Guid> keyValuePair2 in keyValuePair.Value)
+			this.currentEditedDeck.Add(deckEntry.Key, new Dictionary<byte, Guid>());
+			foreach (KeyValuePair<byte, Guid> slotEntry in deckEntry.Value)
 			{
-				Guid guid = new Guid(keyValuePair2.Value.ToByteArray());
-				this.currentEditedDeck[keyValuePair.Key].Add(keyValuePair2.Key, guid);
+				Guid copiedMonsterIDX = new Guid(slotEntry.Value.ToByteArray());
+				this.currentEditedDeck[deckEntry.Key].Add(slotEntry.Key, copiedMonsterIDX);
 			}
 		}
 	}
@@ -1589,12 +1589,12 @@ public class PopupMonsterSelect : popupGameObject
 	/// </summary>
 	private void Init(MT2.SortType sorttype)
 	{
-		int num = 0;
+		int filledBoxCount = 0;
 		this.eyesStartTime = DateTime.Now;
 		this.makeDefaultBtnBundle(true);
 		this.setDefault();
 		this.copySelectedMonsterDataToPopupMonsterSelect();
-		num = this.setMonBtnBundle2(false, sorttype, true);
+		filledBoxCount = this.setMonBtnBundle2(false, sorttype, true);
 		this.mms.gameObject.SetActive(true);
 		this.sms.gameObject.SetActive(false);
 		this.cmf.gameObject.SetActive(false);
@@ -1608,14 +1608,14 @@ public class PopupMonsterSelect : popupGameObject
 		this.checkFormationBonus();
 		this.checkLeaderBonus();
 		this.lblMonSelectName.text = TextTableManager.Instance.getText(810345);
-		this.lblTotalStockNum.text = string.Format("{0}/{1}", UserManager.Instance.monInfo.Count, num);
+		this.lblTotalStockNum.text = string.Format("{0}/{1}", UserManager.Instance.monInfo.Count, filledBoxCount);
 		this.mainBattleIcon.gameObject.SetActive(true);
 		this.subBattleIcon.gameObject.SetActive(false);
 	}
 
 	public void setTxtFormationInfo(List<formationBonus> fbList, string colorString, PopupMonsterSelect.MonSelectState selectState)
 	{
-		string text = string.Empty;
+		string formationInfo = string.Empty;
 		this.madeStrFormationInfo = string.Empty;
 		if (fbList == null)
 		{
@@ -1624,17 +1624,17 @@ public class PopupMonsterSelect : popupGameObject
 		}
 		foreach (formationBonus formationBonus in fbList)
 		{
-			if (text == string.Empty)
+			if (formationInfo == string.Empty)
 			{
 				if (formationBonus.USEFLAG)
 				{
 					if (selectState == PopupMonsterSelect.MonSelectState.MainMon || (selectState == PopupMonsterSelect.MonSelectState.SupportMon && FormationBonusManager.Instance.formationBonusDict[formationBonus.formationID].FormationType == 1))
 					{
-						text = new StringBuilder().AppendFormat("[{0}]{1}[-]", colorString, TextTableManager.Instance.getText(FormationBonusManager.Instance[formationBonus.formationID].NameID)).ToString();
+						formationInfo = new StringBuilder().AppendFormat("[{0}]{1}[-]", colorString, TextTableManager.Instance.getText(FormationBonusManager.Instance[formationBonus.formationID].NameID)).ToString();
 					}
 					else
 					{
-						text = new StringBuilder().AppendFormat("[FFFFFF]{0}[-]", TextTableManager.Instance.getText(FormationBonusManager.Instance[formationBonus.formationID].NameID)).ToString();
+						formationInfo = new StringBuilder().AppendFormat("[FFFFFF]{0}[-]", TextTableManager.Instance.getText(FormationBonusManager.Instance[formationBonus.formationID].NameID)).ToString();
 					}
 				}
 			}
@@ -1642,16 +1642,16 @@ public class PopupMonsterSelect : popupGameObject
 			{
 				if (selectState == PopupMonsterSelect.MonSelectState.MainMon || (selectState == PopupMonsterSelect.MonSelectState.SupportMon && FormationBonusManager.Instance.formationBonusDict[formationBonus.formationID].FormationType == 1))
 				{
-					text = new StringBuilder().AppendFormat("{0}/[{1}]{2}[-]", text, colorString, TextTableManager.Instance.getText(FormationBonusManager.Instance[formationBonus.formationID].NameID)).ToString();
+					formationInfo = new StringBuilder().AppendFormat("{0}/[{1}]{2}[-]", formationInfo, colorString, TextTableManager.Instance.getText(FormationBonusManager.Instance[formationBonus.formationID].NameID)).ToString();
 				}
 				else
 				{
-					text = new StringBuilder().AppendFormat("{0}/[FFFFFF]{1}[-]", text, TextTableManager.Instance.getText(FormationBonusManager.Instance[formationBonus.formationID].NameID)).ToString();
+					formationInfo = new StringBuilder().AppendFormat("{0}/[FFFFFF]{1}[-]", formationInfo, TextTableManager.Instance.getText(FormationBonusManager.Instance[formationBonus.formationID].NameID)).ToString();
 				}
 			}
 		}
-		this.txtFormationInfo.text = text;
-		this.madeStrFormationInfo = text;
+		this.txtFormationInfo.text = formationInfo;
+		this.madeStrFormationInfo = formationInfo;
 	}
 
 	public void checkFormationBonus()
@@ -1675,8 +1675,8 @@ public class PopupMonsterSelect : popupGameObject
 		{
 			int leaderSkill = this.SelectedMainMonsters[0].LeaderSkill;
 			int descriptionID = SkillTableManager.Instance[leaderSkill].DescriptionID;
-			string text = TextTableManager.Instance.getText(descriptionID);
-			this.txtLeaderbonus.text = new StringBuilder().AppendFormat(TextTableManager.Instance.getText(810511), text).ToString();
+			string leaderSkillDescription = TextTableManager.Instance.getText(descriptionID);
+			this.txtLeaderbonus.text = new StringBuilder().AppendFormat(TextTableManager.Instance.getText(810511), leaderSkillDescription).ToString();
 		}
 		else
 		{
@@ -1686,13 +1686,13 @@ public class PopupMonsterSelect : popupGameObject
 
 	public void InitSupportMon(MT2.SortType sortType)
 	{
-		int num = 0;
+		int filledBoxCount = 0;
 		this.makeDefaultBtnBundle(false);
 		this.setGridPanelDefault();
 		this.monBtnBundleGrid.enabled = false;
 		this.monBtnBundleGrid.enabled = true;
 		this.monBtnBundleGrid.repositionNow = true;
-		num = this.setMonBtnBundle2(true, sortType, false);
+		filledBoxCount = this.setMonBtnBundle2(true, sortType, false);
 		this.setSelectSupportMonBtnNext();
 		this.mms.gameObject.SetActive(true);
 		this.sms.gameObject.SetActive(true);
@@ -1700,7 +1700,7 @@ public class PopupMonsterSelect : popupGameObject
 		this.mms.changeWinForSelectSupportMonster();
 		this.checkFormationBonus();
 		int monsterCount = this.getMonsterCount(true);
-		this.lblTotalStockNum.text = string.Format("{0}/{1}", monsterCount, num);
+		this.lblTotalStockNum.text = string.Format("{0}/{1}", monsterCount, filledBoxCount);
 		this.mainBattleIcon.gameObject.SetActive(false);
 		this.subBattleIcon.gameObject.SetActive(true);
 	}
@@ -1728,31 +1728,31 @@ public class PopupMonsterSelect : popupGameObject
 	{
 		this.selectedMonsterDict.Clear();
 		this.tempMonInfoDict.Clear();
-		foreach (KeyValuePair<Guid, Monster> keyValuePair in UserManager.Instance.monInfo)
+		foreach (KeyValuePair<Guid, Monster> monInfoEntry in UserManager.Instance.monInfo)
 		{
-			this.tempMonInfoDict.Add(keyValuePair.Value.ClassID, keyValuePair.Value);
+			this.tempMonInfoDict.Add(monInfoEntry.Value.ClassID, monInfoEntry.Value);
 		}
-		byte b = 1;
+		byte position = 1;
 		for (int i = 0; i < 3; i++)
 		{
 			if (this.SelectedMainMonsters[i] != null)
 			{
-				Monster monster = this.tempMonInfoDict[this.SelectedMainMonsters[i].ClassID];
-				this.selectedMonsterDict.Add(monster.MonsterIDX, b);
+				Monster mainMonster = this.tempMonInfoDict[this.SelectedMainMonsters[i].ClassID];
+				this.selectedMonsterDict.Add(mainMonster.MonsterIDX, position);
 			}
 			// The position is advanced even for empty slots, so positions stay tied to slot
 			// indices.
-			b += 1;
+			position += 1;
 		}
-		b = 4;
+		position = 4;
 		for (int j = 0; j < 3; j++)
 		{
 			if (this.SelectedSupportMonsters[j] != null)
 			{
-				Monster monster2 = this.tempMonInfoDict[this.SelectedSupportMonsters[j].ClassID];
-				this.selectedMonsterDict.Add(monster2.MonsterIDX, b);
+				Monster supportMonster = this.tempMonInfoDict[this.SelectedSupportMonsters[j].ClassID];
+				this.selectedMonsterDict.Add(supportMonster.MonsterIDX, position);
 			}
-			b += 1;
+			position += 1;
 		}
 		NetworkManager.Instance.setMonsterTeamDel = new BattleFailDelegate(this.setMonsterTeamDelegate);
 		NetworkManager.Instance.GetProxy().SetMonsterTeam(Nettention.Proud.HostID.HostID_Server, Nettention.Proud.RmiContext.ReliableSend, UserManager.Instance.accountID, this.selectedMonsterDict);
@@ -1853,14 +1853,14 @@ public class PopupMonsterSelect : popupGameObject
 
 	private void refreshMonsterBoxMainMonState(MT2.SortType sortType)
 	{
-		int num = 0;
+		int filledBoxCount = 0;
 		this.currentMonSelectState = PopupMonsterSelect.MonSelectState.MainMon;
 		this.makeDefaultBtnBundle(false);
 		this.setGridPanelDefault();
 		this.monBtnBundleGrid.enabled = false;
 		this.monBtnBundleGrid.enabled = true;
 		this.monBtnBundleGrid.repositionNow = true;
-		num = this.setMonBtnBundle2(false, sortType, false);
+		filledBoxCount = this.setMonBtnBundle2(false, sortType, false);
 		this.mms.gameObject.SetActive(true);
 		this.sms.gameObject.SetActive(false);
 		this.cmf.gameObject.SetActive(false);
@@ -1870,7 +1870,7 @@ public class PopupMonsterSelect : popupGameObject
 		this.checkFormationBonus();
 		this.checkLeaderBonus();
 		this.lblMonSelectName.text = TextTableManager.Instance.getText(810345);
-		this.lblTotalStockNum.text = string.Format("{0}/{1}", UserManager.Instance.monInfo.Count, num);
+		this.lblTotalStockNum.text = string.Format("{0}/{1}", UserManager.Instance.monInfo.Count, filledBoxCount);
 		this.mainBattleIcon.gameObject.SetActive(true);
 		this.subBattleIcon.gameObject.SetActive(false);
 	}
@@ -1968,8 +1968,8 @@ public class PopupMonsterSelect : popupGameObject
 	/// </summary>
 	public bool setMonsterTeamDeckDelegate(Nettention.Proud.HostID remote, Nettention.Proud.RmiContext rmiContext, short error, Dictionary<byte, Dictionary<byte, Guid>> deckBundle, byte deck)
 	{
-		errorType errorType = (errorType)error;
-		if (errorType == errorType.NoError)
+		errorType errorCode = (errorType)error;
+		if (errorCode == errorType.NoError)
 		{
 			UserManager.Instance.userInfo.Deck = deck;
 			UserManager.Instance.deck = deckBundle;
@@ -1981,8 +1981,8 @@ public class PopupMonsterSelect : popupGameObject
 
 	public bool setMonsterTeamDelegate(Nettention.Proud.HostID remote, Nettention.Proud.RmiContext rmiContext, short error, Dictionary<Guid, Monster> monsterDict)
 	{
-		errorType errorType = (errorType)error;
-		if (errorType == errorType.NoError)
+		errorType errorCode = (errorType)error;
+		if (errorCode == errorType.NoError)
 		{
 			UserManager.Instance.monInfo = monsterDict;
 			PWManager.Instance.pwm.labMain.GetComponent<fieldLabTower>().setSelectedMonsterPartyData(monsterDict);
@@ -2039,25 +2039,25 @@ public class PopupMonsterSelect : popupGameObject
 	/// </summary>
 	public void refreshATKDEFHPText()
 	{
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
-		float num4 = 0f;
-		float num5 = 0f;
-		float num6 = 0f;
-		List<formationBonus> list = FormationBonusFactoryManager.Instance.setFormationBonusList2(this.SelectedMainMonsters, this.SelectedSupportMonsters);
-		foreach (formationBonus formationBonus in list)
+		float formationAtkUp = 0f;
+		float formationDefUp = 0f;
+		float formationHPUp = 0f;
+		float type1FormationAtkUp = 0f;
+		float type1FormationDefUp = 0f;
+		float type1FormationHPUp = 0f;
+		List<formationBonus> formationBonusList = FormationBonusFactoryManager.Instance.setFormationBonusList2(this.SelectedMainMonsters, this.SelectedSupportMonsters);
+		foreach (formationBonus formationBonus in formationBonusList)
 		{
 			if (formationBonus.USEFLAG)
 			{
-				num += formationBonus.ATK_UP;
-				num2 += formationBonus.DEF_UP;
-				num3 += formationBonus.HP_UP;
+				formationAtkUp += formationBonus.ATK_UP;
+				formationDefUp += formationBonus.DEF_UP;
+				formationHPUp += formationBonus.HP_UP;
 				if (FormationBonusManager.Instance.formationBonusDict[formationBonus.formationID].FormationType == 1)
 				{
-					num4 += formationBonus.ATK_UP;
-					num5 += formationBonus.DEF_UP;
-					num6 += formationBonus.HP_UP;
+					type1FormationAtkUp += formationBonus.ATK_UP;
+					type1FormationDefUp += formationBonus.DEF_UP;
+					type1FormationHPUp += formationBonus.HP_UP;
 				}
 			}
 		}
@@ -2076,32 +2076,32 @@ public class PopupMonsterSelect : popupGameObject
 				this.supportMonHPArray[i] = 0;
 			}
 		}
-		float num7 = 0f;
-		float num8 = 0f;
-		float num9 = 0f;
+		float leaderAtk = 0f;
+		float leaderDef = 0f;
+		float leaderHP = 0f;
 		// Destroys the previous skill object so each refresh starts from a newly made leader
 		// skill.
 		if (this.tempLeaderSkill != null)
 		{
 			UnityEngine.Object.Destroy(this.tempLeaderSkill);
 		}
-		int num10 = 0;
+		int leaderSkillID = 0;
 		int skillType = 0;
 		// Without a leader, skillType and the skill id stay 0. getBattleLeaderPlusMonsterSelect
 		// then returns zero bonuses.
 		if (this.SelectedMainMonsters[0] != null)
 		{
-			num10 = this.SelectedMainMonsters[0].LeaderSkill;
-			if (SkillTableManager.Instance.SkillInfoDict.ContainsKey(num10))
+			leaderSkillID = this.SelectedMainMonsters[0].LeaderSkill;
+			if (SkillTableManager.Instance.SkillInfoDict.ContainsKey(leaderSkillID))
 			{
-				skillType = SkillTableManager.Instance[num10].SkillType;
+				skillType = SkillTableManager.Instance[leaderSkillID].SkillType;
 			}
 			else
 			{
 				skillType = 0;
 			}
 		}
-		this.tempLeaderSkill = MonsterSkillFactoryManager.Instance.getSkillTypeClass(skillType, num10);
+		this.tempLeaderSkill = MonsterSkillFactoryManager.Instance.getSkillTypeClass(skillType, leaderSkillID);
 		for (int j = 0; j < 3; j++)
 		{
 			PopupMonsterSelect.MonSelectState monSelectState = this.currentMonSelectState;
@@ -2112,39 +2112,39 @@ public class PopupMonsterSelect : popupGameObject
 					if (this.SelectedMainMonsters[j] != null)
 					{
 						this.tempLeaderSkill.partySlot = j;
-						this.getBattleLeaderPlusMonsterSelect(UserManager.Instance.getUserPartyMonsterAtkOnly(this.SelectedMainMonsters[j]) + (float)this.supportMonAtkArray[j], UserManager.Instance.getUserPartyMonsterDefOnly(this.SelectedMainMonsters[j]) + (float)this.supportMonDefArray[j], UserManager.Instance.getUserPartyMonsterHPOnly(this.SelectedMainMonsters[j]) + (float)this.supportMonHPArray[j], this.tempLeaderSkill, out num7, out num8, out num9);
-						this.mms.selectMainMonster[j].txt_Attack.text = string.Format("{0}", UserManager.Instance.getUserPartyMonsterAtkOnly(this.SelectedMainMonsters[j]) + num + num7 + (float)this.supportMonAtkArray[j]).ToString();
-						if ((float)this.supportMonAtkArray[j] + num4 >= 0f)
+						this.getBattleLeaderPlusMonsterSelect(UserManager.Instance.getUserPartyMonsterAtkOnly(this.SelectedMainMonsters[j]) + (float)this.supportMonAtkArray[j], UserManager.Instance.getUserPartyMonsterDefOnly(this.SelectedMainMonsters[j]) + (float)this.supportMonDefArray[j], UserManager.Instance.getUserPartyMonsterHPOnly(this.SelectedMainMonsters[j]) + (float)this.supportMonHPArray[j], this.tempLeaderSkill, out leaderAtk, out leaderDef, out leaderHP);
+						this.mms.selectMainMonster[j].txt_Attack.text = string.Format("{0}", UserManager.Instance.getUserPartyMonsterAtkOnly(this.SelectedMainMonsters[j]) + formationAtkUp + leaderAtk + (float)this.supportMonAtkArray[j]).ToString();
+						if ((float)this.supportMonAtkArray[j] + type1FormationAtkUp >= 0f)
 						{
-							this.mms.selectMainMonster[j].txt_Attack_Plus.text = string.Format("[FFFF00](+{0})[-]", (float)this.supportMonAtkArray[j] + num4);
+							this.mms.selectMainMonster[j].txt_Attack_Plus.text = string.Format("[FFFF00](+{0})[-]", (float)this.supportMonAtkArray[j] + type1FormationAtkUp);
 						}
 						else
 						{
-							this.mms.selectMainMonster[j].txt_Attack_Plus.text = string.Format("[FF0000]({0})[-]", (float)this.supportMonAtkArray[j] + num4);
+							this.mms.selectMainMonster[j].txt_Attack_Plus.text = string.Format("[FF0000]({0})[-]", (float)this.supportMonAtkArray[j] + type1FormationAtkUp);
 						}
-						this.mms.selectMainMonster[j].txt_Defence.text = string.Format("{0}", UserManager.Instance.getUserPartyMonsterDefOnly(this.SelectedMainMonsters[j]) + num2 + num8 + (float)this.supportMonDefArray[j]).ToString();
-						if ((float)this.supportMonDefArray[j] + num5 >= 0f)
+						this.mms.selectMainMonster[j].txt_Defence.text = string.Format("{0}", UserManager.Instance.getUserPartyMonsterDefOnly(this.SelectedMainMonsters[j]) + formationDefUp + leaderDef + (float)this.supportMonDefArray[j]).ToString();
+						if ((float)this.supportMonDefArray[j] + type1FormationDefUp >= 0f)
 						{
-							this.mms.selectMainMonster[j].txt_Defence_Plus.text = string.Format("[FFFF00](+{0})[-]", (float)this.supportMonDefArray[j] + num5);
-						}
-						else
-						{
-							this.mms.selectMainMonster[j].txt_Defence_Plus.text = string.Format("[FF0000]({0})[-]", (float)this.supportMonDefArray[j] + num5);
-						}
-						this.mms.selectMainMonster[j].txt_Life.text = string.Format("{0}", UserManager.Instance.getUserPartyMonsterHPOnly(this.SelectedMainMonsters[j]) + num3 + num9 + (float)this.supportMonHPArray[j]).ToString();
-						if ((float)this.supportMonHPArray[j] + num6 >= 0f)
-						{
-							this.mms.selectMainMonster[j].txt_Life_Plus.text = string.Format("[FFFF00](+{0})[-]", (float)this.supportMonHPArray[j] + num6);
+							this.mms.selectMainMonster[j].txt_Defence_Plus.text = string.Format("[FFFF00](+{0})[-]", (float)this.supportMonDefArray[j] + type1FormationDefUp);
 						}
 						else
 						{
-							this.mms.selectMainMonster[j].txt_Life_Plus.text = string.Format("[FF0000]({0})[-]", (float)this.supportMonHPArray[j] + num6);
+							this.mms.selectMainMonster[j].txt_Defence_Plus.text = string.Format("[FF0000]({0})[-]", (float)this.supportMonDefArray[j] + type1FormationDefUp);
+						}
+						this.mms.selectMainMonster[j].txt_Life.text = string.Format("{0}", UserManager.Instance.getUserPartyMonsterHPOnly(this.SelectedMainMonsters[j]) + formationHPUp + leaderHP + (float)this.supportMonHPArray[j]).ToString();
+						if ((float)this.supportMonHPArray[j] + type1FormationHPUp >= 0f)
+						{
+							this.mms.selectMainMonster[j].txt_Life_Plus.text = string.Format("[FFFF00](+{0})[-]", (float)this.supportMonHPArray[j] + type1FormationHPUp);
+						}
+						else
+						{
+							this.mms.selectMainMonster[j].txt_Life_Plus.text = string.Format("[FF0000]({0})[-]", (float)this.supportMonHPArray[j] + type1FormationHPUp);
 						}
 						// Stores what the Update pulse redraws. In support mode this is only the
 						// support share plus type-1 formation bonuses, without the leader bonus.
-						this.shownAtkArray[j] = this.supportMonAtkArray[j] + (int)num4;
-						this.shownDefArray[j] = this.supportMonDefArray[j] + (int)num5;
-						this.shownHPArray[j] = this.supportMonHPArray[j] + (int)num6;
+						this.shownAtkArray[j] = this.supportMonAtkArray[j] + (int)type1FormationAtkUp;
+						this.shownDefArray[j] = this.supportMonDefArray[j] + (int)type1FormationDefUp;
+						this.shownHPArray[j] = this.supportMonHPArray[j] + (int)type1FormationHPUp;
 					}
 				}
 			}
@@ -2160,37 +2160,37 @@ public class PopupMonsterSelect : popupGameObject
 			else
 			{
 				this.tempLeaderSkill.partySlot = j;
-				this.getBattleLeaderPlusMonsterSelect(UserManager.Instance.getUserPartyMonsterAtkOnly(this.SelectedMainMonsters[j]), UserManager.Instance.getUserPartyMonsterDefOnly(this.SelectedMainMonsters[j]), UserManager.Instance.getUserPartyMonsterHPOnly(this.SelectedMainMonsters[j]), this.tempLeaderSkill, out num7, out num8, out num9);
-				this.mms.selectMainMonster[j].txt_Attack.text = string.Format("{0}", UserManager.Instance.getUserPartyMonsterAtkOnly(this.SelectedMainMonsters[j]) + num + num7).ToString();
-				if (num + num7 >= 0f)
+				this.getBattleLeaderPlusMonsterSelect(UserManager.Instance.getUserPartyMonsterAtkOnly(this.SelectedMainMonsters[j]), UserManager.Instance.getUserPartyMonsterDefOnly(this.SelectedMainMonsters[j]), UserManager.Instance.getUserPartyMonsterHPOnly(this.SelectedMainMonsters[j]), this.tempLeaderSkill, out leaderAtk, out leaderDef, out leaderHP);
+				this.mms.selectMainMonster[j].txt_Attack.text = string.Format("{0}", UserManager.Instance.getUserPartyMonsterAtkOnly(this.SelectedMainMonsters[j]) + formationAtkUp + leaderAtk).ToString();
+				if (formationAtkUp + leaderAtk >= 0f)
 				{
-					this.mms.selectMainMonster[j].txt_Attack_Plus.text = string.Format("[00FF00](+{0})[-]", num + num7);
+					this.mms.selectMainMonster[j].txt_Attack_Plus.text = string.Format("[00FF00](+{0})[-]", formationAtkUp + leaderAtk);
 				}
 				else
 				{
-					this.mms.selectMainMonster[j].txt_Attack_Plus.text = string.Format("[FF0000]({0})[-]", num + num7);
+					this.mms.selectMainMonster[j].txt_Attack_Plus.text = string.Format("[FF0000]({0})[-]", formationAtkUp + leaderAtk);
 				}
-				this.mms.selectMainMonster[j].txt_Defence.text = string.Format("{0}", UserManager.Instance.getUserPartyMonsterDefOnly(this.SelectedMainMonsters[j]) + num2 + num8).ToString();
-				if (num2 + num8 >= 0f)
+				this.mms.selectMainMonster[j].txt_Defence.text = string.Format("{0}", UserManager.Instance.getUserPartyMonsterDefOnly(this.SelectedMainMonsters[j]) + formationDefUp + leaderDef).ToString();
+				if (formationDefUp + leaderDef >= 0f)
 				{
-					this.mms.selectMainMonster[j].txt_Defence_Plus.text = string.Format("[00FF00](+{0})[-]", num2 + num8);
+					this.mms.selectMainMonster[j].txt_Defence_Plus.text = string.Format("[00FF00](+{0})[-]", formationDefUp + leaderDef);
 				}
 				else
 				{
-					this.mms.selectMainMonster[j].txt_Defence_Plus.text = string.Format("[FF0000]({0})[-]", num2 + num8);
+					this.mms.selectMainMonster[j].txt_Defence_Plus.text = string.Format("[FF0000]({0})[-]", formationDefUp + leaderDef);
 				}
-				this.mms.selectMainMonster[j].txt_Life.text = string.Format("{0}", UserManager.Instance.getUserPartyMonsterHPOnly(this.SelectedMainMonsters[j]) + num3 + num9).ToString();
-				if (num3 + num9 >= 0f)
+				this.mms.selectMainMonster[j].txt_Life.text = string.Format("{0}", UserManager.Instance.getUserPartyMonsterHPOnly(this.SelectedMainMonsters[j]) + formationHPUp + leaderHP).ToString();
+				if (formationHPUp + leaderHP >= 0f)
 				{
-					this.mms.selectMainMonster[j].txt_Life_Plus.text = string.Format("[00FF00](+{0})[-]", num3 + num9);
+					this.mms.selectMainMonster[j].txt_Life_Plus.text = string.Format("[00FF00](+{0})[-]", formationHPUp + leaderHP);
 				}
 				else
 				{
-					this.mms.selectMainMonster[j].txt_Life_Plus.text = string.Format("[FF0000]({0})[-]", num3 + num9);
+					this.mms.selectMainMonster[j].txt_Life_Plus.text = string.Format("[FF0000]({0})[-]", formationHPUp + leaderHP);
 				}
-				this.shownAtkArray[j] = (int)(num + num7);
-				this.shownDefArray[j] = (int)(num2 + num8);
-				this.shownHPArray[j] = (int)(num3 + num9);
+				this.shownAtkArray[j] = (int)(formationAtkUp + leaderAtk);
+				this.shownDefArray[j] = (int)(formationDefUp + leaderDef);
+				this.shownHPArray[j] = (int)(formationHPUp + leaderHP);
 			}
 		}
 	}
@@ -2257,27 +2257,27 @@ public class PopupMonsterSelect : popupGameObject
 	/// </summary>
 	private string getZeroToSpaceString(string strTemp)
 	{
-		char[] array = strTemp.ToCharArray(0, strTemp.Length);
+		char[] chars = strTemp.ToCharArray(0, strTemp.Length);
 		for (int i = 0; i < strTemp.Length; i++)
 		{
-			if (array[i].Equals('0'))
+			if (chars[i].Equals('0'))
 			{
-				array[i] = '_';
+				chars[i] = '_';
 			}
 			else
 			{
 				break;
 			}
 		}
-		return new string(array);
+		return new string(chars);
 	}
 
 	public void disableAllSpriteLongPress()
 	{
-		MonBtnBundle[] componentsInChildren = this.monBtnBundleGrid.GetComponentsInChildren<MonBtnBundle>();
-		foreach (MonBtnBundle monBtnBundle in componentsInChildren)
+		MonBtnBundle[] bundles = this.monBtnBundleGrid.GetComponentsInChildren<MonBtnBundle>();
+		foreach (MonBtnBundle bundle in bundles)
 		{
-			monBtnBundle.disableBtnMonBoxsSpriteMonBox();
+			bundle.disableBtnMonBoxsSpriteMonBox();
 		}
 	}
 
@@ -2358,14 +2358,14 @@ public class PopupMonsterSelect : popupGameObject
 	/// </summary>
 	public void resetDetailRegenMonster(Guid MonsterIDX_)
 	{
-		MonBtnBundle[] componentsInChildren = this.monBtnBundleGrid.gameObject.GetComponentsInChildren<MonBtnBundle>();
-		foreach (MonBtnBundle monBtnBundle in componentsInChildren)
+		MonBtnBundle[] bundles = this.monBtnBundleGrid.gameObject.GetComponentsInChildren<MonBtnBundle>();
+		foreach (MonBtnBundle bundle in bundles)
 		{
-			foreach (GameObject gameObject in monBtnBundle.BtnMonBoxs)
+			foreach (GameObject boxObject in bundle.BtnMonBoxs)
 			{
-				if (gameObject != null && gameObject.GetComponent<BtnMonBox>().btnMonInfo != null && gameObject.GetComponent<BtnMonBox>().btnMonInfo.MonsterIDX == MonsterIDX_)
+				if (boxObject != null && boxObject.GetComponent<BtnMonBox>().btnMonInfo != null && boxObject.GetComponent<BtnMonBox>().btnMonInfo.MonsterIDX == MonsterIDX_)
 				{
-					gameObject.GetComponent<BtnMonBox>().btnMonInfo.RegenTime = 0;
+					boxObject.GetComponent<BtnMonBox>().btnMonInfo.RegenTime = 0;
 				}
 			}
 		}
@@ -2376,15 +2376,15 @@ public class PopupMonsterSelect : popupGameObject
 	/// </summary>
 	public int getMonsterCount(bool isSupportMonBtnBundle)
 	{
-		int num = 0;
-		foreach (KeyValuePair<Guid, Monster> keyValuePair in UserManager.Instance.monInfo)
+		int monsterCount = 0;
+		foreach (KeyValuePair<Guid, Monster> monInfoEntry in UserManager.Instance.monInfo)
 		{
-			if (!isSupportMonBtnBundle || this.isMonsterSelectedASMainMonster(keyValuePair.Value) <= -1)
+			if (!isSupportMonBtnBundle || this.isMonsterSelectedASMainMonster(monInfoEntry.Value) <= -1)
 			{
-				num++;
+				monsterCount++;
 			}
 		}
-		return num;
+		return monsterCount;
 	}
 
 	/// <summary>
@@ -2398,13 +2398,13 @@ public class PopupMonsterSelect : popupGameObject
 		{
 			return true;
 		}
-		Dictionary<byte, Dictionary<byte, Guid>> deck = UserManager.Instance.deck;
-		Dictionary<byte, Dictionary<byte, Guid>> dictionary = this.currentEditedDeck;
+		Dictionary<byte, Dictionary<byte, Guid>> savedDeck = UserManager.Instance.deck;
+		Dictionary<byte, Dictionary<byte, Guid>> editedDeck = this.currentEditedDeck;
 		for (int i = 0; i < MT2.DeckCountMax; i++)
 		{
-			if (deck.ContainsKey((byte)i))
+			if (savedDeck.ContainsKey((byte)i))
 			{
-				if (!dictionary.ContainsKey((byte)i))
+				if (!editedDeck.ContainsKey((byte)i))
 				{
 					return true;
 				}
@@ -2412,24 +2412,24 @@ public class PopupMonsterSelect : popupGameObject
 				// UpdateCurrentDeck writes.
 				for (int j = 1; j <= MT2.MonsterPerDeck; j++)
 				{
-					if (deck[(byte)i].ContainsKey((byte)j))
+					if (savedDeck[(byte)i].ContainsKey((byte)j))
 					{
-						if (!dictionary[(byte)i].ContainsKey((byte)j))
+						if (!editedDeck[(byte)i].ContainsKey((byte)j))
 						{
 							return true;
 						}
-						if (dictionary[(byte)i][(byte)j] != deck[(byte)i][(byte)j])
+						if (editedDeck[(byte)i][(byte)j] != savedDeck[(byte)i][(byte)j])
 						{
 							return true;
 						}
 					}
-					else if (dictionary[(byte)i].ContainsKey((byte)j))
+					else if (editedDeck[(byte)i].ContainsKey((byte)j))
 					{
 						return true;
 					}
 				}
 			}
-			else if (dictionary.ContainsKey((byte)i))
+			else if (editedDeck.ContainsKey((byte)i))
 			{
 				return true;
 			}
