@@ -79,9 +79,9 @@ public class floorBtn : MonoBehaviour
 	/// </summary>
 	public virtual void _setFloorBtnInfo(TowerInfo tInfo, Property _curTowerInfo, int _floorIdx)
 	{
-		Monster.e_rarity e_rarity = Monster.e_rarity.COMMON;
-		bool flag = false;
-		bool flag2 = false;
+		Monster.e_rarity rarity = Monster.e_rarity.COMMON;
+		bool showsDropMonster = false;
+		bool showsDropItem = false;
 		// Event type 2 replaces the floor monster with a drop only when DropMonID is nonzero. A
 		// monster drop wins if MonDropRate > 0; otherwise DropItem1ID must be nonzero for the
 		// material to show.
@@ -89,35 +89,35 @@ public class floorBtn : MonoBehaviour
 		{
 			if (tInfo.MonDropRate > 0)
 			{
-				flag = true;
+				showsDropMonster = true;
 			}
 			else if (tInfo.DropItem1ID != 0)
 			{
-				flag2 = true;
+				showsDropItem = true;
 			}
 		}
-		if (flag)
+		if (showsDropMonster)
 		{
 			MT2.SetMonsterCoinSpriteWithoutFrame(this.CoinSprite, tInfo.DropMonID, (MT2.EvolutionType)tInfo.Grade);
-			e_rarity = (Monster.e_rarity)MonsterInfoManager.Instance[tInfo.DropMonID].Rarity;
+			rarity = (Monster.e_rarity)MonsterInfoManager.Instance[tInfo.DropMonID].Rarity;
 		}
-		else if (flag2)
+		else if (showsDropItem)
 		{
 			MT2.SetMaterialItemSpriteWithoutFrame(this.CoinSprite, tInfo.DropItem1ID);
-			e_rarity = (Monster.e_rarity)MaterialManager.Instance.materialInfoDict[tInfo.DropItem1ID].Rarity;
+			rarity = (Monster.e_rarity)MaterialManager.Instance.materialInfoDict[tInfo.DropItem1ID].Rarity;
 		}
 		else if (MonsterInfoManager.isMaterialMonster(tInfo.MonID))
 		{
 			MT2.SetMaterialItemSpriteWithoutFrame(this.CoinSprite, tInfo.MonID);
-			e_rarity = (Monster.e_rarity)MaterialManager.Instance.materialInfoDict[tInfo.MonID].Rarity;
+			rarity = (Monster.e_rarity)MaterialManager.Instance.materialInfoDict[tInfo.MonID].Rarity;
 		}
 		else
 		{
 			MT2.SetMonsterCoinSpriteWithoutFrame(this.CoinSprite, tInfo.MonID, (MT2.EvolutionType)tInfo.Grade);
-			e_rarity = (Monster.e_rarity)MonsterInfoManager.Instance[tInfo.MonID].Rarity;
+			rarity = (Monster.e_rarity)MonsterInfoManager.Instance[tInfo.MonID].Rarity;
 		}
 		this.lblFloor.text = tInfo.Floor.ToString();
-		this.lblMonClass.text = MT2.GetStringByRarity(e_rarity);
+		this.lblMonClass.text = MT2.GetStringByRarity(rarity);
 		// The collected mark is never shown on event type 2 floors, because their reward may
 		// differ from MonID.
 		if (UserManager.Instance.collectCoin.Contains(tInfo.MonID) && this.eventType != 2)
@@ -188,24 +188,24 @@ public class floorBtn : MonoBehaviour
 	/// </summary>
 	protected virtual void setFloorBGSprite(TowerInfo tInfo)
 	{
-		bool flag = false;
-		bool flag2 = false;
+		bool showsDropMonster = false;
+		bool showsDropItem = false;
 		if (this.eventType == 2 && tInfo.DropMonID != 0)
 		{
 			if (tInfo.MonDropRate > 0)
 			{
-				flag = true;
+				showsDropMonster = true;
 			}
 			else if (tInfo.DropItem1ID != 0)
 			{
-				flag2 = true;
+				showsDropItem = true;
 			}
 		}
-		if (flag)
+		if (showsDropMonster)
 		{
 			this.lblMonName.text = monsterDetailInfo.getMonsterName(tInfo.DropMonID);
 		}
-		else if (flag2)
+		else if (showsDropItem)
 		{
 			this.lblMonName.text = TextTableManager.Instance.getText(MaterialManager.Instance.materialInfoDict[tInfo.DropItem1ID].NameID);
 		}
@@ -420,10 +420,10 @@ public class floorBtn : MonoBehaviour
 			{
 				for (int j = tInfo.Floor; j >= 0; j--)
 				{
-					List<TowerInfo> list = TowerInfoManager.Instance[i];
-					foreach (TowerInfo towerInfo in list)
+					List<TowerInfo> towerFloors = TowerInfoManager.Instance[i];
+					foreach (TowerInfo floorInfo in towerFloors)
 					{
-						if (towerInfo.MonID == tInfo.MonID)
+						if (floorInfo.MonID == tInfo.MonID)
 						{
 							this.spriteMonNew.gameObject.SetActive(false);
 						}
