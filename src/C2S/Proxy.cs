@@ -1,4 +1,4 @@
-// Generated RMI proxy of the C2S calls (ids in Common.cs, parameters as in Stub.2.cs).
+// Generated RMI proxy of the C2S calls (ids in Common.cs, parameters as in Stub.Handlers.cs).
 using System;
 using Nettention.Proud;
 
