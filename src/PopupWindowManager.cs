@@ -789,7 +789,7 @@ public class PopupWindowManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Adds the popup obtain exp		- obtain issue Fix.
+	/// Adds the popup obtain exp.
 	/// </summary>
 	/// <param name="userExp">User exp.</param>
 	/// <param name="monsterLevelup">True if monsterLevelUp, false if it's not</param>

@@ -61,10 +61,10 @@ public class popupFriendList : popupGameObject
 
 	public enum SortType
 	{
-		Level,			// #7702 비중 높은 순 , 레벨 높은 순
-		Rarity,			// #7702 레어 높은 순
+		Level,			// 비중 높은 순 , 레벨 높은 순
+		Rarity,			// 레어 높은 순
 		Alignment,
-		Login,			// #7702 로그인 최근 순
+		Login,			// 로그인 최근 순
 	}
 	
 	[SerializeField]
@@ -222,7 +222,7 @@ public class popupFriendList : popupGameObject
 			obj.transform.localPosition = new Vector3(0f, 0f, 0f);
 			obj.transform.localScale = new Vector3(1f, 1f, 1f);
 		}
-		// #7702 Sort 
+		// Sort 
 		SortList();
 		
 		refreshFriendInfoText();

@@ -23,7 +23,6 @@ public class popupFriendSearch :popupGameObject
 		UIEventListener.Get( btnClose ).onClick 				= OnClickBtnClose;
 		UIEventListener.Get( btnSearch ).onClick 				= OnClickBtnSearch;
 
-		// #6063
 		txtToken.text = TextTableManager.Instance.getText( 810656 );
 	}
 
@@ -46,7 +45,6 @@ public class popupFriendSearch :popupGameObject
 		}
 		else
 		{
-			// #7702 
 			if(UserManager.Instance.userInfo.NickName == txtToken.text)
 			{
 				PWManager.Instance.pwm.AddPopupCommonConfirm(TextTableManager.Instance.getText( 810341 ));
@@ -64,7 +62,6 @@ public class popupFriendSearch :popupGameObject
 
 	public void Init()
 	{
-		// #6063
 		lblToken.text = TextTableManager.Instance.getText( 810101 );
 		lblSearch.text = TextTableManager.Instance.getText( 810116 );
 		lblNotice.text = TextTableManager.Instance.getText( 810117 );
@@ -75,7 +72,6 @@ public class popupFriendSearch :popupGameObject
 		PWManager.Instance.pwm.clearToppestPopup();
 	}
 	
-	// #19272
 	private bool GetFriendSearchDelegate(HostID remote, RmiContext rmiContext, short error, List<Friend> friends ){
 
 		errorType et = (errorType)error;
@@ -100,7 +96,6 @@ public class popupFriendSearch :popupGameObject
 			}
 			else
 			{
-				// #6063 
 				// popupCommonBtnConfirmDelegate에 버튼 이벤드 리스터가 연결되 있어야함.
 				PWManager.Instance.pwm.AddPopupCommon(true,TextTableManager.Instance.getText( 810140 ),new YesBtnClicked( popupCommonBtnConfirmDelegate), null);
 				PWManager.Instance.pwm.executePopupSequence();

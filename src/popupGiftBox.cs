@@ -76,7 +76,6 @@ public class popupGiftBox : popupGameObject
 		isNoNeedToWaitForPacketsDelegate = false;
 		this.del = del;
 		
-		// #3522
 		// Remove all gift list
 		int childCount = gridGiftList.transform.childCount;
 		for (int i = childCount - 1; i >= 0; i--)
@@ -195,7 +194,6 @@ public class popupGiftBox : popupGameObject
 			// panels show the new amounts.
 			UserManager.Instance.SetConsume(gifts, false);
 			
-			// #19283
 			PWManager.Instance.pwm.AddPopupCommonConfirm(TextTableManager.Instance.getText(810438));
 			PWManager.Instance.pwm.executePopupSequence();
 
@@ -222,7 +220,7 @@ public class popupGiftBox : popupGameObject
 				}
 			}
 			btnAllGet.GetComponent<UIImageButton>().isEnabled = false;
-			// #7619 갱신
+			// 갱신
 			DlgRoot.Instance.UpdatePlayerPotionPanel();
 			DlgRoot.Instance.UpdatePlayerStatus();
 			NewManager.Instance.SawNew(NewManager.NewType.Present);
