@@ -130,10 +130,10 @@ public class PopupSales : popupGameObject
 			} else if( gachaID == (int)GachaType.Ticket ) {
 				// Ticket 150005 is the only ticket this screen spends and displays. If the player
 				// has none, nothing is decremented.
-				if(UserManager.Instance.gachaTickets.ContainsKey( 150005 ) ) {
-					UserManager.Instance.gachaTickets[150005].Count--;
-					if( UserManager.Instance.gachaTickets[150005].Count < 0) {
-						UserManager.Instance.gachaTickets[150005].Count = 0;
+				if(UserManager.Instance.gachaTickets.ContainsKey( WingTicket.GACHA_BLUE_TICKET_ID ) ) {
+					UserManager.Instance.gachaTickets[WingTicket.GACHA_BLUE_TICKET_ID].Count--;
+					if( UserManager.Instance.gachaTickets[WingTicket.GACHA_BLUE_TICKET_ID].Count < 0) {
+						UserManager.Instance.gachaTickets[WingTicket.GACHA_BLUE_TICKET_ID].Count = 0;
 					}
 				}
 			}
@@ -158,8 +158,8 @@ public class PopupSales : popupGameObject
 		
 		labelCurrentTicket.text = TextTableManager.Instance.getText(810343);
 		int ticketCount = 0;
-		if(UserManager.Instance.gachaTickets.ContainsKey( 150005 ) ) {
-			ticketCount = UserManager.Instance.gachaTickets[150005].Count;
+		if(UserManager.Instance.gachaTickets.ContainsKey( WingTicket.GACHA_BLUE_TICKET_ID ) ) {
+			ticketCount = UserManager.Instance.gachaTickets[WingTicket.GACHA_BLUE_TICKET_ID].Count;
 		}
 		labelCurrentTicketCount.text = string.Format("{0}", ticketCount);
 		labelCurrentTicketCountStatic.text = TextTableManager.Instance.getText(810378);
@@ -214,7 +214,7 @@ public class PopupSales : popupGameObject
 	
 	void OnClickBtnDlgGachaToken(GameObject go)
 	{
-		if(UserManager.Instance.gachaTickets.ContainsKey( 150005 ) && UserManager.Instance.gachaTickets[150005].Count > 0) {
+		if(UserManager.Instance.gachaTickets.ContainsKey( WingTicket.GACHA_BLUE_TICKET_ID ) && UserManager.Instance.gachaTickets[WingTicket.GACHA_BLUE_TICKET_ID].Count > 0) {
 			currentGachaID = (int)GachaType.Ticket;
 			PWManager.Instance.pwm.AddPopupCommonConfirmWithCallback(TextTableManager.Instance.getText(810344), OnReturnDlgSimpleText);
 			PWManager.Instance.pwm.executePopupSequence();
