@@ -1436,10 +1436,11 @@ public class popupBattleMonster : popupGameObject {
 			userDefaultDefSkill[defenceUserMonSlot].init(UserManager.Instance.getPartySlotMonsterInfo(defenceUserMonSlot), selectedFloorInfo, isFirstAttack, defenceUserMonSlot);
 			userDefenceSkill = userDefaultDefSkill[defenceUserMonSlot];
 		} else if (!isAccelMode) {
+			// The slot is stored so that a repeated accel hit lands on the same member.
 			BattleBuffManager.Instance.lastedEnemyAttackedUserSlot = defenceUserMonSlot;
 			userDefenceSkill = GetUserDefenceSkill(isFirstAttack, defenceUserMonSlot);
 		} else {
-			// A repeated hit goes to the slot chosen for the first hit, which GetUserDefenceSkill
+			// A repeated hit goes to the slot chosen for the first hit, which the branch above
 			// recorded.
 			userDefenceSkill = GetUserDefenceSkill(isFirstAttack, BattleBuffManager.Instance.lastedEnemyAttackedUserSlot);
 		}
@@ -1623,14 +1624,6 @@ public class popupBattleMonster : popupGameObject {
 		int slotNum = BattleBuffManager.Instance.provokeUserMonsterPartySlot;
 		BattleBuffManager.Instance.provokeUserMonsterPartySlot = -1;
 		return slotNum;
-	}
-	
-	private MonsterSkill GetUserDefenceSkill(bool isFirstAttack) {
-		int defenceUserMonSlot = GetSelectedDefenceUserMonSlot();
-		// The slot is stored so that a repeated accel hit lands on the same member.
-		BattleBuffManager.Instance.lastedEnemyAttackedUserSlot = defenceUserMonSlot;
-		
-		return _GetUserDefenceSkill(isFirstAttack, defenceUserMonSlot);
 	}
 	
 	private MonsterSkill GetUserDefenceSkill(bool isFirstAttack, int preAcceledSlot) {
