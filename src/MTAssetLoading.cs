@@ -178,6 +178,22 @@ public class MTAssetLoading : MonoBehaviour {
     private System.DateTime lastCoroutineTime = System.DateTime.Now;
 
     /// <summary>
+    /// After a failed download the shared entry is unregistered, if it is still this one, so a retry
+    /// starts a new download. True when a retry was scheduled, up to RETRY_COUNT_TOTAL_SIZE.
+    /// </summary>
+    private bool RetryAfterDownloadError() {
+		if(AssetBundleManager.Instance.wwwDict2.ContainsKey(tempFileInfo.atlasName) && AssetBundleManager.Instance.wwwDict2[tempFileInfo.atlasName] == tempMTLoadingInfo) {
+			AssetBundleManager.Instance.wwwDict2.Remove(tempFileInfo.atlasName);
+		}
+		if(retryCount < RETRY_COUNT_TOTAL_SIZE) {
+			retryCount ++;
+			startCheck = true;
+			return true;
+		}
+		return false;
+    }
+
+    /// <summary>
     /// Resolves the shared entry, waits for the download, applies the asset to its target, then
     /// fires the callbacks and destroys itself unless a retry was scheduled.
     /// </summary>
@@ -226,16 +242,8 @@ public class MTAssetLoading : MonoBehaviour {
                 yield return null;
 			}
 			
-			// The entry is unregistered after an error, so a retry starts a new download.
-			if(tempMTLoadingInfo.www.error != null) {
-				if(AssetBundleManager.Instance.wwwDict2.ContainsKey(tempFileInfo.atlasName) && AssetBundleManager.Instance.wwwDict2[tempFileInfo.atlasName] == tempMTLoadingInfo) {
-					AssetBundleManager.Instance.wwwDict2.Remove(tempFileInfo.atlasName);
-				}
-				if(retryCount < RETRY_COUNT_TOTAL_SIZE) {
-					retryCount ++;
-					startCheck = true;
-					yield break;
-				}
+			if(tempMTLoadingInfo.www.error != null && RetryAfterDownloadError()) {
+				yield break;
 			}
 
 			//Atlas Memory
@@ -262,15 +270,8 @@ public class MTAssetLoading : MonoBehaviour {
                 yield return null;
             }
 			
-			if(tempMTLoadingInfo.www.error != null) {
-				if(AssetBundleManager.Instance.wwwDict2.ContainsKey(tempFileInfo.atlasName) && AssetBundleManager.Instance.wwwDict2[tempFileInfo.atlasName] == tempMTLoadingInfo) {
-					AssetBundleManager.Instance.wwwDict2.Remove(tempFileInfo.atlasName);
-				}
-				if(retryCount < RETRY_COUNT_TOTAL_SIZE) {
-					retryCount ++;
-					startCheck = true;
-					yield break;
-				}
+			if(tempMTLoadingInfo.www.error != null && RetryAfterDownloadError()) {
+				yield break;
 			}
 
 			//Atlas Memory
