@@ -1277,17 +1277,17 @@ public class PopupWindowManager : MonoBehaviour {
 		if (currentPopupLoading != null)
 		{
 			// If the loading popup is still the top entry it is closed through clearToppestPopup;
-			// otherwise only its own entry is taken out of the list.
-			GameObject loadingGo = currentPopupLoading.gameObject;
-			Destroy(loadingGo);
+			// otherwise clearTargetPopup takes out only its own entry.
+			PopupLoading loading = currentPopupLoading;
+			Destroy(loading.gameObject);
 			currentPopupLoading = null;
-			if (popupSequenceList.Count > 0 && popupSequenceList[popupSequenceList.Count - 1] == loadingGo)
+			if (popupSequenceList.Count > 0 && popupSequenceList[popupSequenceList.Count - 1] == loading.gameObject)
 			{
 				clearToppestPopup();
 			}
-			else if (popupSequenceList.Remove(loadingGo))
+			else if (popupSequenceList.Contains(loading.gameObject))
 			{
-				currentPopupDepth--; // 팝업이 지워지므로 depth 값을 조정해 줌.
+				clearTargetPopup(loading.popupGUID);
 			}
 		}
 	}
