@@ -1853,11 +1853,16 @@ public class NetworkManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A dropped connection always shows the retry popup. This needs pwm and its popupUpdate, so it
-	/// assumes a game scene is loaded.
+	/// A dropped connection shows the retry popup, which goes back to the title. A scene without pwm
+	/// (the title, the loading) has no such popup and goes back to the title at once.
 	/// </summary>
 	void OnLeaveServer(Nettention.Proud.ErrorInfo errorInfo)
 	{
+		if (PWManager.Instance.pwm == null)
+		{
+			MT2.LoadTitleSceneFromFieldLabTowerScene();
+			return;
+		}
         PWManager.Instance.pwm.popupUpdate.GetComponent<PopupUpdate>().ShowCommonPopupRetryFromDisconnect();
 	}
 

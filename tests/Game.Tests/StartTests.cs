@@ -163,8 +163,9 @@ public class StartTests : IDisposable
         Player.Wait(1);
         Assert.DoesNotContain(AndroidJavaObject.Calls, c => c.StartsWith("setPopupUpdateBanner("));  // no YD ad view here
         Assert.Equal("Title", Application.loadedLevelName);
+        newer.Stop();  // the link drops on the title: the title starts again, with its terms
+        Assert.True(Until(() => GameObject.Find("btnAgreementOK") != null));
         Assert.Empty(EngineHost.Errors);
-        newer.Stop();
     }
 
     [Fact]
