@@ -1405,6 +1405,7 @@ public class UserManager : MonoBehaviour
 		
 		addListRefreshedKatokFriends(KakaoFriends.Instance.friends, 0);
 		addListRefreshedKatokFriends(KakaoFriends.Instance.appFriends, 1);
+		addDeletedKatokFriends(KakaoFriends.Instance.friends, KakaoFriends.Instance.appFriends);
 		
 		// With nothing to add or delete, the success callback fires at once. Deletions run only
 		// after additions finish, through AddFriendKakaoDelegate.
@@ -1475,27 +1476,27 @@ public class UserManager : MonoBehaviour
 	private void addDeletedKatokFriends(List<KakaoFriends.Friend> listKakaoFriend,
 											List<KakaoFriends.Friend> listKakaoAppFriend)
 	{
+		// A copy: dictServerFriendInfo stays the server's list, which the Kakao friend popups show.
+		Dictionary<string, KatokFriend> remainingFriendInfo = new Dictionary<string, KatokFriend>(dictServerFriendInfo);
 		for(int i = 0;i < listKakaoFriend.Count;i++)
 		{
-			if(dictServerFriendInfo.ContainsKey(listKakaoFriend[i].hashedTalkUserId))
+			if(remainingFriendInfo.ContainsKey(listKakaoFriend[i].hashedTalkUserId))
 			{
-				dictServerFriendInfo.Remove(listKakaoFriend[i].hashedTalkUserId);
-				break;
+				remainingFriendInfo.Remove(listKakaoFriend[i].hashedTalkUserId);
 			}
 		}
 		
 		for(int j = 0;j < listKakaoAppFriend.Count;j++)
 		{
-			if(dictServerFriendInfo.ContainsKey(listKakaoAppFriend[j].hashedTalkUserId))
+			if(remainingFriendInfo.ContainsKey(listKakaoAppFriend[j].hashedTalkUserId))
 			{
-				dictServerFriendInfo.Remove(listKakaoAppFriend[j].hashedTalkUserId);
-				break;
+				remainingFriendInfo.Remove(listKakaoAppFriend[j].hashedTalkUserId);
 			}
 		}
 		
-		if(dictServerFriendInfo.Count > 0)
+		if(remainingFriendInfo.Count > 0)
 		{
-			foreach(KeyValuePair<string, KatokFriend> pair in dictServerFriendInfo)
+			foreach(KeyValuePair<string, KatokFriend> pair in remainingFriendInfo)
 			{
 				listDeletedKatokFriends.Add(pair.Value);
 			}

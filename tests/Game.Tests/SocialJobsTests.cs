@@ -127,7 +127,8 @@ public class SocialJobsTests
             Tap("btnMessagebox", 2);
             Assert.NotNull(GameObject.Find("popupKakaoInviteafriend(Clone)"));
             Assert.Equal(100002, Me(host).Kakao["100002"].FriendAccountIDX);
-        });
+            Assert.False(Me(host).Kakao.ContainsKey("100009"));  // no longer a Kakao friend
+        }, (a, s) => a.Kakao["100009"] = new KatokFriend { HashedIDX = "100009", NickName = "Gone", FriendAccountIDX = 100009, SendGiftDate = DateTime.Now });
     }
 
     [Fact]
