@@ -1613,9 +1613,8 @@ public class UserManager : MonoBehaviour
 		{
 			iOverMileage = iResultMileage / 10;
 			iResultMileage = iResultMileage % 10;
-			
-			SetGachaMileage(iResultMileage);
 		}
+		SetGachaMileage(iResultMileage);
 		
 		return iOverMileage;
 	}
